@@ -1,0 +1,26 @@
+using System;
+using System.Xml.Serialization;
+
+namespace common.amt.CircuitBreaker
+{
+/// <remarks/>
+[System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "2.0.50727.42")]
+[System.SerializableAttribute()]
+[System.Diagnostics.DebuggerStepThroughAttribute()]
+[System.ComponentModel.DesignerCategoryAttribute("code")]
+[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.intel.com/2004/12/management/PC/CircuitBreaker")]
+public class CircuitBreakerDefaultFilterType : CircuitBreakerAntiSpoofingFilterType {
+    
+    private bool actionDropField;
+    
+    /// <remarks/>
+    public bool ActionDrop {
+        get {
+            return this.actionDropField;
+        }
+        set {
+            this.actionDropField = value;
+        }
+    }
+}
+}

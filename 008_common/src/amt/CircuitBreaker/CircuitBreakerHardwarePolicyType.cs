@@ -1,0 +1,38 @@
+using System;
+using System.Xml.Serialization;
+
+namespace common.amt.CircuitBreaker
+{
+/// <remarks/>
+[System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "2.0.50727.42")]
+[System.SerializableAttribute()]
+[System.Diagnostics.DebuggerStepThroughAttribute()]
+[System.ComponentModel.DesignerCategoryAttribute("code")]
+[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.intel.com/2004/12/management/PC/CircuitBreaker")]
+public class CircuitBreakerHardwarePolicyType {
+    
+    private uint hardwareIDField;
+    
+    private uint policyCreationHandleField;
+    
+    /// <remarks/>
+    public uint HardwareID {
+        get {
+            return this.hardwareIDField;
+        }
+        set {
+            this.hardwareIDField = value;
+        }
+    }
+    
+    /// <remarks/>
+    public uint PolicyCreationHandle {
+        get {
+            return this.policyCreationHandleField;
+        }
+        set {
+            this.policyCreationHandleField = value;
+        }
+    }
+}
+}
