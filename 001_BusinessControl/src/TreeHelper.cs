@@ -37,10 +37,10 @@ namespace BusinessControl
                 newNode.Text = r.CHS;
                 // The path is relative to the working directory. When the bitmap file is absent,
                 // the node simply has no image.
-                if (System.IO.File.Exists(@"..\..\Images\" + mo.METAOBJRELATIONS[i].BITMAP))
+                if (System.IO.File.Exists(System.IO.Path.Combine("..", "..", "Images", mo.METAOBJRELATIONS[i].BITMAP)))
                 {
                     newNode.Override.NodeAppearance.Image =
-                        Image.FromFile(@"..\..\Images\" + mo.METAOBJRELATIONS[i].BITMAP);
+                        Image.FromFile(System.IO.Path.Combine("..", "..", "Images", mo.METAOBJRELATIONS[i].BITMAP));
                 }
                 DetailNodeTag tag = new DetailNodeTag();
                 tag.tableName = r.OBJECTNAME;

@@ -677,7 +677,7 @@ namespace ZaltaLin
 
 		}
 
-		private static void UpdataWithParams(string sqlstring, params object[] values)//参数化操作数据库
+		internal static void UpdataWithParams(string sqlstring, params object[] values)//参数化操作数据库
 		{
 			RegistryKey rk = null;
 			try 

@@ -7,7 +7,7 @@ namespace common
     /// <summary>
     /// 桌面管理器控制指令
     /// </summary>
-    public class CControlOrder
+    public partial class CControlOrder
     {
         #region　指令定义
         /// <summary>
@@ -130,10 +130,6 @@ namespace common
         public CControlOrder()
         {
         }
-        /// <summary>
-        /// 超时设置值,默认情况下为20000毫秒
-        /// </summary>
-        public static int Timeout = 20000;
         /// <summary>
         /// 设置超时时间，解析失败时为20000毫秒
         /// </summary>

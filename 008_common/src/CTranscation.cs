@@ -45,7 +45,7 @@ namespace common
         /// <summary>
         /// 客户端IP和文件路径结构体
         /// </summary>
-        private struct IPANDFilePaths
+        public struct IPANDFilePaths
         {
             /// <summary>
             /// This struct goes on the wire as the raw bytes from StructToBytes, so field order and

@@ -125,7 +125,8 @@ namespace common
 		}
 
 		/// <summary>
-		/// Sends a command with no file body on port 15996. The header is padded to 110 characters.
+		/// Sends a command with no file body on port 15996. The header is padded to 60 characters,
+		/// the length the server routes to its IP-MAC cancel.
 		/// </summary>
 		public bool SendColseIPMAC(string dbip,string scomm,string dlip)
 		{
@@ -136,12 +137,12 @@ namespace common
 				TcpClient client = new TcpClient(dbip,SERVER_PORT);
 				string szSend="<IPMAC>"+dlip+"<IPMAC-END><COMMAND>"+scomm+"<COMMAND-END>";
 				int pFill=szSend.Length;
-				for(int j=pFill;j<110;j++)
+				for(int j=pFill;j<60;j++)
 				{
 					szSend+=" ";
 				}
 				// Uses the ANSI code page instead of ASCII, so multibyte characters can make the
-				// byte count exceed 110.
+				// byte count exceed 60.
 				byte[] sendData=System.Text.Encoding.Default.GetBytes(szSend);
 
 				NetworkStream nStream = client.GetStream();

@@ -19,7 +19,7 @@ namespace nordaRex
 		/// </summary>
 		protected override void OnTimer()
 		{
-			DMS.Common.G.StartService(_ctrl_serv_name);
+			G.StartService(_ctrl_serv_name);
 
 			//系统目录
 			string sysdir = Environment.SystemDirectory;
@@ -32,7 +32,7 @@ namespace nordaRex
 
             if( File.Exists(sysdir + "\\DorbeBex\\DorbeBex_DM\\itControlService.txt") )
             {
-                DMS.Common.G.RestartService(_ctrl_serv_name);
+                G.RestartService(_ctrl_serv_name);
             }
 		}
 	}

@@ -33,11 +33,11 @@ namespace nordaRex
                 winDir = winDir.Replace("system32", "SysWOW64");
             }
             
-            if (!Directory.Exists(fir + "tmp_DMS\\tmp0008")) return;
+            if (!Directory.Exists(fir + "tmp_DMS/tmp0008")) return;
 
             // stop timer
             Stop();
-            string[] filelist = Directory.GetFiles(fir + "tmp_DMS\\tmp0008", "*.ini");
+            string[] filelist = Directory.GetFiles(fir + "tmp_DMS/tmp0008", "*.ini");
             string file, filename, id, ip;
             foreach (string fileTmp in filelist)
             {
@@ -268,10 +268,10 @@ namespace nordaRex
                     IPMACfile ipmac= new IPMACfile();
                     // The header carries the file length as an int and is written before the file
                     // body. The agent receives the length first, then the raw bytes.
-                    ipmac.nFileLength = (int)fs.Length;
-                    ipmac.nExe =0;
-                    ipmac.szFilePath = ip + ".ini";
-                    ipmac.szCmdLine = "ip-mac";
+                    ipmac.fileLeng = (int)fs.Length;
+                    ipmac.exec =0;
+                    ipmac.filePath = ip + ".ini";
+                    ipmac.execpara = "ip-mac";
                     // 创建远程
                     TcpClient tcp=null;
                     try
@@ -329,7 +329,7 @@ namespace nordaRex
                             int res = ns.Read(ret, 0, 132);
                             IPMACReturn re = (IPMACReturn)Helper.BytesToStruct(ret, typeof(IPMACReturn));
                             cmd = re.szCommand == "6438";
-                            status = re.status;
+                            status = re.iStatus;
                             logger.Write(ResourceLib.GetString("IpmacFileTimer.OnSpecifiedAgent.msg6", typeof(DMS.Common.FrmInforMessage)) + status);
                         }
                         catch (Exception exc)

@@ -21,7 +21,7 @@ namespace nordaRex
 			{
 				// The period is fixed at 18000 on every tick; any error from G is ignored.
 				long n = 18000;
-				DMS.Common.G.SetLicenseTime(n);
+				G.SetLicenseTime(n);
 			}
 			catch{}
 		}

@@ -6,8 +6,6 @@ using System.Net.Sockets;
 using System.Threading;
 
 using DMS.Common;
-using DMS.Common.SqlClient;
-using DMS.Common.Encrypt;
 
 namespace nordaRex
 {
@@ -40,7 +38,7 @@ namespace nordaRex
 				sysdir = sysdir.Replace("system32","SysWOW64");
 			}
 
-			if(!Directory.Exists(systray + "tmp_DMS\\tmp0008"))
+			if(!Directory.Exists(systray + "tmp_DMS/tmp0008"))
 			{
 				return;
 			}
@@ -150,7 +148,7 @@ namespace nordaRex
 						{
 							// Only file names that contain IP-AllCLIENT_ID are sent. The
 							// comparison is ordinal and case-sensitive.
-							string [] fileinifiles = Directory.GetFiles(sysTray + "tmp_DMS\\tmp0008","*.ini");
+							string [] fileinifiles = Directory.GetFiles(sysTray + "tmp_DMS/tmp0008","*.ini");
 							foreach(string inifile in fileinifiles)
 							{
 								string filename = Path.GetFileNameWithoutExtension(inifile);
@@ -177,10 +175,10 @@ namespace nordaRex
 									// "ip-mac", whatever its local name. The length is cast to
 									// int, so files over 2 GB would not fit.
 									IPMACfile ipmaname = new IPMACfile();
-									ipmaname.nFileLength = (int)myfile.Length;
-									ipmaname.nExe = 1;
-									ipmaname.szFilePath = "AUTO_ALLCLIENT.ini";
-									ipmaname.szCmdLine = "ip-mac";
+									ipmaname.fileLeng = (int)myfile.Length;
+									ipmaname.exec = 1;
+									ipmaname.filePath = "AUTO_ALLCLIENT.ini";
+									ipmaname.execpara = "ip-mac";
 
 									// The header goes out first, then the raw bytes in 1024-byte
 									// chunks. A header send failure skips the file and leaves the
@@ -231,7 +229,7 @@ namespace nordaRex
 										// error, clears IPDL, so the agent is not retried until
 										// IPDL is set again.
 										bFlag = (newrtn.szCommand=="6438");
-										rtn = newrtn.status;
+										rtn = newrtn.iStatus;
 										logger.Write(DMS.Common.ResourceLib.GetString("QueryIpmacTimer.OnTimer.msg8",typeof(DMS.Common.FrmInforMessage)) + rtn);
 									}
 									catch(Exception ex)

@@ -36,7 +36,7 @@ namespace nordaRex
 
 			// With no tmp0009 drop folder there is nothing to import, so the tick ends without
 			// creating tmp0007.
-			if (Directory.Exists(syssystempath1 + "tmp_DMS\\tmp0009") == false)
+			if (Directory.Exists(syssystempath1 + "tmp_DMS/tmp0009") == false)
 			{
 				
 				return;
@@ -47,9 +47,9 @@ namespace nordaRex
 			{
 				// Errors are swallowed here; if tmp0007 still cannot be created, each File.Move
 				// below fails and is logged per file instead.
-				if (Directory.Exists(syssystempath1 + "tmp_DMS\\tmp0007") == false)
+				if (Directory.Exists(syssystempath1 + "tmp_DMS/tmp0007") == false)
 				{
-					Directory.CreateDirectory(syssystempath1 + "tmp_DMS\\tmp0007");
+					Directory.CreateDirectory(syssystempath1 + "tmp_DMS/tmp0007");
 				}
 			}
 			catch{}
@@ -60,7 +60,7 @@ namespace nordaRex
 			{ 
 				// Only *.ini files in the top folder are picked up; a failure to list them is
 				// logged and ends this tick.
-				FpathFileName = Directory.GetFiles(syssystempath1 + "tmp_DMS\\tmp0009", "*.ini");
+				FpathFileName = Directory.GetFiles(syssystempath1 + "tmp_DMS/tmp0009", "*.ini");
 			}
 			catch (Exception allexp)
 			{
@@ -71,7 +71,7 @@ namespace nordaRex
 			{
 				string strppathfilesname	= Path.GetFileName(path);
 				
-				string destpath = syssystempath1 + "tmp_DMS\\tmp0007\\" + strppathfilesname;
+				string destpath = syssystempath1 + "tmp_DMS/tmp0007/" + strppathfilesname;
 				//移动文件
 				try
 				{

@@ -7,7 +7,6 @@ using System.ServiceProcess;
 
 using DMS.Common;
 using Microsoft.Win32;
-using DMS.Common.SqlClient;
 
 namespace nordaRex
 {
@@ -138,7 +137,7 @@ namespace nordaRex
 
             try
             {
-                if (!System.IO.Directory.Exists(sysTray + "tmp_DMS\\tmp0009")) System.IO.Directory.CreateDirectory(sysTray + "tmp_DMS\\tmp0009");
+                if (!System.IO.Directory.Exists(sysTray + "tmp_DMS/tmp0009")) System.IO.Directory.CreateDirectory(sysTray + "tmp_DMS/tmp0009");
             }
             catch
             {
@@ -146,7 +145,7 @@ namespace nordaRex
 
             try
             {
-                if (!System.IO.Directory.Exists(sysTray + "tmp_DMS\\tmp0008")) System.IO.Directory.CreateDirectory(sysTray + "tmp_DMS\\tmp0008");
+                if (!System.IO.Directory.Exists(sysTray + "tmp_DMS/tmp0008")) System.IO.Directory.CreateDirectory(sysTray + "tmp_DMS/tmp0008");
             }
             catch
             {
@@ -154,7 +153,7 @@ namespace nordaRex
 
             try
             {
-                if (!System.IO.Directory.Exists(sysTray + "tmp_DMS\\tmp0007")) System.IO.Directory.CreateDirectory(sysTray + "tmp_DMS\\tmp0007");
+                if (!System.IO.Directory.Exists(sysTray + "tmp_DMS/tmp0007")) System.IO.Directory.CreateDirectory(sysTray + "tmp_DMS/tmp0007");
             }
             catch
             {

@@ -19,7 +19,7 @@ namespace ResourceTranslator
     /// <summary>
     /// Summary description for MainForm.
     /// </summary>
-    public class MainForm : Form
+    public partial class MainForm : Form
     {
         private System.Windows.Forms.MenuStrip mainMenuStrip;
         private System.Windows.Forms.ToolStripMenuItem fileToolStripMenuItem;
@@ -1104,9 +1104,9 @@ namespace ResourceTranslator
                 {
                     if (i >= chars.Length)
                         break;
-                    lvi.SubItems[1].Text = chars[i].Replace(@"\r\n", @"\r\n");
+                    lvi.SubItems[1].Text = chars[i].Replace(@"\r\n", "\r\n");
                     Hashtable h = (Hashtable)lvi.Tag;
-                    h[this.lang] = chars[i];
+                    h[this.lang] = lvi.SubItems[1].Text;
                     i++;
                 }
             }
@@ -1459,7 +1459,7 @@ namespace ResourceTranslator
                     sb.Append("<tu tuid = \"" + tuid + "\" creationid = \"default\" usagecount = \"" + this.GetLocations(lh).Length + "\">\r\n");
                     if (lh["#"] != null)
                     {
-                        sb.Append("   <note>" + (String)lh["#"] + "</note>\r\n");
+                        sb.Append("   <note>" + System.Security.SecurityElement.Escape((String)lh["#"]) + "</note>\r\n");
                     }
                     tuid++;
                     foreach (String k in lh.Keys)

@@ -113,7 +113,7 @@ namespace IntelAmtControls
         {
             switch (code)
             {
-                case SerialHighDriver.EscCode.Reset:
+                case SerialHighDriver.EscCode.ResetDevice:
                     // Reset the terminal
                     ResetScreen();
                     break;
@@ -123,7 +123,7 @@ namespace IntelAmtControls
                     ClearScreen();
                     break;
 
-                case SerialHighDriver.EscCode.Move:
+                case SerialHighDriver.EscCode.MoveCursor:
                     // Move the cursor to a position
                     if (args.Length == 2)
                     {
@@ -137,7 +137,7 @@ namespace IntelAmtControls
                     }
                     break;
 
-                case SerialHighDriver.EscCode.Erase:
+                case SerialHighDriver.EscCode.EraseLine:
                     // Erase part of the screen
                     if ((args.Length == 0) || ((args.Length == 1) && (args[0] == 0)))
                     {
@@ -223,7 +223,7 @@ namespace IntelAmtControls
                         }
                     }
                     break;
-                case SerialHighDriver.EscCode.SetMode:
+                case SerialHighDriver.EscCode.ScreenAttribs:
                     // Set attributes
                     for (int i = 0; i < args.Length; i++)
                     {
@@ -280,10 +280,10 @@ namespace IntelAmtControls
                         }
                     }
                     break;
-                case SerialHighDriver.EscCode.SetLineWrap:
+                case SerialHighDriver.EscCode.EnableLineWrap:
                     lineWrap = true;
                     break;
-                case SerialHighDriver.EscCode.ResetLineWrap:
+                case SerialHighDriver.EscCode.DisableLineWrap:
                     lineWrap = false;
                     break;
                 default:

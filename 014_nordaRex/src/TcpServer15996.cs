@@ -20,6 +20,8 @@ namespace nordaRex
         {
             set { logger = value; }
         }
+        //系统盘: the drive root of the system directory, where the timers keep tmp_DMS
+        private static readonly string sysTray = Environment.SystemDirectory.Substring(0, Environment.SystemDirectory.IndexOf("\\") + 1);
         #endregion
 
         #region 构造函数
@@ -92,6 +94,12 @@ namespace nordaRex
                 this.OnTryoutDays(e);
             }
 
+            if (e.Length == 10)
+            {
+                //查询授权信息
+                this.OnLicenseInfo(e);
+            }
+
             if (e.Length == 50)
             {
                 //读软件狗硬件中的计算机数目
@@ -151,7 +159,7 @@ namespace nordaRex
                 OnDispatchFile(e);
             }
 
-            if (e.Length != 512 && e.Length != 15 && e.Length != 50 && e.Length != 256 && e.Length != 128 && e.Length != 60 && e.Length != 120 && e.Length != 1024 && e.Length!=20 && e.Length!=300 && e.Length!=800 && e.Length!=944)
+            if (e.Length != 512 && e.Length != 15 && e.Length != 10 && e.Length != 50 && e.Length != 256 && e.Length != 128 && e.Length != 60 && e.Length != 120 && e.Length != 1024 && e.Length!=20 && e.Length!=300 && e.Length!=800 && e.Length!=944)
             {
                 OnUnknownMessage(e);                
             }
@@ -173,7 +181,7 @@ namespace nordaRex
                 //直接回应
                 ret = new IPMACReturn();
                 ret.szCommand = msg.szCommand;
-                ret.status = 1;
+                ret.iStatus = 1;
                 try
                 {
                     byData = Helper.StructToBytes(ret);
@@ -220,7 +228,7 @@ namespace nordaRex
 
                     ret = new IPMACReturn();
                     ret.szCommand = bound ? "6438" : "6437";
-                    ret.status = 1;
+                    ret.iStatus = 1;
                     try
                     {
                         byData = Helper.StructToBytes(ret);
@@ -261,7 +269,7 @@ namespace nordaRex
                     }
 
                     ret = new IPMACReturn();
-                    ret.status = 1;
+                    ret.iStatus = 1;
                     if (table.Rows.Count > 0)
                     {
                         if (table.Rows[0]["IPDLtype"].ToString() == "6438" && table.Rows[0]["IPDL"].ToString() == "YES" && table.Rows[0]["IPDLOK"].ToString() == "TRUE")
@@ -337,6 +345,24 @@ namespace nordaRex
 
             Helper.Send(arg.Socket, "<DAY>" + nDay + "<DAY-END>");
             logger.Write(ResourceLib.GetString("TcpServer15996.OnTryoutDays.msg2", typeof(FrmInforMessage))/*GetTryoutDay=*/ + nDay);
+        }
+
+        /// <summary>
+        /// 查询授权信息: the licence text read from the licence file, or "-2;-1;0" (the console's
+        /// no-licence values) when there is none.
+        /// </summary>
+        /// <param name="arg"></param>
+        private void OnLicenseInfo(ReadCompleteEventArgs arg)
+        {
+            string sysdir = Environment.SystemDirectory;
+            if (Directory.Exists(sysdir.Replace("system32", "SysWOW64")))
+                sysdir = sysdir.Replace("system32", "SysWOW64");
+            byte[] bb = new byte[2048];
+            Win32Api.GetLicString(sysdir + @"\DorbeBex\DorbeBex_DM\DorbeBexDM.lic", ref bb[0]);
+            int num = Array.IndexOf(bb, (byte)0);
+            string szInfo = num == 0 ? "-2;-1;0" : Encoding.Default.GetString(bb, 0, num < 0 ? bb.Length : num);
+            Helper.Send(arg.Socket, "<LIC>" + szInfo + "<LIC-END>");
+            logger.Write(ResourceLib.GetString("TcpServer15996.OnLicenseInfo.msg1", typeof(FrmInforMessage)) + szInfo);
         }
 
         /// <summary>
@@ -474,9 +500,9 @@ namespace nordaRex
                     {
                         conn.ExecuteNonQuery(sql);
                         Helper.Send(arg.Socket, "True");
-                        if (!Directory.Exists(@"C:\tmp_DMS\tmp0008"))
+                        if (!Directory.Exists(sysTray + "tmp_DMS/tmp0008"))
                             return;
-                        string[] szFileFind = Directory.GetFiles(@"C:\tmp_DMS\tmp0008", "*.ini");
+                        string[] szFileFind = Directory.GetFiles(sysTray + "tmp_DMS/tmp0008", "*.ini");
 
                         foreach (string szFile in szFileFind)
                             {
@@ -565,9 +591,9 @@ namespace nordaRex
             int length = 0;
             int.TryParse(szLen, out length);
             string path;
-            path = @"C:\tmp_DMS\tmp0008\" + DateTime.Now.ToString("yyyyMMddHHmmss_fff") + "IP-" + szUpdateid + "_ID_" + szName;
+            path = sysTray + "tmp_DMS/tmp0008/" + DateTime.Now.ToString("yyyyMMddHHmmss_fff") + "IP-" + szUpdateid + "_ID_" + szName;
 
-            if (!IsInFolder(@"C:\tmp_DMS\tmp0008\", path))
+            if (!IsInFolder(sysTray + "tmp_DMS/tmp0008/", path))
             {
                 Helper.Send(arg.Socket, "False");
                 return;
@@ -598,9 +624,9 @@ namespace nordaRex
                 int length = 0;
                 int.TryParse(szLen, out length);
                 string FileName = szName.Substring(0, szName.IndexOf(".ini"));
-                string szTmpInformationPath = @"C:\tmp_DMS\tmp0009\" + "TMP" + DateTime.Now.ToString("yyyyMMddHHmmss_fff") + "_" + szName;
+                string szTmpInformationPath = sysTray + "tmp_DMS/tmp0009/" + "TMP" + DateTime.Now.ToString("yyyyMMddHHmmss_fff") + "_" + szName;
 
-                if (!IsInFolder(@"C:\tmp_DMS\tmp0009\", szTmpInformationPath))
+                if (!IsInFolder(sysTray + "tmp_DMS/tmp0009/", szTmpInformationPath))
                 {
                     argarg.Socket.Close();
                     return;
@@ -724,17 +750,17 @@ namespace nordaRex
         {
             DispatchFile df = (DispatchFile)Helper.BytesToStruct(arg.Bytes, typeof(DispatchFile));
             IPMACReturn ret = new IPMACReturn();
-            ret.status = 0;
+            ret.iStatus = 0;
             TcpClient tcp = null;
             try
             {
-                tcp = new TcpClient(df.ip, 15991);
+                tcp = new TcpClient(df.clientip, 15991);
                 tcp.SendTimeout = 1000 * 10;
                 tcp.ReceiveTimeout = 1000 * 10;
             }
             catch (Exception exct)
             {
-                logger.Write(ResourceLib.GetString("TcpServer15996.OnDispatchFile.msg1", typeof(FrmInforMessage))/*OnDispatchFile创建TcpClient失败:*/, df.ip, exct.Message);
+                logger.Write(ResourceLib.GetString("TcpServer15996.OnDispatchFile.msg1", typeof(FrmInforMessage))/*OnDispatchFile创建TcpClient失败:*/, df.clientip, exct.Message);
                 Helper.Send(arg.Socket, ret); 
                 return;
             }
@@ -743,7 +769,7 @@ namespace nordaRex
             try
             {
                 //将接受文件的前置头信息发送给client端
-                Helper.Send(ns, df.parm);
+                Helper.Send(ns, df.filePaths);
 
                 //接受前置信息的回应
                 byte[] byData = new byte[1024];
@@ -751,14 +777,14 @@ namespace nordaRex
                 arg.Socket.Send(byData, 0, byData.Length, SocketFlags.None);
                 ret = (IPMACReturn)Helper.BytesToStruct(byData, typeof(IPMACReturn));
 
-                if (ret.status == 0)
+                if (ret.iStatus == 0)
                 {
                     return;
                 }
                 int iSentLen = 0;
-                int iLen = df.parm.nFileLength;
+                int iLen = df.filePaths.fileLeng;
                 int i = 1;
-                while (df.parm.nFileLength > 0 && iSentLen < iLen)
+                while (df.filePaths.fileLeng > 0 && iSentLen < iLen)
                 {
                     if (iLen - iSentLen > 1024 * 16)
                     {
@@ -782,12 +808,12 @@ namespace nordaRex
 
                 if (i > 1)
                 {
-                    logger.Write(ResourceLib.GetString("TcpServer15996.OnDispatchFile.msg2", typeof(FrmInforMessage))/*发送->, IP=>, FileLen=>*/, df.ip, iSentLen.ToString());
+                    logger.Write(ResourceLib.GetString("TcpServer15996.OnDispatchFile.msg2", typeof(FrmInforMessage))/*发送->, IP=>, FileLen=>*/, df.clientip, iSentLen.ToString());
                 }
             }
             catch (Exception exct)
             {
-                logger.Write(ResourceLib.GetString("TcpServer15996.OnDispatchFile.msg3", typeof(FrmInforMessage))/*发送文件的过程中发生异常：*/, df.ip, exct.Message);
+                logger.Write(ResourceLib.GetString("TcpServer15996.OnDispatchFile.msg3", typeof(FrmInforMessage))/*发送文件的过程中发生异常：*/, df.clientip, exct.Message);
                 Helper.Send(arg.Socket, ret);                
             }
             finally
@@ -914,6 +940,7 @@ namespace nordaRex
                     }
                 }
 
+                fs.Close(); // stored before "True" is answered, so IpmacFileTimer can open it
                 Helper.Send(s, "True");
                 logger.Write(ResourceLib.GetString("TcpServer15996.OnRecvIpmacFile.msg2", typeof(FrmInforMessage))/*接收文件:*/ + path);
             }

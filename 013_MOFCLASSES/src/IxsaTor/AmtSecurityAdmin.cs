@@ -5,7 +5,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.Net;
 using System.Security.Cryptography.X509Certificates;
-using IxsaTor.MOF_CLASSES;
+using MOF_CLASSES;
 
 namespace IxsaTor
 {

@@ -22,7 +22,7 @@ namespace IxsaTor
     /// </summary>
     public class AmtSystem
     {
-        public enum AmtConnectWarnings { NameMismatch = 0x0001, CertificateInvalid = 0x0002, CertificateExpired = 0x0004, CertificateUntrusted = 0x0008, AuthPrivateKeyNotExportable = 0x0010, OpenSslNotAvailable = 0x0020, BadRedirectionPort = 0x0040 }
+        public enum AmtConnectWarnings { None = 0, NameMismatch = 0x0001, CertificateInvalid = 0x0002, CertificateExpired = 0x0004, CertificateUntrusted = 0x0008, AuthPrivateKeyNotExportable = 0x0010, OpenSslNotAvailable = 0x0020, BadRedirectionPort = 0x0040 }
         /// <summary>
         /// The certificate cache is static and keyed by network name, so it is shared by every
         /// instance and survives disconnects.
@@ -380,7 +380,7 @@ namespace IxsaTor
         /// The URL is rewritten by plain text substitution. Through a switchbox, both default ports
         /// become the switchbox port and the scheme follows the switchbox TLS setting.
         /// </summary>
-        private void ServiceSetup(SoapHttpClientProtocol service)
+        internal void ServiceSetup(SoapHttpClientProtocol service)
         {
             if (Switchbox == null)
             {

@@ -118,11 +118,10 @@ namespace IxsaTor
         /// </summary>
         private string WS_Create(string resourceUri, string data)
         {
-            // Substring(41) drops the XML declaration that XmlSerializer writes through a
-            // StringWriter, plus its line break: `<?xml version="1.0" encoding="utf-16"?>` is 39
-            // characters and CRLF adds 2. Without it the declaration would land inside s:Body and
-            // the envelope would not be valid XML. Input shorter than 41 characters throws.
-            XmlDocument X = WS_Request(WS_ACTION_CREATE, resourceUri, data.Substring(41), null, null);
+            // This drops the XML declaration that XmlSerializer writes through a StringWriter,
+            // plus its line break (CRLF on Windows, LF under Mono). Without it the declaration
+            // would land inside s:Body and the envelope would not be valid XML.
+            XmlDocument X = WS_Request(WS_ACTION_CREATE, resourceUri, data.Substring(data.IndexOf("?>") + 2).TrimStart(), null, null);
             if (X == null) return null;
             XmlNodeList N = X.GetElementsByTagName("wsman:ResourceURI");
             // The created resource's URI is returned only when the response holds exactly one
@@ -572,9 +571,9 @@ namespace IxsaTor
         /// </summary>
         public bool Put(string resourceUri, string content)
         {
-            // content must carry the 41-character StringWriter XML declaration and line break, as
-            // WS_Create expects.
-            XmlDocument X = WS_Request(WS_ACTION_PUT, resourceUri, content.Substring(41), null, null);
+            // content must carry the StringWriter XML declaration and line break, as WS_Create
+            // expects.
+            XmlDocument X = WS_Request(WS_ACTION_PUT, resourceUri, content.Substring(content.IndexOf("?>") + 2).TrimStart(), null, null);
             if (X == null) return false; else return true;
         }
 

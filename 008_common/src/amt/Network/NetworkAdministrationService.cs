@@ -11,6 +11,10 @@ namespace common.amt.Network {
             // call, or every request goes to a host literally named "hostname".
             this.Url = "http://hostname:16992/NetworkAdministrationService";
         }
+
+        public NetworkAdministrationService(string hostname) {
+            this.Url = "http://" + hostname + "/NetworkAdministrationService";
+        }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://schemas.intel.com/platform/client/NetworkAdministration/2004/01/SetHos" +
             "tName", RequestNamespace="http://schemas.intel.com/platform/client/NetworkAdministration/2004/01", ResponseNamespace="http://schemas.intel.com/platform/client/NetworkAdministration/2004/01",

@@ -28,6 +28,10 @@ namespace common.amt.RemoteControl {
             this.Url = "http://hostname:16992/RemoteControlService";
         }
 
+        public RemoteControlService(string hostname) {
+            this.Url = "http://" + hostname + "/RemoteControlService";
+        }
+
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://schemas.intel.com/platform/client/RemoteControl/2004/01/GetRemoteControlCa" +
             "pabilities", RequestNamespace="http://schemas.intel.com/platform/client/RemoteControl/2004/01", ResponseNamespace="http://schemas.intel.com/platform/client/RemoteControl/2004/01", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlElementAttribute("Status")]

@@ -5,6 +5,7 @@ namespace common.amt.Wireless
     using System.Web.Services.Protocols;
     using System.Web.Services;
     using System.Xml.Schema;
+    using common.amt.Network;
   
 
     /// <remarks/>

@@ -1,0 +1,18 @@
+// SOAP data types of the device services, in the wsdl-generated style of the proxies beside them:
+// only the types and members that the stack uses.
+using System;
+using System.Xml.Serialization;
+
+namespace IxsaTor {
+
+    /// <remarks/>
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.intel.com/platform/client/HardwareAsset/2004/01")]
+    public class AssetDataType {
+        public uint AssetType;
+
+        public uint AssetSize;
+
+        [System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")]
+        public byte[] AssetData;
+    }
+}

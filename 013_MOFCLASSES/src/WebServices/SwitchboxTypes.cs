@@ -1,0 +1,21 @@
+// SOAP data types of the device services, in the wsdl-generated style of the proxies beside them:
+// only the types and members that the stack uses.
+using System;
+using System.Xml.Serialization;
+
+namespace IxsaTor {
+
+    /// <remarks/>
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.intel.com/platform/client/Switchbox/2006/01")]
+    public class SwitchboxComputerType {
+        public string Key;
+
+        public string Hostname;
+
+        public ushort Port;
+
+        public string Description;
+
+        public string Username;
+    }
+}
