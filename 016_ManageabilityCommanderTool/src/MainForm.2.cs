@@ -4,11 +4,12 @@ using System.Collections;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using ManageabilityStack;
+using IxsaTor;
+using common.amt.CircuitBreaker;
 using System.Threading;
 using System.IO;
 using System.Net;
-using ManageabilityControls;
+using IntelAmtControls;
 using System.Security.Cryptography.X509Certificates;
 using System.Security.Principal;
 
@@ -530,7 +531,7 @@ namespace ManageabilityCommanderTool
             if (mainTreeView.SelectedNode.Tag != null && mainTreeView.SelectedNode.Tag.GetType() == typeof(AmtSystem))
             {
 				AmtSystem system = (AmtSystem)mainTreeView.SelectedNode.Tag;
-				if (system.State == AmtSystemObjState.READY)
+				if (system.State == AmtSystemObjState.Connected)
 				{
 					system.Disconnect();
 				}

@@ -247,7 +247,7 @@ namespace ManageabilityCommanderTool {
             // 
             // treeImageList
             // 
-            this.treeImageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("treeImageList.ImageStream")));
+            ImageLists.FillTree(this.treeImageList); // drawn in code: Mono cannot write an ImageListStreamer into the .resx
             this.treeImageList.TransparentColor = System.Drawing.Color.Transparent;
             this.treeImageList.Images.SetKeyName(0, "");
             this.treeImageList.Images.SetKeyName(1, "");
@@ -331,7 +331,7 @@ namespace ManageabilityCommanderTool {
             // 
             // circleImageList
             // 
-            this.circleImageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("circleImageList.ImageStream")));
+            ImageLists.FillCircles(this.circleImageList); // drawn in code: Mono cannot write an ImageListStreamer into the .resx
             this.circleImageList.TransparentColor = System.Drawing.Color.Transparent;
             this.circleImageList.Images.SetKeyName(0, "GreenCircle.bmp");
             this.circleImageList.Images.SetKeyName(1, "YellowCircle.bmp");

@@ -9,10 +9,10 @@ using System.IO;
 using System.Resources;
 using System.Collections;
 using System.Security.Cryptography.X509Certificates;
-using ManageabilityStack;
-using ManageabilityStack.websvc;
-using ManageabilityStack.AmtTrapListener;
-using ManageabilityControls;
+using IxsaTor;
+using common.amt.CircuitBreaker;
+using IxsaTor.AmtTrapListener;
+using IntelAmtControls;
 using ManageabilityCommanderTool.Properties;
 using ManageabilityCommanderTool.Panels;
 #endregion
@@ -48,6 +48,8 @@ namespace ManageabilityCommanderTool
         public bool Simplified = false;
 
         public TreeNode DisplayedNode=null;
+        // The Designer's fields stand in MainForm.Designer.cs; this repeat of them stays out of the build.
+#if DESIGNER_FIELDS_REPEATED
         #region Designer Variables
         private System.ComponentModel.IContainer components = null;
         private MenuStrip mainMenuStrip;
@@ -145,6 +147,7 @@ namespace ManageabilityCommanderTool
         private ToolStripMenuItem addAMTSystemToolStripMenuItem1;
         private ToolStripMenuItem addMPSServerToolStripMenuItem;
         #endregion
+#endif
 
         public MainForm(string[] args)
         {
@@ -546,6 +549,10 @@ namespace ManageabilityCommanderTool
                 {
                     AmtSwitchBox switchbox = (AmtSwitchBox)node.Tag;
                     settings.Add(new AmtSerialSystemSettings(switchbox));
+                }
+                else if (node.Tag.GetType() == typeof(AmtMpsServer))
+                {
+                    settings.Add(new AmtSerialSystemSettings((AmtMpsServer)node.Tag));
                 }
             }
 

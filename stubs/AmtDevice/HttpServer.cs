@@ -59,6 +59,8 @@ namespace AmtDevice
             {
                 string body;
                 using (StreamReader r = new StreamReader(ctx.Request.InputStream, Encoding.UTF8)) body = r.ReadToEnd();
+                // The header a discovery looks for: "Intel(R) Active Management Technology <version>".
+                ctx.Response.AddHeader("Server", "Intel(R) Active Management Technology " + Store.Get(store.First("CIM_SoftwareIdentity"), "VersionString"));
                 string user = Authenticate(ctx.Request);
                 if (Environment.GetEnvironmentVariable("AMTDEVICE_TRACE") != null) Console.WriteLine("HTTP " + ctx.Request.HttpMethod + " " + ctx.Request.Url.AbsolutePath + " from " + ctx.Request.RemoteEndPoint + (user == null ? " 401" : " " + user));
                 if (user == null)

@@ -56,6 +56,7 @@ namespace AmtDevice
             table["AMT_WebUIService.RequestStateChange"] = RequestStateChange;
             table["AMT_UserInitiatedConnectionService.RequestStateChange"] = RequestStateChange;
             AddMore();
+            AddKvm();
         }
 
         partial void AddMore();

@@ -49,6 +49,7 @@ namespace AmtDevice
             Store.Load(seed);
             Store.SetAdmin(Setting("User", "admin"), Setting("Password", "P@ssw0rd"));
             string host = Setting("Address", "127.0.0.1");
+            KvmSession.PortIndex = int.Parse(Setting("KvmPort", "0"));
             Methods methods = new Methods(Store);
             int port = Port("HttpPort", 16992);
             if (port != 0) { http = new HttpServer(Store, new WsMan(Store, methods), new Soap(Store, methods)); http.Start(host, port); }

@@ -62,28 +62,42 @@ namespace AmtDevice
         {
             string password;
             if (!Enabled(out password)) return;
-            NetworkStream s = c.GetStream();
+            Serve(c.GetStream(), password);
+        }
+
+        // One RFB session on a stream. A null password means no VNC authentication: the KVM
+        // session over the redirection port, whose user has signed in there (see KvmSession.cs).
+        public void Serve(Stream s, string password)
+        {
             BinaryReader r = new BinaryReader(s);
             Write(s, Encoding.ASCII.GetBytes("RFB 003.008\n"));
             string version = Encoding.ASCII.GetString(r.ReadBytes(12));
             bool v33 = version.StartsWith("RFB 003.003");
-            if (v33) Write(s, U32(2));
+            if (password == null)
+            {
+                if (v33) Write(s, U32(1));
+                else { Write(s, new byte[] { 1, 1 }); if (r.ReadByte() != 1) return; Write(s, U32(0)); }
+            }
+            else if (v33) Write(s, U32(2));
             else
             {
                 Write(s, new byte[] { 1, 2 });
                 if (r.ReadByte() != 2) return;
             }
-            byte[] challenge = new byte[16];
-            new Random().NextBytes(challenge);
-            Write(s, challenge);
-            byte[] answer = r.ReadBytes(16);
-            if (!Equal(answer, Encrypt(password, challenge)))
+            if (password != null)
             {
-                Write(s, U32(1));
-                if (version.StartsWith("RFB 003.008")) { byte[] why = Encoding.ASCII.GetBytes("Authentication failed"); Write(s, U32((uint)why.Length)); Write(s, why); }
-                return;
+                byte[] challenge = new byte[16];
+                new Random().NextBytes(challenge);
+                Write(s, challenge);
+                byte[] answer = r.ReadBytes(16);
+                if (!Equal(answer, Encrypt(password, challenge)))
+                {
+                    Write(s, U32(1));
+                    if (version.StartsWith("RFB 003.008")) { byte[] why = Encoding.ASCII.GetBytes("Authentication failed"); Write(s, U32((uint)why.Length)); Write(s, why); }
+                    return;
+                }
+                Write(s, U32(0));
             }
-            Write(s, U32(0));
             r.ReadByte(); // ClientInit (shared flag)
             byte[] format = { 32, 24, 0, 1, 0, 255, 0, 255, 0, 255, 16, 8, 0, 0, 0, 0 };
             byte[] name = Encoding.ASCII.GetBytes("Intel(r) AMT KVM");
@@ -91,6 +105,9 @@ namespace AmtDevice
             init.Write(U16(Width), 0, 2); init.Write(U16(Height), 0, 2); init.Write(format, 0, 16);
             init.Write(U32((uint)name.Length), 0, 4); init.Write(name, 0, name.Length);
             Write(s, init.ToArray());
+            XElement usingPort = KvmSession.Begin(store);
+            try
+            {
             while (true)
             {
                 switch (r.ReadByte())
@@ -109,6 +126,8 @@ namespace AmtDevice
                     default: return;
                 }
             }
+            }
+            finally { KvmSession.End(store, usingPort); }
         }
 
         // One raw rectangle of the frame (a dark blue screen) in the viewer's pixel format.

@@ -42,9 +42,11 @@ namespace AmtDevice
             this.store = store;
             this.methods = methods;
             AddServices();
+            AddCommanderServices();
         }
 
         partial void AddServices();
+        partial void AddCommanderServices();
 
         public string Handle(string service, string body, string user, out int status)
         {

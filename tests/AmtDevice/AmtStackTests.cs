@@ -32,12 +32,13 @@ namespace Tests.AmtDevice
             device.Stop();
         }
 
-        AmtSystem Connect(string password) { return Connect(User, password); }
+        AmtSystem Connect(string password) { return Connect(User, password, false); }
 
-        AmtSystem Connect(string user, string password)
+        AmtSystem Connect(string user, string password, bool local)
         {
             AmtSystem system = new AmtSystem("127.0.0.1", port, user, password, false, false);
             system.AutoFetchCache = false;
+            system.LocalConnection = local;
             ManualResetEvent done = new ManualResetEvent(false);
             system.OnStateChanged += s => { if (s.State != AmtSystemObjState.Connecting) done.Set(); };
             system.Connect();
@@ -86,7 +87,91 @@ namespace Tests.AmtDevice
                 new[] { AmtSecurityAdmin.AmtUserAclRealm.RemoteControlRealm });
             Assert.Equal(AmtCallStatus.SUCCESS, system.SecurityAdmin.AddUserAclEntry(user));
             system.Disconnect();
-            Assert.Equal(AmtSystemObjState.Connected, Connect("tester", "T3ster!x").State);
+            Assert.Equal(AmtSystemObjState.Connected, Connect("tester", "T3ster!x", false).State);
+        }
+
+        [Fact]
+        public void A3_HardwareInventory()
+        {
+            AmtSystem system = Connect(Password);
+            Assert.Equal(new Guid("8a1c32e0-b6f5-11de-9f3a-0018f3b5d1a7"), system.PlatformId);
+            Assert.Equal("SD-Q45M", system.Assets.GetBaseBoard().Product);
+            Assert.Equal(2, system.Assets.GetMemoryModules().Length);
+            Assert.Equal((ushort)2833, system.Assets.GetProcessors()[0].CurrentSpeed);
+            system.Disconnect();
+        }
+
+        [Fact]
+        public void A4_EventLogIsReadAndCleared()
+        {
+            AmtSystem system = Connect(Password);
+            Assert.Equal(2, system.Events.GetEventLog(true).Length);
+            Assert.Equal(AmtCallStatus.SUCCESS, system.Events.ClearLog());
+            Assert.Empty(system.Events.GetEventLog(true));
+            system.Disconnect();
+        }
+
+        [Fact]
+        public void A6_StorageEnterpriseAndAllocation()
+        {
+            AmtSystem system = Connect(Password);
+            Assert.NotNull(system.Storage.AddEnterpriseEntry("Stand-in Corp"));
+            Assert.Equal("Stand-in Corp", system.Storage.GetEnterpriseEntries()[0].Name);
+            Assert.NotNull(system.Storage.AddStorageFpaclEntry("Vendor", "App", 4096));
+            Assert.Null(system.Storage.AddStorageFpaclEntry("Vendor", "Big", 1 << 20));
+            system.Disconnect();
+        }
+
+        [Fact]
+        public void A7_MpsServerIsAddedAndListed()
+        {
+            AmtSystem system = Connect(Password);
+            AmtRemoteAccessAdmin.AmtRemoteAccessServer[] servers;
+            Assert.Equal(AmtCallStatus.SUCCESS, system.RemoteAccessAdmin.AddRemoteServer(new AmtRemoteAccessAdmin.AmtRemoteAccessServer(0, "mps.example", 4433, "mpsuser", "mpspass")));
+            Assert.Equal(AmtCallStatus.SUCCESS, system.RemoteAccessAdmin.GetRemoteServers(out servers));
+            Assert.Equal((ushort)4433, Assert.Single(servers).Port);
+            system.Disconnect();
+        }
+
+        [Fact]
+        public void A8_A13_AccessControlAndWirelessRadio()
+        {
+            AmtSystem system = Connect(Password);
+            bool on;
+            Assert.Equal(AmtCallStatus.SUCCESS, system.NetworkAccessControlAdmin.EnableEAC(true));
+            system.NetworkAccessControlAdmin.ClearCache();
+            Assert.Equal(AmtCallStatus.SUCCESS, system.NetworkAccessControlAdmin.GetEACStatus(out on));
+            Assert.True(on);
+            Assert.Equal(AmtCallStatus.SUCCESS, system.Wireless.IsRadioOn(out on));
+            Assert.True(on);
+            system.Disconnect();
+        }
+
+        [Fact]
+        public void A9_LocalAgentHeartbeatsNeedRisingSequenceNumbers()
+        {
+            AmtSystem system = Connect(User, Password, true);
+            Guid agent = new Guid("d5e2e0ec-6657-3545-80dd-69a1aa4549fa");
+            uint sequence; ushort timeout;
+            Assert.Equal(AmtCallStatus.NOT_PERMITTED, system.WatchdogLocal.AgentWatchdogHeartbeat(agent, 1));
+            Assert.Equal(AmtCallStatus.SUCCESS, system.WatchdogLocal.AgentWatchdogRegister(agent, out sequence, out timeout));
+            Assert.Equal(AmtCallStatus.SUCCESS, system.WatchdogLocal.AgentWatchdogHeartbeat(agent, sequence + 1));
+            Assert.NotEqual(AmtCallStatus.SUCCESS, system.WatchdogLocal.AgentWatchdogHeartbeat(agent, sequence + 1));
+            system.Disconnect();
+        }
+
+        [Fact]
+        public void A10_WakeOnEventAgentsAndFilters()
+        {
+            AmtSystem system = Connect(User, Password, true);
+            AmtWakeOnEvent wox = system.WakeOnEvent;
+            uint agent, filter;
+            Assert.Equal(AmtWakeOnEvent.WoxCallStatus.STATUS_SUCCESS, wox.Connect(0, 5060));
+            Assert.Equal(AmtWakeOnEvent.WoxCallStatus.STATUS_SUCCESS, wox.AddNetAgent(5060, 1, 0, out agent));
+            Assert.Equal(AmtWakeOnEvent.WoxCallStatus.STATUS_SUCCESS, wox.SipAgentAddFilter(1, 1, new WOX_STRUCTS.SipResponseInfoType(), new WOX_STRUCTS.SipResponseInfoType(), "INVITE", out filter));
+            Assert.Equal(AmtWakeOnEvent.WoxCallStatus.STATUS_SUCCESS, wox.NetAgentRemoveFilter(filter));
+            Assert.Equal(AmtWakeOnEvent.WoxCallStatus.STATUS_INVALID_FILTER_ID, wox.NetAgentRemoveFilter(filter));
+            system.Disconnect();
         }
     }
 }

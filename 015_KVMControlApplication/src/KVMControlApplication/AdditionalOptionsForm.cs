@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
-using Intel.Manageability.KVM.Configuration;
+using static Intel.Manageability.KVM.Configuration;
 using System.Threading;
 using KVMControlApplication.Properties;
 
@@ -104,7 +104,7 @@ namespace KVMControlApplication
 
                 if (enable)
                 {
-                    amT_RadioButtonDefaultUserScreen.Checked =  (visibleScreen == VISIBLE_SCREEN.VISIBLE_SCREEN_DEFAULT_USER_SCREEN);
+                    amT_RadioButtonDefaultUserScreen.Checked =  (visibleScreen == VISIBLE_SCREEN.VISIBLE_SCREEN_DEFAULT_SCREEN);
                     // Exactly one button is checked, so any value other than the default screen
                     // shows as external.
                     amT_RadioButtonExternalScreen.Checked = !amT_RadioButtonDefaultUserScreen.Checked;
@@ -370,7 +370,7 @@ namespace KVMControlApplication
             // Only the default-user-screen button is checked here. Any other state, including
             // neither being checked, sends the external screen.
             newCapabilities.visibleScreen = amT_RadioButtonDefaultUserScreen.Checked ?
-                    VISIBLE_SCREEN.VISIBLE_SCREEN_DEFAULT_USER_SCREEN : VISIBLE_SCREEN.VISIBLE_SCREEN_EXTERNAL_SCREEN;
+                    VISIBLE_SCREEN.VISIBLE_SCREEN_DEFAULT_SCREEN : VISIBLE_SCREEN.VISIBLE_SCREEN_EXTERNAL_SCREEN;
             // The decimal value is truncated to uint. The control's range of 0..255 keeps it in
             // bounds.
             newCapabilities.tcpSessionTimeout = (uint)numericUpDownTCPSessionTimeout.Value;

@@ -1,13 +1,10 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using KVMControlApplication.BusinessLogicLayer;
 using AMT_SW_GUI;
 using System.Security.Principal;
 using System.Security.Cryptography;
 using System.Resources;
-using IWSManClient;
-using CIMFramework;
 using System.Security.Permissions;
 using System.Security.Cryptography.X509Certificates;
 using System.Net.NetworkInformation;

@@ -639,9 +639,8 @@ namespace KVMControlApplication
         private void amT_ButtonHelp_Click(object sender, EventArgs e)
         {
             string strStartPath = System.Windows.Forms.Application.StartupPath;
-            // Help files are looked up in the parent of the startup folder, the path cut at its
-            // last backslash.
-            strStartPath = strStartPath.Substring(0, strStartPath.LastIndexOf("\\"));
+            // Help files are looked up in the parent of the startup folder.
+            strStartPath = System.IO.Path.GetDirectoryName(strStartPath);
 
             // Only the exact name "en-US" picks the English handbook; every other culture,
             // including zh-CN, uses the other file.

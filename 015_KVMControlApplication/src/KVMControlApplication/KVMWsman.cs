@@ -1,5 +1,5 @@
 using System;
-using Intel.Manageability.KVM.Configuration;
+using static Intel.Manageability.KVM.Configuration;
 using System.Windows.Forms;
 using Intel.Manageability.Cim;
 using Intel.Manageability.Cim.Typed;

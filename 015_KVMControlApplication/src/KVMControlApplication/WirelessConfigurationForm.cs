@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Resources;
 using System.Timers;
-using WsmanClient;
 
 namespace KVMControlApplication
 {

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Threading;
-using ManageabilityStack;
+using IxsaTor;
 
 namespace ManageabilityCommanderTool.Panels
 {
@@ -283,7 +283,7 @@ namespace ManageabilityCommanderTool.Panels
 			// 
 			// circleImageList
 			// 
-			this.circleImageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("circleImageList.ImageStream")));
+			ImageLists.FillCircles(this.circleImageList); // drawn in code: Mono cannot write an ImageListStreamer into the .resx
 			this.circleImageList.TransparentColor = System.Drawing.Color.Transparent;
 			this.circleImageList.Images.SetKeyName(0, "GreenCircle.bmp");
 			this.circleImageList.Images.SetKeyName(1, "YellowCircle.bmp");

@@ -4,8 +4,8 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using ManageabilityCommanderTool.Properties;
-using ManageabilityStack;
-using ManageabilityControls;
+using IxsaTor;
+using IntelAmtControls;
 using System.Net;
 
 namespace ManageabilityCommanderTool.Panels

@@ -1,7 +1,8 @@
 using System;
 using System.Reflection;
 using System.Windows.Forms;
-using ManageabilityStack;
+using IxsaTor;
+using IntelAmtControls;
 using System.IO;
 using System.Diagnostics;
 
@@ -13,7 +14,7 @@ namespace ManageabilityCommanderTool.Panels {
 
     public HardwareAssetPanel() {
       InitializeComponent();
-      ManageabilityControls.AboutForm.RebrandImage(pictureBox11, "Image-Lab.jpg");
+      IntelAmtControls.AboutForm.RebrandImage(pictureBox11, "Image-Lab.jpg");
     }
 
     // Setup the panel to control a new system.

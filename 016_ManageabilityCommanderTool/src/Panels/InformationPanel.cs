@@ -107,7 +107,7 @@ namespace ManageabilityCommanderTool.Panels
         public InformationPanel()
         {
             InitializeComponent();
-            ManageabilityControls.AboutForm.RebrandImage(mainPictureBox, "Image-Computers.jpg");
+            IntelAmtControls.AboutForm.RebrandImage(mainPictureBox, "Image-Computers.jpg");
         }
         
         public void Setup(MainForm mainform, Object obj1, Object obj2)

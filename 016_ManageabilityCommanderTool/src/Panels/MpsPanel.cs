@@ -24,14 +24,14 @@ namespace ManageabilityCommanderTool.Panels
         private System.Windows.Forms.Label hostnameLabel;
         private System.Windows.Forms.Label label37;
 
-        ManageabilityStack.AmtMpsServer server = null;
+        IxsaTor.AmtMpsServer server = null;
 
         private System.ComponentModel.IContainer components = null;
 
         public MpsPanel()
         {
             InitializeComponent();
-            ManageabilityControls.AboutForm.RebrandImage(pictureBox11, "Image-Lab.jpg");
+            IntelAmtControls.AboutForm.RebrandImage(pictureBox11, "Image-Lab.jpg");
 
         }
 
@@ -40,7 +40,7 @@ namespace ManageabilityCommanderTool.Panels
             this.mainform = mainform;
             mainTreeView = mainform.GetTreeView();
             // Throws InvalidCastException if obj1 is not an AmtMpsServer; obj2 is ignored.
-            server = (ManageabilityStack.AmtMpsServer)obj1;
+            server = (IxsaTor.AmtMpsServer)obj1;
         }
 
         public void Cleanup()
@@ -79,24 +79,24 @@ namespace ManageabilityCommanderTool.Panels
             if ((mainTreeView.SelectedNode == null) || (mainTreeView.SelectedNode == mainform.rootNode))
             {
                 // Add a new computer
-                ManageabilityControls.AddSystemForm systemForm = new ManageabilityControls.AddSystemForm(false);
+                IntelAmtControls.AddSystemForm systemForm = new IntelAmtControls.AddSystemForm(false);
                 if (systemForm.ShowDialog(this) == DialogResult.OK)
                 {
                     // Top-level computers always get port 16992; this dialog is created with
                     // false, unlike the other two branches.
-                    ManageabilityStack.AmtSystem amtsystem = new ManageabilityStack.AmtSystem(systemForm.Hostname, 16992, systemForm.Username, systemForm.Password, systemForm.RememberPassword, false);
+                    IxsaTor.AmtSystem amtsystem = new IxsaTor.AmtSystem(systemForm.Hostname, 16992, systemForm.Username, systemForm.Password, systemForm.RememberPassword, false);
                     mainform.AddComputer(amtsystem);
                     if (mainform.rootNode!=null) mainform.rootNode.Expand();
                     mainform.SaveSettings();
                 }
             }
-            else if ((mainTreeView.SelectedNode != null) && (mainTreeView.SelectedNode.Tag != null) && (mainTreeView.SelectedNode.Tag.GetType() == typeof(ManageabilityStack.AmtSwitchBox)) && (((ManageabilityStack.AmtSwitchBox)mainTreeView.SelectedNode.Tag).state == ManageabilityStack.AmtSwitchBox.AmtSwitchBoxObjState.READY))
+            else if ((mainTreeView.SelectedNode != null) && (mainTreeView.SelectedNode.Tag != null) && (mainTreeView.SelectedNode.Tag.GetType() == typeof(IxsaTor.AmtSwitchBox)) && (((IxsaTor.AmtSwitchBox)mainTreeView.SelectedNode.Tag).state == IxsaTor.AmtSwitchBox.AmtSwitchBoxObjState.READY))
             {
                 // Add this computer to the currently selected switch box
-                ManageabilityStack.AmtSwitchBox box = (ManageabilityStack.AmtSwitchBox)mainTreeView.SelectedNode.Tag;
+                IxsaTor.AmtSwitchBox box = (IxsaTor.AmtSwitchBox)mainTreeView.SelectedNode.Tag;
 
                 // Add a new computer
-                ManageabilityControls.AddSystemForm systemForm = new ManageabilityControls.AddSystemForm(true);
+                IntelAmtControls.AddSystemForm systemForm = new IntelAmtControls.AddSystemForm(true);
                 if (systemForm.ShowDialog(this) == DialogResult.OK)
                 {
                     int port = 16992;
@@ -106,16 +106,16 @@ namespace ManageabilityCommanderTool.Panels
                     box.AddComputer(systemForm.Hostname, port, systemForm.Username, systemForm.Password, "");
                 }
             }
-            else if ((mainTreeView.SelectedNode != null) && (mainTreeView.SelectedNode.Tag != null) && (mainTreeView.SelectedNode.Tag.GetType() == typeof(ManageabilityStack.AmtMpsServer)))
+            else if ((mainTreeView.SelectedNode != null) && (mainTreeView.SelectedNode.Tag != null) && (mainTreeView.SelectedNode.Tag.GetType() == typeof(IxsaTor.AmtMpsServer)))
             {
                 // Add a new computer under this MPS server
-                ManageabilityStack.AmtMpsServer mpsServer = (ManageabilityStack.AmtMpsServer)mainTreeView.SelectedNode.Tag;
+                IxsaTor.AmtMpsServer mpsServer = (IxsaTor.AmtMpsServer)mainTreeView.SelectedNode.Tag;
 
                 // Add a new computer
-                ManageabilityControls.AddSystemForm systemForm = new ManageabilityControls.AddSystemForm(true);
+                IntelAmtControls.AddSystemForm systemForm = new IntelAmtControls.AddSystemForm(true);
                 if (systemForm.ShowDialog(this) == DialogResult.OK)
                 {
-                    ManageabilityStack.AmtSystem sys = new ManageabilityStack.AmtSystem(systemForm.Hostname, 16992, systemForm.Username, systemForm.Password, systemForm.RememberPassword, false);
+                    IxsaTor.AmtSystem sys = new IxsaTor.AmtSystem(systemForm.Hostname, 16992, systemForm.Username, systemForm.Password, systemForm.RememberPassword, false);
                     // The computer is registered with the relay server first, then added to the
                     // tree under the selected node, then saved.
                     mpsServer.AddComputer(sys);

@@ -2,9 +2,9 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using ManageabilityStack;
+using IxsaTor;
 using ManageabilityCommanderTool.Properties;
-using ManageabilityStack.Utils;
+using common.amt.CircuitBreaker;
 
 namespace ManageabilityCommanderTool.Panels
 {
@@ -38,7 +38,7 @@ namespace ManageabilityCommanderTool.Panels
         public NetworkPolicies()
         {
             InitializeComponent();
-            ManageabilityControls.AboutForm.RebrandImage(pictureBox8, "Image-NetworkPlug.jpg");
+            IntelAmtControls.AboutForm.RebrandImage(pictureBox8, "Image-NetworkPlug.jpg");
         }
 
         public void Setup(MainForm mainform, Object obj1, Object obj2)
