@@ -27,15 +27,16 @@ namespace SwitchboxPanel
         /// </summary>
         private static ArrayList computers = new ArrayList();
 
-        private string[] args;
         private AmtSystem connecting = null;    // Computer whose connection is under way
         private AmtSystem session = null;       // Computer shown in the terminal
         private AmtSystem reconnect = null;     // Computer the reconnect attempts go to
         private SerialHighDriver serial = null;
 
+        /// <summary>
+        /// Main has already applied the arguments (-l: and -debug).
+        /// </summary>
         public MainForm(string[] args)
         {
-            this.args = args;
             InitializeComponent();
             this.Text = Resources.IntelAmtTerminalTitle;
             configurationToolStripMenuItem.Text = Resources.Configuration;

@@ -319,14 +319,27 @@ namespace ManageabilityCommanderTool
             TreeNode node = mainTreeView.GetNodeAt(e.X, e.Y);
             if (node != null) mainTreeView.SelectedNode = node;
             // The menu bar is hidden: the context menu carries the Edit commands for the node,
-            // then the File, View and Help menus.
-            if (treeContextMenuStrip.Items.Count == 0)
-            {
-                while (editToolStripMenuItem.DropDownItems.Count > 0) treeContextMenuStrip.Items.Add(editToolStripMenuItem.DropDownItems[0]);
-                treeContextMenuStrip.Items.Add(new ToolStripSeparator());
-                treeContextMenuStrip.Items.AddRange(new ToolStripItem[] { fileToolStripMenuItem, viewToolStripMenuItem, helpToolStripMenuItem });
-            }
+            // then the File, View and Help menus (copies that click the menu bar's items).
             editToolStripMenuItem_DropDownOpening(this, null);
+            treeContextMenuStrip.Items.Clear();
+            foreach (ToolStripItem item in editToolStripMenuItem.DropDownItems) if (item.Available) treeContextMenuStrip.Items.Add(MirrorItem(item));
+            treeContextMenuStrip.Items.Add(new ToolStripSeparator());
+            foreach (ToolStripItem item in new ToolStripItem[] { fileToolStripMenuItem, viewToolStripMenuItem, helpToolStripMenuItem }) treeContextMenuStrip.Items.Add(MirrorItem(item));
+            // Mono's tree does not open its context menu by itself.
+            if (Utils.IsMono()) treeContextMenuStrip.Show(mainTreeView, e.Location);
+        }
+
+        private static ToolStripItem MirrorItem(ToolStripItem item)
+        {
+            if (!(item is ToolStripMenuItem)) { ToolStripSeparator separator = new ToolStripSeparator(); separator.Visible = item.Available; return separator; }
+            ToolStripMenuItem m = (ToolStripMenuItem)item;
+            ToolStripMenuItem copy = new ToolStripMenuItem(m.Text);
+            copy.Checked = m.Checked;
+            copy.Enabled = m.Enabled;
+            copy.Visible = m.Available;
+            if (m.DropDownItems.Count == 0) copy.Click += delegate { m.PerformClick(); };
+            foreach (ToolStripItem d in m.DropDownItems) copy.DropDownItems.Add(MirrorItem(d));
+            return copy;
         }
 
         private void mainTreeView_KeyDown(object sender, KeyEventArgs e)

@@ -117,8 +117,10 @@ namespace Tests.AmtDevice
             AmtSystem system = Connect(Password);
             Assert.NotNull(system.Storage.AddEnterpriseEntry("Stand-in Corp"));
             Assert.Equal("Stand-in Corp", system.Storage.GetEnterpriseEntries()[0].Name);
-            Assert.NotNull(system.Storage.AddStorageFpaclEntry("Vendor", "App", 4096));
-            Assert.Null(system.Storage.AddStorageFpaclEntry("Vendor", "Big", 1 << 20));
+            system.Storage.AddStorageFpaclEntry("Vendor", "App", 4096);
+            system.Storage.AddStorageFpaclEntry("Vendor", "Big", 1 << 20);
+            // The device's storage is smaller than the second allocation: only the first is kept.
+            Assert.Equal("App", Assert.Single(system.Storage.GetStorageAllocations()).SnrpEntryApplicationName);
             system.Disconnect();
         }
 

@@ -184,7 +184,7 @@ namespace Tests.Service
             string id = NewComputer("127.0.0.2");
             Reply reply = Uploads.IpMac("127.0.0.1", "7404", id, "127.0.0.2");
             Assert.Equal("6437", reply.szCommand);
-            Assert.Equal("NO", Scalar("select IPDL from DMO_computer where id=@p0", id));
+            WaitFor(() => "NO".Equals(Scalar("select IPDL from DMO_computer where id=@p0", id)));
             Assert.True(new FileReadWrite().SendColseIPMAC("127.0.0.1", "6437", "127.0.0.2"));
             Assert.Contains("|6437|", File.ReadAllText(Path.Combine(fx.AgentDir, "commands.log")));
         }
