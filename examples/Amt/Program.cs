@@ -35,8 +35,10 @@ namespace AmtExample
             AmtSystem local = Connect(user, true);
             A9(local); A10(local);
             local.Disconnect();
-            // A5: a Kerberos login (DOMAIN\user) is run up to the Mono limit.
-            Connect("DOMAIN\\" + user, false);
+            // A5: a Kerberos login (DOMAIN\user) runs up to the Mono limit: Mono does not implement
+            // AuthenticationManager.CustomTargetNameDictionary (AmtSystem's connect thread stops there too).
+            try { new WsManDirectClient(host, "DOMAIN\\" + user, password, false, (ushort)port, null); }
+            catch (NotImplementedException e) { Print("A5", "Kerberos login", "not under Mono: " + e.Message); }
             return 0;
         }
 

@@ -1000,6 +1000,7 @@ namespace IxsaTor
 			ArrayList ul = new ArrayList();
 			foreach (byte handle in resp.Handles)
 			{
+				if (handle == 0) continue; // an unused slot of the fixed-size handle list
 				DanburyTypes.DHCI_UserInfo info;
 				DHCI_CommandStatus ret = GetUserInfo(handle, out info);
 				// Stops at the first failing user and returns that status. Nothing is cached then,
@@ -1189,6 +1190,7 @@ namespace IxsaTor
 			ArrayList ul = new ArrayList();
 			foreach (byte handle in resp.ListOfHandles)
 			{
+				if (handle == 0) continue; // an unused slot of the fixed-size handle list
 				DanburyTypes.DHCI_DeviceInfo info;
 				DHCI_CommandStatus ret = GetDeviceInfo(handle, out info);
 				// On the first per-drive failure, that status is returned, devices is the empty
@@ -1691,6 +1693,7 @@ namespace IxsaTor
 			ArrayList ul = new ArrayList();
 			foreach (byte handle in resp.ListOfHandles)
 			{
+				if (handle == 0) continue; // an unused slot of the fixed-size handle list
 				DanburyTypes.DHCI_RemoteUserInfo info;
 				DHCI_CommandStatus ret = GetRemoteUserInfo(handle, out info);
 				// Stops at the first failing remote user and returns that status, with userlist
