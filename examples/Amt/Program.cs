@@ -1,5 +1,6 @@
 using System;
 using System.Net;
+using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Threading;
 using common.amt.Security;
@@ -41,6 +42,9 @@ namespace AmtExample
             catch (NotImplementedException e) { Print("A5", "Kerberos login", "not under Mono: " + e.Message); }
             return 0;
         }
+
+        // A self-signed root certificate (CN=Example Root CA) for the certificate store.
+        const string RootCertificate = "MIICEDCCAXmgAwIBAgIUKWcnW6TiC1gbU6BGnoWh5lxa15cwDQYJKoZIhvcNAQELBQAwGjEYMBYGA1UEAwwPRXhhbXBsZSBSb290IENBMB4XDTI2MTIxNDAzMjYxM1oXDTQ2MTIwOTAzMjYxM1owGjEYMBYGA1UEAwwPRXhhbXBsZSBSb290IENBMIGfMA0GCSqGSIb3DQEBAQUAA4GNADCBiQKBgQC3fgPMUTC+xv0xnMv/iIqSaK6p8h/8JeRKk4HCrcAY09giL4S+zaPi4tfNZery6UJ/J7JVEdnfRg3TUIaniwq6aqN2Dx5CMUlFaZmZwXpymViMJjzjpGSZ2hzTbQZPFyl1ddU4x7YeKqpheh3cVUKdn7qpSm3lxgim4MkP26EnbwIDAQABo1MwUTAdBgNVHQ4EFgQU7vHXyyrrC57/FmAxao6uIqYs79kwHwYDVR0jBBgwFoAU7vHXyyrrC57/FmAxao6uIqYs79kwDwYDVR0TAQH/BAUwAwEB/zANBgkqhkiG9w0BAQsFAAOBgQAGz+iAZxVMzDQh8pXjbG+EQKrdat6B8VTp03UMX6qn8dbhvf+NJzzEviU63juAF6PN65xueSYTWNgGPr1I9TVV+9KOqbcl6gjtvVakEkU5e9YWlogZTwPeH3mLweI2PuyFEvjPWcTJ6Gh7C1kWlcLsObpPm+Jf/3KFEYfZHBrmYw==";
 
         static void Print(string job, string what, object result) { Console.WriteLine("{0} {1}: {2}", job, what, result); }
 
@@ -86,10 +90,19 @@ namespace AmtExample
             TlsAthenticationType tlsLocal, tlsRemote;
             Print("A5", "TLS options", admin.GetTlsOptions(out tlsLocal, out tlsRemote) + " " + tlsLocal + "/" + tlsRemote);
             AmtSecurityAdmin.AmtStoredCert[] certs;
-            Print("A5", "certificates", admin.CertStoreGetCertificates(out certs) + " " + (certs == null ? 0 : certs.Length));
-            Print("A5", "trusted roots", admin.CertStoreGetTrustedCertificates(out certs) + " " + (certs == null ? 0 : certs.Length));
-            KerberosOptionsType kerberos;
-            Print("A5", "Kerberos options", admin.GetKerberosOptions(out kerberos) + " " + (kerberos == null ? "(not set)" : kerberos.KerberosRealmName));
+            Print("A5", "add trusted root", admin.CertStoreAddTrustedRootCertificate(new X509Certificate2(Convert.FromBase64String(RootCertificate))));
+            Print("A5", "trusted roots", admin.CertStoreGetTrustedCertificates(out certs) + " " + certs.Length);
+            foreach (AmtSecurityAdmin.AmtStoredCert c in certs) Print("A5", "trusted root " + c.Handle, c.Certificate.Subject);
+            KerberosOptionsType kerberos = new KerberosOptionsType();
+            kerberos.KerberosRealmName = "EXAMPLE.LOCAL";
+            kerberos.KerberosKeyVersion = 1;
+            kerberos.KerberosMasterKey = new byte[16];
+            kerberos.KerberosMaximumClockTolerance = 5;
+            KerberosSpnType spn = new KerberosSpnType();
+            spn.SpnString = "HTTP/" + system.HostName + ":16992";
+            kerberos.KerberosSpn = new KerberosSpnType[] { spn };
+            Print("A5", "set Kerberos options", admin.SetKerberosOptions(kerberos));
+            Print("A5", "Kerberos options", admin.GetKerberosOptions(out kerberos) + " " + (kerberos == null ? "(not set)" : kerberos.KerberosRealmName + " " + kerberos.KerberosSpn[0].SpnString));
         }
 
         // A7: MPS servers and remote access policies.

@@ -43,10 +43,12 @@ namespace AmtDevice
             this.methods = methods;
             AddServices();
             AddCommanderServices();
+            AddSecurityServices();
         }
 
         partial void AddServices();
         partial void AddCommanderServices();
+        partial void AddSecurityServices();
 
         public string Handle(string service, string body, string user, out int status)
         {
