@@ -52,8 +52,10 @@ namespace IntelAmtControls
             Controls.Add(terminal);
             Controls.Add(statusStrip);
             ClientSize = new System.Drawing.Size(660, 440);
-            terminal.Terminal.KeyPress += new KeyPressEventHandler(TerminalKeyPress);
-            terminal.Terminal.KeyDown += new KeyEventHandler(TerminalKeyDown);
+            // The keys typed anywhere in the window go to the session.
+            KeyPreview = true;
+            KeyPress += new KeyPressEventHandler(TerminalKeyPress);
+            KeyDown += new KeyEventHandler(TerminalKeyDown);
             Load += delegate { Open(); };
             FormClosed += delegate { forms.Remove(system); if (driver != null) driver.Dispose(); driver = null; };
         }

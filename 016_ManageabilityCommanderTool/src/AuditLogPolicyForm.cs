@@ -20,7 +20,7 @@ namespace ManageabilityCommanderTool
             info.SetBounds(12, 12, 276, 60);
             AmtGeneralInfo.AmtAuditLogStatus status;
             AmtCallStatus r = computer.Info.GetAuditLogStatus(out status);
-            if (status != null) info.Text = string.Format("Records: {0}\r\nCapacity: {1}\r\nFree: {2} %", status.RecordCount, status.TotalCount, status.PercentageFree);
+            if (status != null) info.Text = string.Format("Records: {0}\r\nTotal records: {1}\r\nFree: {2} %", status.RecordCount, status.TotalCount, status.PercentageFree);
             else info.Text = "The audit log status could not be read (" + r + ").";
             Button ok = new Button();
             ok.Text = "OK"; ok.DialogResult = DialogResult.OK; ok.SetBounds(213, 78, 75, 24);

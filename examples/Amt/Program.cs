@@ -135,12 +135,19 @@ namespace AmtExample
         static void A9(AmtSystem system)
         {
             AmtWatchdogLocal local = system.WatchdogLocal;
-            int beats = 0;
-            local.WatchdogHeartbeat += (s, l, w, n, r) => { Print("A9", "heartbeat " + w.name + " #" + n, r); beats++; };
-            local.AddWatchdog(new AmtWatchdogLocal.AmtWatchdog("Example agent", new Guid("d5e2e0ec-6657-3545-80dd-69a1aa4549fa")));
+            Guid agent = new Guid("d5e2e0ec-6657-3545-80dd-69a1aa4549fa");
+            ManualResetEvent registered = new ManualResetEvent(false);
+            local.WatchdogHeartbeat += (s, l, w, n, r) => { Print("A9", "timer: " + w.name + " #" + n, r); if (w.agentID == agent) registered.Set(); };
+            local.AddWatchdog(new AmtWatchdogLocal.AmtWatchdog("Example agent", agent));
             local.Start();
-            for (int i = 0; i < 100 && beats < 2; i++) Thread.Sleep(100);
+            registered.WaitOne(10000);
             local.Stop();
+            // The device's timeout is long (120 s): the next beats are sent here rather than waited for.
+            AmtWatchdogLocal.AmtWatchdog watchdog = local.GetWatchdog(agent);
+            Print("A9", "heartbeat #" + watchdog.sessionSequenceNumber, local.AgentWatchdogHeartbeat(agent, watchdog.sessionSequenceNumber));
+            Print("A9", "same number again", local.AgentWatchdogHeartbeat(agent, watchdog.sessionSequenceNumber));
+            Print("A9", "heartbeat #" + (watchdog.sessionSequenceNumber + 1), local.AgentWatchdogHeartbeat(agent, watchdog.sessionSequenceNumber + 1));
+            Print("A9", "shutdown", local.AgentWatchdogShutdown(agent, watchdog.sessionSequenceNumber + 2));
         }
 
         // A10: wake-on-event agent with a SIP filter.

@@ -2,7 +2,8 @@
 // calls beyond the stack's connect path: the audit log records, lock and clear (records are the
 // AMT_AuditLog instances; the device adds one for each audited change), the circuit breaker
 // filters and policies with the policy active on each interface (0 wired, 1 wireless), and the
-// remote view of the agent watchdogs (the AMT_AgentPresenceWatchdog instances and their actions).
+// remote view of the agent watchdogs (the AMT_AgentPresenceWatchdog instances and their actions),
+// and whether the redirection listener is on.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -21,6 +22,7 @@ namespace AmtDevice
         partial void AddCommanderServices()
         {
             table["AuditLogService.ReadRecords"] = ReadRecords;
+            table["RedirectionService.GetRedirectionListenerState"] = c => { c.Out("StatusCode", 0); c.Out("Enabled", Store.Get(store.First("AMT_RedirectionService"), "ListenerEnabled") == "true"); };
             table["AuditLogService.SetAuditLock"] = c =>
             {
                 // Flag 1 takes the lock (handle out), 0 releases the lock of the given handle.
