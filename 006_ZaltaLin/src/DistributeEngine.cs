@@ -101,7 +101,7 @@ namespace SD.DistributeEngine
 		/// callfunction.SoftwareWriterXmlFile) sends each host the list file the console wrote for
 		/// it, soft\&lt;ip with '_'&gt;.txt beside DistributePackage.
 		/// </summary>
-		public static bool RunTask(string xmlname, CTransXmlRead xmlread, string sdbserverip, string apppath)
+		private static bool RunTask(string xmlname, CTransXmlRead xmlread, string sdbserverip, string apppath)
 		{
 			string svtaskidn = Path.GetFileNameWithoutExtension(xmlname);
 			// FileTranscation takes the task id from the name after the last '\'

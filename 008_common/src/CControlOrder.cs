@@ -977,7 +977,7 @@ namespace common
                     // This request carries only COMMAND, CLIENTIP and PORT. It is padded to 105
                     // characters, so the relay must accept that shorter fixed length for the
                     // white-list commands.
-                    sSendMsg += "<PORT>15994<PORT-END>";
+                    sSendMsg += "<PORT>15994<PORT-END>>";
 
                     int iSendMsgLength = sSendMsg.Length;
                     for (; iSendMsgLength < 105; iSendMsgLength++)

@@ -63,8 +63,8 @@ namespace IntelAmtControls
         private void Open()
         {
             driver = new SerialHighDriver(system.RedirectorWrapper);
-            driver.ProcessCharEvent += delegate(SerialHighDriver s, byte c) { UI(delegate { terminal.Terminal.WriteChar((char)c); }); };
-            driver.ProcessEscapeEvent += delegate(SerialHighDriver s, SerialHighDriver.EscCode code, int[] args) { UI(delegate { terminal.Terminal.ProcessEscapeCode(code, args); }); };
+            driver.ProcessCharEvent += delegate(SerialHighDriver s, byte c) { UI(delegate { terminal.Terminal.WriteChar((char)c); terminal.Terminal.InvalidateTerminal(); }); };
+            driver.ProcessEscapeEvent += delegate(SerialHighDriver s, SerialHighDriver.EscCode code, int[] args) { UI(delegate { terminal.Terminal.ProcessEscapeCode(code, args); terminal.Terminal.InvalidateTerminal(); }); };
             AmtRedirectorWrapper.IMRResult r = driver.Start();
             statusLabel.Text = (r == AmtRedirectorWrapper.IMRResult.IMR_RES_OK) ? "Connected to " + system.HostName : "Serial-over-LAN failed: " + r;
             terminal.Terminal.Focus();

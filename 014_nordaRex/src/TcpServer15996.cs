@@ -940,7 +940,6 @@ namespace nordaRex
                     }
                 }
 
-                fs.Close(); // stored before "True" is answered, so IpmacFileTimer can open it
                 Helper.Send(s, "True");
                 logger.Write(ResourceLib.GetString("TcpServer15996.OnRecvIpmacFile.msg2", typeof(FrmInforMessage))/*接收文件:*/ + path);
             }

@@ -14,22 +14,12 @@ using System;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
+using Agent;
 
 namespace Relay
 {
-    public struct sendMessage
-    {
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 128)]
-        public string szCommand;
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 128)]
-        public string guid;
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 256)]
-        public string ip;
-    }
-
     public class RelayServer
     {
         readonly string data;
@@ -119,35 +109,10 @@ namespace Relay
             }
         }
 
-        static byte[] ToBytes(sendMessage m)
-        {
-            int size = Marshal.SizeOf(m);
-            IntPtr p = Marshal.AllocHGlobal(size);
-            try
-            {
-                Marshal.StructureToPtr(m, p, false);
-                byte[] b = new byte[size];
-                Marshal.Copy(p, b, 0, size);
-                return b;
-            }
-            finally { Marshal.FreeHGlobal(p); }
-        }
-
-        static sendMessage FromBytes(byte[] b)
-        {
-            IntPtr p = Marshal.AllocHGlobal(512);
-            try
-            {
-                Marshal.Copy(b, 0, p, 512);
-                return (sendMessage)Marshal.PtrToStructure(p, typeof(sendMessage));
-            }
-            finally { Marshal.FreeHGlobal(p); }
-        }
-
         // A tagged command: one 512-byte request to the agent, its status (and text body) back.
         string Control(string req)
         {
-            sendMessage m;
+            Command m;
             m.szCommand = Tag(req, "COMMAND");
             m.guid = Tag(req, "CLIENTGUID") ?? Tag(req, "EXENAME") ?? "";
             m.ip = Tag(req, "CLIENTIP2") ?? Tag(req, "SOFTWARENAME") ?? "";
@@ -162,7 +127,7 @@ namespace Relay
                 {
                     agent.ReceiveTimeout = timeout * 1000;
                     NetworkStream ans = agent.GetStream();
-                    byte[] b = ToBytes(m);
+                    byte[] b = AgentServer.ToBytes(m);
                     ans.Write(b, 0, b.Length);
                     byte[] rep = new byte[132 + 1024];
                     int got = ReadAtLeast(ans, rep, 0, 132);
@@ -184,7 +149,7 @@ namespace Relay
         // A 512-byte fetch request: passed to the agent, whose header and body go back unchanged.
         void Fetch(NetworkStream ns, byte[] req)
         {
-            sendMessage m = FromBytes(req);
+            Command m = AgentServer.FromBytes<Command>(req);
             IPAddress a;
             string host = IPAddress.TryParse(m.ip ?? "", out a) ? m.ip : m.guid;
             Console.WriteLine("relay: fetch " + m.szCommand + " -> " + host + ":15994");

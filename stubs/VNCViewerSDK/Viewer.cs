@@ -98,18 +98,21 @@ namespace EldaLio.VNCViewerSDK
         private Stream _stream;
         private TcpClient _tcp;
         private bool _closing;
+        // Set once the handshake is done: input events and format changes are sent only then.
+        private bool _ready;
         // The pixel format the viewer asked for: 32 bpp little-endian true colour unless set.
         private byte[] _format = { 32, 24, 0, 1, 0, 255, 0, 255, 0, 255, 16, 8, 0, 0, 0, 0 };
 
         public Bitmap Frame { get; private set; }
         public Size DesktopSize { get; private set; }
         public int LastEncoding { get; private set; }
-        public bool Connected { get { return _stream != null && !_closing; } }
+        public bool Connected { get { return _ready && _stream != null && !_closing; } }
 
         /// <summary>Connects and runs the session until it ends; every end is reported through OnStatusCallback.</summary>
         public void Run(string host, int port, string socksProxy)
         {
             _closing = false;
+            _ready = false;
             VNCViewerStatus status = VNCViewerStatus.ConnectionFailed;
             string reason;
             try
@@ -193,6 +196,7 @@ namespace EldaLio.VNCViewerSDK
             SendPixelFormat();
             Send(new byte[] { 2, 0, 0, 1, 0, 0, 0, 0 });               // SetEncodings: Raw
             RequestUpdate(false);
+            _ready = true;
             if (OnServerInitCallback != null) OnServerInitCallback(this, DesktopSize, name, native);
             return null;
         }
@@ -291,6 +295,7 @@ namespace EldaLio.VNCViewerSDK
         public void Close()
         {
             _closing = true;
+            _ready = false;
             try { if (_tcp != null) _tcp.Close(); } catch (Exception) { }
             _tcp = null;
             _stream = null;

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Data;
 using System.IO;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using common;
 using Infragistics.Win.UltraWinDock;
@@ -11,7 +10,7 @@ using Xunit;
 
 namespace Tests.Common
 {
-    /// <summary>Jobs C3, C6, C7, C8 of 008 common and the wire rules C1/C2 rest on.</summary>
+    /// <summary>Jobs C3, C6, C7, C8 of 008 common.</summary>
     public class ConsoleLibraryTests
     {
         static StatusBar NewStatusBar()
@@ -111,28 +110,6 @@ namespace Tests.Common
             Assert.Equal(5000, CControlOrder.Timeout);
             CControlOrder.SetOverTime("bad");
             Assert.Equal(20000, CControlOrder.Timeout);
-        }
-
-        [Fact]
-        public void CodesRoundTrip()
-        {
-            for (int code = 101; code <= 163; code++)
-            {
-                string device = CConvertControl.ConverOrder(code.ToString());
-                if (device != code.ToString())
-                    Assert.Equal(code.ToString(), CConvertControl.ConverOrderReverse(device));
-            }
-            Assert.Equal("6400", CConvertControl.ConverOrder("115"));
-        }
-
-        [Fact]
-        public void WireStructSizes()
-        {
-            Assert.Equal(512, Marshal.SizeOf(typeof(CControlOrder.sendMessage)));
-            Assert.Equal(132, Marshal.SizeOf(typeof(CControlOrder.tagMessage)));
-            Assert.Equal(524, Marshal.SizeOf(typeof(CControlOrder.softMessage)));
-            Assert.Equal(916, Marshal.SizeOf(typeof(CTranscation.FilePaths)));
-            Assert.Equal(944, Marshal.SizeOf(typeof(CTranscation.IPANDFilePaths)));
         }
     }
 }

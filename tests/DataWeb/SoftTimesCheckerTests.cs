@@ -7,8 +7,18 @@ namespace DataWeb.Tests
 {
     // W5: the use counter keeps its marker file at %ProgramFiles%\SyneRia\Tis.sys (under Mono with
     // MONO_IOMAP=all: /SyneRia/Tis.sys).
-    public class SoftTimesCheckerTests
+    public class SoftTimesCheckerTests : IDisposable
     {
+        // The machine's own count is kept and put back: a test run must not reset it.
+        static readonly string file = new SoftTimesChecker().FilePath.Replace('\\', Path.DirectorySeparatorChar);
+        readonly byte[] saved = File.Exists(file) ? File.ReadAllBytes(file) : null;
+
+        public void Dispose()
+        {
+            File.Delete(file);
+            if (saved != null) File.WriteAllBytes(file, saved);
+        }
+
         static string Marker(SoftTimesChecker c, string line)
         {
             string path = c.FilePath.Replace('\\', Path.DirectorySeparatorChar);

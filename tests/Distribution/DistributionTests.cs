@@ -22,6 +22,14 @@ namespace Tests.Distribution
         readonly ConsoleNetworkFixture fx;
         public DistributionTests(ConsoleNetworkFixture fx) { this.fx = fx; }
 
+        /// <summary>The service's database settings (as tools/seed-registry.sh writes them), pointing at the SQL Server stand-in.</summary>
+        static DistributionTests()
+        {
+            SetValue(@"SOFTWARE\DorbeBex\DeskManager", "DBServer", "127.0.0.1");
+            SetValue(@"SOFTWARE\DorbeBex\DeskManager", "Name", "sa");
+            SetValue(@"SOFTWARE\DorbeBex\DeskManager", "PassWord", CDrasavelManaged.EncryptDES("sa", "<DESKEY>"));
+        }
+
         static object Scalar(string sql, params object[] values)
         {
             RegistryKey key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\DorbeBex\DeskManager");
@@ -76,6 +84,23 @@ namespace Tests.Distribution
             }
         }
 
+        /// <summary>Runs the service on the console folder app until its DistributePackage task files are done.</summary>
+        static void RunService(string app)
+        {
+            string old = SetValue(@"SOFTWARE\DorbeBex\DeskManager", "Application", app);
+            DMS_diapachSoftwareS service = new DMS_diapachSoftwareS();
+            try
+            {
+                typeof(ServiceBase).GetMethod("OnStart", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(service, new object[] { new string[0] });
+                for (int i = 0; i < 300 && Directory.GetFiles(app + "/DistributePackage", "*.xml").Length > 0; i++) Thread.Sleep(100);
+            }
+            finally
+            {
+                typeof(ServiceBase).GetMethod("OnStop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(service, null);
+                SetValue(@"SOFTWARE\DorbeBex\DeskManager", "Application", old);
+            }
+        }
+
         [Fact]
         public void D1_D2_ServicePushesTaskFilesThroughNordaRexAndRecordsRows()
         {
@@ -86,18 +111,7 @@ namespace Tests.Distribution
             File.WriteAllBytes(file, new byte[40000]);
             string id = NewTask(package, user);
             WriteTask(app + "/DistributePackage/" + id + ".xml", user, package, "101", file);
-            string old = SetValue(@"SOFTWARE\DorbeBex\DeskManager", "Application", app);
-            DMS_diapachSoftwareS service = new DMS_diapachSoftwareS();
-            try
-            {
-                typeof(ServiceBase).GetMethod("OnStart", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(service, new object[] { new string[0] });
-                for (int i = 0; i < 300 && File.Exists(app + "/DistributePackage/" + id + ".xml"); i++) Thread.Sleep(100);
-            }
-            finally
-            {
-                typeof(ServiceBase).GetMethod("OnStop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(service, null);
-                SetValue(@"SOFTWARE\DorbeBex\DeskManager", "Application", old);
-            }
+            RunService(app);
             Assert.Equal(40000, new FileInfo(Path.Combine(fx.AgentDir, "files", Path.GetFileName(file))).Length);
             Assert.Equal(1, Convert.ToInt32(Scalar("select count(*) from SV_TASK_DIS where SV_TASK_IDN=@p0 and IP=@p1 and FilePath=@p2 and comm=@p3", int.Parse(id), ConsoleNetworkFixture.Agent, file, "Delivered")));
             Assert.Equal(1, Convert.ToInt32(Scalar("select SetStatus from PACKAGE_USERIP where PACKAGE_IDN=@p0", package)));
@@ -112,16 +126,14 @@ namespace Tests.Distribution
             Directory.CreateDirectory(Path.Combine(ftp, package));
             File.WriteAllBytes(Path.Combine(ftp, package, "a.bin"), new byte[1234]);
             string id = NewTask(package, user);
-            string xml = Path.Combine(ftp, id + ".xml");
-            WriteTask(xml, user, package, "127", null);
+            Directory.CreateDirectory(ftp + "/DistributePackage");
+            WriteTask(ftp + "/DistributePackage/" + id + ".xml", user, package, "127", null);
             string[] names = { "FTPPath", "PhysicalPath", "ServerName" }, olds = new string[3];
             string[] values = { "ftp://127.0.0.1/dms", ftp, "127.0.0.1" };
             for (int i = 0; i < 3; i++) olds[i] = SetValue(@"SOFTWARE\DorbeBex\information", names[i], values[i]);
             try
             {
-                CTransXmlRead read = new CTransXmlRead();
-                read.XmlPath = xml;
-                DMS_diapachSoftwareS.RunTask(xml, read, "127.0.0.1", ftp);
+                RunService(ftp);
             }
             finally
             {
@@ -131,7 +143,6 @@ namespace Tests.Distribution
             Assert.Contains(";1234;C:\\DorbeBex\\DorbeBex_DM\\ftpdownload|", File.ReadAllText(Path.Combine(fx.AgentDir, "commands.log")));
             Assert.Equal(1, Convert.ToInt32(Scalar("select SetStatus from PACKAGE_USERIP where PACKAGE_IDN=@p0", package)));
         }
-
     }
 
     /// <summary>ServiceStart and uninstall up to the Windows service manager.</summary>

@@ -205,24 +205,27 @@ namespace Tests.Kvm
         [Fact]
         public void K7_ProxyAndCertificateDialogsKeepTheirSettingsAndHelpAndAboutOpen()
         {
-            CIRAConnectionSettings cira = new CIRAConnectionSettings();
-            ((TextBox)Field(cira, "textBoxHostSocks")).Text = "127.0.0.1";
-            ((TextBox)Field(cira, "textBoxPortSocks")).Text = "1080";
-            Call(cira, "amT_ButtonOK_Click", null, EventArgs.Empty);
-            Assert.Equal("127.0.0.1:1080", Configuration.GetInstance().Proxy.FullProxyNameSocks);
+            using (new ModalCloser())
+            {
+                CIRAConnectionSettings cira = new CIRAConnectionSettings();
+                ((TextBox)Field(cira, "textBoxHostSocks")).Text = "127.0.0.1";
+                ((TextBox)Field(cira, "textBoxPortSocks")).Text = "1080";
+                Call(cira, "amT_ButtonOK_Click", null, EventArgs.Empty);
+                Assert.Equal("127.0.0.1:1080", Configuration.GetInstance().Proxy.FullProxyNameSocks);
 
-            TLSConnectionSettings tls = new TLSConnectionSettings();
-            ((TextBox)Field(tls, "textBoxRootCertificate")).Text = "root.pem";
-            Call(tls, "amT_ButtonOK_Click", null, EventArgs.Empty);
-            Assert.Equal("root.pem", Configuration.GetInstance().Certificate.RootCertificate);
-            Call(tls, "amT_ButtonClear_Click", null, EventArgs.Empty);
-            Call(tls, "amT_ButtonOK_Click", null, EventArgs.Empty);
-            Assert.Equal(string.Empty, Configuration.GetInstance().Certificate.RootCertificate);
+                TLSConnectionSettings tls = new TLSConnectionSettings();
+                ((TextBox)Field(tls, "textBoxRootCertificate")).Text = "root.pem";
+                Call(tls, "amT_ButtonOK_Click", null, EventArgs.Empty);
+                Assert.Equal("root.pem", Configuration.GetInstance().Certificate.RootCertificate);
+                Call(tls, "amT_ButtonClear_Click", null, EventArgs.Empty);
+                Call(tls, "amT_ButtonOK_Click", null, EventArgs.Empty);
+                Assert.Equal(string.Empty, Configuration.GetInstance().Certificate.RootCertificate);
 
-            Assert.StartsWith("Version ", ((Label)Field(new AboutBoxKVM(), "amT_labelVersion")).Text);
-            KVMConsoleForm console = new KVMConsoleForm(KVMConsoleForm.FormStartType.MainScreen, "", "", "", "0");
-            Call(console, "amT_ButtonHelp_Click", null, EventArgs.Empty);
-            Configuration.GetInstance().Proxy.ProxyHostSocks = string.Empty;
+                Assert.StartsWith("Version ", ((Label)Field(new AboutBoxKVM(), "amT_labelVersion")).Text);
+                KVMConsoleForm console = new KVMConsoleForm(KVMConsoleForm.FormStartType.MainScreen, "", "", "", "0");
+                Call(console, "amT_ButtonHelp_Click", null, EventArgs.Empty);
+                Configuration.GetInstance().Proxy.ProxyHostSocks = string.Empty;
+            }
         }
 
         [Fact]

@@ -47,8 +47,10 @@ namespace Tests.Service
             foreach (string dir in new[] { "tmp_DMS/tmp0007", "tmp_DMS/tmp0008", "tmp_DMS/tmp0009" }) Directory.CreateDirectory(dir);
             agent = new AgentServer("127.0.0.2", AgentDir);
             agent.Start();
-            for (int i = 0; i < 300 && !Server.Start(); i++) Thread.Sleep(100);
-            Assert.True(Server.Start());
+            bool up = false;
+            for (int i = 0; i < 300 && !(up = Server.Start()); i++) Thread.Sleep(100);
+            if (!up) agent.Stop();   // no Dispose after a failed constructor: free the port here
+            Assert.True(up);
         }
 
         public void Dispose()
@@ -171,6 +173,8 @@ namespace Tests.Service
             Scalar("insert into ComputerIPMACDL(dlid,DBinfor,dlStatus) values(@p0,0,0)", dlid);
             FileReadWrite.FilePaths fp = new FileReadWrite.FilePaths(file, new FileInfo(file).Length, "", "", "");
             Assert.True(new FileReadWrite().FileWrite("127.0.0.1", fp, "127.0.0.2.ini", dlid));
+            string kept = Directory.GetFiles("tmp_DMS/tmp0008", "*IP-" + dlid + "_ID_*")[0];
+            WaitFor(() => { try { File.Open(kept, FileMode.Open, FileAccess.Read, FileShare.None).Close(); return true; } catch (IOException) { return false; } });   // the server has closed it
             IpmacFileTimer timer = new IpmacFileTimer(15) { Logger = fx.Log };
             Run(timer);
             timer.Stop();
@@ -194,7 +198,7 @@ namespace Tests.Service
         [Fact]
         public void S5_HeartbeatIsEchoedAndSetsTheComputerAddress()
         {
-            string id = NewComputer("10.1.2.3");
+            string id = NewComputer("127.0.0.9");
             Assert.Equal("<computerid>" + id + "<computerid-END>", Uploads.Heartbeat("127.0.0.1", id));
             WaitFor(() => "127.0.0.1".Equals(Scalar("select computerip from DMO_computer where id=@p0", id)));
         }
@@ -239,15 +243,13 @@ namespace Tests.Service
             Assert.Equal(body, File.ReadAllBytes(kept));
         }
 
-        // ---- S8 licence, trial and dongle: the checks stay in force ----
+        // ---- S8 licence and dongle: the checks stay in force (trial days: tests/Common C4) ----
 
         [Fact]
-        public void S8_LicenceAndDongleAreRefusedTrialDaysAnswered()
+        public void S8_LicenceAndDongleAreRefused()
         {
             Assert.Equal("-2;-1;0", callfunction.GetLicenseInfo("127.0.0.1"));
             Assert.Equal(-1, callfunction.GetDogNumDB("127.0.0.1"));
-            string days = Encoding.Default.GetString(Ask(Padded("<DAY><DAY-END>", 15), 30));
-            Assert.Matches("^<DAY>(-1|[0-9]|[12][0-9]|30)<DAY-END>$", days);
         }
 
         // ---- the length routing every message rests on ----

@@ -26,6 +26,7 @@ namespace Tests.Switchbox
             main.SetApartmentState(ApartmentState.STA);
             main.Start();
             form = Wait(() => { foreach (Form f in Application.OpenForms) if (f is SwitchboxPanel.MainForm) return f; return null; });
+            if (form == null) device.Stop();   // no Dispose after a failed constructor: free the ports here
             Assert.NotNull(form);
         }
 

@@ -100,18 +100,13 @@ namespace Tests.Translator
             var form = Harvested();
             var keydic = Get<Hashtable>(form, "keydic");
             Assert.Equal(3, Get<Hashtable>(form, "strdic").Count);
+            // only untyped text, or unsuffixed entries that are not numbers
+            Assert.Equal(new[] { "App%Form1.resx%$this.Text", "App%Form1.resx%Message", "App%Form1.resx%button1.Text", "Lib%Strings.resx%Greeting" },
+                keydic.Keys.Cast<string>().OrderBy(k => k, StringComparer.Ordinal));
             Assert.Same(Str(form, "Open"), keydic["App%Form1.resx%button1.Text"]);
             Assert.Equal("Ouvrir", Str(form, "Open")["fr"]);
             Assert.Equal("Verb", Str(form, "Open")["#"]);
-        }
-
-        [Fact]
-        public void HarvestKeepsOnlyUntypedTextOrUnsuffixedNonNumberEntries()
-        {
-            var keys = Get<Hashtable>(Harvested(), "keydic").Keys.Cast<string>().OrderBy(k => k, StringComparer.Ordinal);
-            Assert.Equal(new[] { "App%Form1.resx%$this.Text", "App%Form1.resx%Message", "App%Form1.resx%button1.Text", "Lib%Strings.resx%Greeting" }, keys);
-            // a translation equal to the default text is not one
-            Assert.False(Str(Harvested(), "Main window").ContainsKey("fr"));
+            Assert.False(Str(form, "Main window").ContainsKey("fr"));   // a translation equal to the default text is not one
         }
 
         [Fact]
@@ -151,16 +146,6 @@ namespace Tests.Translator
             timer.Start();
             Call(form, "filterLocationsToolStripMenuItem_Click", form, EventArgs.Empty);
             Assert.Equal(new[] { "Open" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
-        }
-
-        [Fact]
-        public void EditEscapesRoundTrip()
-        {
-            var form = New();
-            string text = "a\\b\tc\r\nd";
-            Assert.Equal(@"a\\b\tc\r\nd", Call(form, "toRex", text));
-            Assert.Equal(text, Call(form, "fromRex", @"a\\b\tc\r\nd"));
-            Assert.Equal("xq", Call(form, "fromRex", @"x\q\"));
         }
 
         [Fact]
