@@ -736,6 +736,7 @@ namespace IxsaTor
             }
             catch (WebException ex)
             {
+                if (ex.Response != null) ex.Response.Close();
                 // A dropped keep-alive connection is reported back to LoadXML for a fresh attempt
                 // rather than logged as a failure.
                 if (ex.Status == WebExceptionStatus.KeepAliveFailure)
@@ -766,6 +767,11 @@ namespace IxsaTor
             {
                 AmtDebugForm.LogHttpCall(AmtDebugForm.EventType.CallFailed, url, null);
                 return null;
+            }
+            finally
+            {
+                // Hands the keep-alive connection back to the pool for the next call.
+                WebResponse.Close();
             }
 
             MemoryStream debugMemoryStream = new MemoryStream();
