@@ -19,10 +19,9 @@ namespace IntelAmtControls
             StartPosition = FormStartPosition.CenterParent;
             ClientSize = new System.Drawing.Size(300, 80);
             Label l = new Label();
-            l.Text = "HTTP timeout (ms)";
+            l.Text = "HTTP timeout (s)";
             l.SetBounds(12, 15, 130, 20);
-            timeoutUpDown.Maximum = 600000;
-            timeoutUpDown.Increment = 1000;
+            timeoutUpDown.Maximum = 600;
             timeoutUpDown.Value = Math.Min(timeoutUpDown.Maximum, Math.Max(0, AmtSystem.HttpTimeout));
             timeoutUpDown.SetBounds(150, 12, 138, 20);
             Button ok = new Button(), cancel = new Button();

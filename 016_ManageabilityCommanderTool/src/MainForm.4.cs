@@ -8,7 +8,6 @@ using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
 using System.Threading;
 using System.Windows.Forms;
-using System.Xml.Serialization;
 using IxsaTor;
 using IxsaTor.AmtTrapListener;
 using IntelAmtControls;
@@ -304,6 +303,9 @@ namespace ManageabilityCommanderTool
         {
             disposing = true;
             SaveSettings();
+            Application.UserAppDataRegistry.SetValue("ShowUserNames", showUsernamesToolStripMenuItem.Checked.ToString());
+            Application.UserAppDataRegistry.SetValue("ShowDomainNames", showDomainNamesToolStripMenuItem.Checked.ToString());
+            Application.UserAppDataRegistry.SetValue("ShowStatusBar", showStatusBarToolStripMenuItem.Checked.ToString());
             if (CurrentPanelControl != null) CurrentPanelControl.Cleanup();
             if (discoverypanel != null && CurrentPanelControl != discoverypanel) discoverypanel.Cleanup();
             foreach (AmtSystem s in Utils.GetNodeTagsofType(rootNode ?? new TreeNode(), typeof(AmtSystem))) { TerminalForm.DisposeRemotingForm(s); s.Disconnect(); }

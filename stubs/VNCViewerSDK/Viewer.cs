@@ -106,6 +106,8 @@ namespace EldaLio.VNCViewerSDK
         public Bitmap Frame { get; private set; }
         public Size DesktopSize { get; private set; }
         public int LastEncoding { get; private set; }
+        /// <summary>Set when the owner is gone: the end of the session is then not reported.</summary>
+        public bool Silent { get; set; }
         public bool Connected { get { return _ready && _stream != null && !_closing; } }
 
         /// <summary>Connects and runs the session until it ends; every end is reported through OnStatusCallback.</summary>
@@ -131,7 +133,7 @@ namespace EldaLio.VNCViewerSDK
                 reason = _closing ? "The connection was closed." : e.Message;
             }
             Close();
-            if (OnStatusCallback != null) OnStatusCallback(this, status, reason);
+            if (OnStatusCallback != null && !Silent) OnStatusCallback(this, status, reason);
         }
 
         private static TcpClient Open(string host, int port, string socksProxy)

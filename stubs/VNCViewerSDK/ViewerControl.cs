@@ -136,7 +136,7 @@ namespace EldaLio.VNCViewerControl
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing) Disconnect();
+            if (disposing) { _viewer.Silent = true; Disconnect(); }
             base.Dispose(disposing);
         }
     }

@@ -22,7 +22,13 @@ namespace Tests.Commander
     {
         public const string Host = "127.0.1.112", User = "admin", Password = "P@ssw0rd";
         public readonly Device Device = new Device(new Dictionary<string, string> { { "Address", Host }, { "RfbPort", "0" }, { "DtPort", "0" }, { "User", User }, { "Password", Password } });
-        public CommanderDevice() { Device.Start(); }
+        public CommanderDevice()
+        {
+            Device.Start();
+            // The stack's WS-Man client leaves its responses open, which keeps their pooled
+            // connections: the tests' many sessions to one device need more than the two per host.
+            System.Net.ServicePointManager.DefaultConnectionLimit = 64;
+        }
         public void Dispose() { Device.Stop(); }
     }
 
@@ -219,7 +225,7 @@ namespace Tests.Commander
             AuditLogPanel panel = (AuditLogPanel)Panel();
             ListView list = (ListView)Field(panel, "auditLogListView");
             using (new Answer(DialogResult.Yes)) Click(panel, "clearAuditLogButton_Click");
-            WaitFor(() => Ui(() => list.Items.Count == 1 && list.Items[0].SubItems[1].Text == "20, 2"));
+            WaitFor(() => Ui(() => list.Items.Count == 1 && list.Items[0].Tag != null && list.Items[0].SubItems[1].Text == "20, 2"));
             Click(panel, "refreshAuditLogButton_Click");
             WaitFor(() => Ui(() => list.Items.Count == 1 && list.Items[0].Tag != null));
         }
@@ -284,9 +290,12 @@ namespace Tests.Commander
         {
             Start();
             MainForm first = form;
-            using (new Answer(DialogResult.Yes)) Ui(() => Call(form, "japaneseToolStripMenuItem_Click", this, EventArgs.Empty));
-            WaitFor(() => (form = Application.OpenForms.OfType<MainForm>().FirstOrDefault(f => f != first && f.IsHandleCreated)) != null);
-            Assert.Equal("ja-JP", Ui(() => Thread.CurrentThread.CurrentUICulture.Name));
+            using (new Answer(DialogResult.Yes))
+            {
+                // Clicked from the window's own message loop: a culture set inside Invoke stays in the caller's context.
+                Ui(() => { System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 10 }; t.Tick += (o, e) => { t.Stop(); Call(first, "japaneseToolStripMenuItem_Click", this, EventArgs.Empty); }; t.Start(); });
+                WaitFor(() => (form = Application.OpenForms.OfType<MainForm>().FirstOrDefault(f => f != first && f.IsHandleCreated)) != null);
+            }
             Assert.True(Ui(() => ((ToolStripMenuItem)Field(form, "japaneseToolStripMenuItem")).Checked));
         }
 

@@ -12,15 +12,19 @@ using Xunit;
 
 namespace Tests.Kvm
 {
-    /// <summary>The AMT device stand-in in-process on 127.0.0.1 with the ports the KVM viewer uses
-    /// (WS-Man 16992, redirection 16994, RFB 5900); KVM sessions run over its wireless port.</summary>
+    /// <summary>The AMT device stand-in in-process with the fixed ports the KVM viewer uses (WS-Man 16992,
+    /// redirection 16994, RFB 5900), on a loopback address of its own so that it meets no other device
+    /// stand-in on those ports; KVM sessions run over its wireless port.</summary>
     public class KvmDevice : IDisposable
     {
-        public const string Host = "127.0.0.1", User = "admin", Password = "P@ssw0rd";
+        public const string Host = "127.0.1.12", User = "admin", Password = "P@ssw0rd";
         public readonly Device Device = new Device(new Dictionary<string, string> { { "Address", Host }, { "DtPort", "0" }, { "KvmPort", "1" }, { "User", User }, { "Password", Password } });
 
         public KvmDevice()
         {
+            // The device serves from the thread pool of this process, where the viewer's wireless
+            // control also waits on its timers and calls.
+            ThreadPool.SetMinThreads(64, 64);
             Device.Start();
             Configuration.BasicSettings basic = Configuration.GetInstance().Basic;
             basic.AmtHost = Host;
@@ -120,7 +124,7 @@ namespace Tests.Kvm
                 KVMConsoleForm console = OpenForm<KVMConsoleForm>();
                 console.Invoke((MethodInvoker)(() => Call(console, "amT_ButtonStartSession_Click", null, EventArgs.Empty)));
                 RemoteSessionForm session = OpenForm<RemoteSessionForm>();
-                WaitFor(() => OnUi(session, () => session.Text) == "Connected to 127.0.0.1");
+                WaitFor(() => OnUi(session, () => session.Text) == "Connected to 127.0.1.12");
                 EldaLio.VNCViewerControl.VNCViewerControl viewer = (EldaLio.VNCViewerControl.VNCViewerControl)Field(session, "_viewerPanel");
                 Assert.Equal(new Size(640, 480), viewer.ServerDesktopDisplaySize);
                 WaitFor(() => { lock (viewer.Viewer.Frame) return viewer.Viewer.Frame.GetPixel(320, 240).B > 80; });
