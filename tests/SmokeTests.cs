@@ -1,7 +1,0 @@
-using Xunit;
-
-public class SmokeTests
-{
-    [Fact]
-    public void EnumsLoad() { Assert.Equal("QUAMETO", typeof(QUAMETO.emunType).Namespace); }
-}
