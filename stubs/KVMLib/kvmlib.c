@@ -11,7 +11,7 @@
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
-#include <sys/select.h>
+#include <poll.h>
 #include <sys/socket.h>
 #include <unistd.h>
 
@@ -132,11 +132,10 @@ static void *relay(void *unused)
     device = open_device();
     if (device >= 0 && handshake(device) == 0) {
         for (;;) {
-            fd_set set;
-            int from, to, n, top = viewer > device ? viewer : device;
-            FD_ZERO(&set); FD_SET(viewer, &set); FD_SET(device, &set);
-            if (select(top + 1, &set, NULL, NULL, NULL) <= 0) break;
-            from = FD_ISSET(viewer, &set) ? viewer : device;
+            struct pollfd p[2] = { { viewer, POLLIN, 0 }, { device, POLLIN, 0 } };
+            int from, to, n;
+            if (poll(p, 2, -1) <= 0) break;
+            from = p[0].revents ? viewer : device;
             to = from == viewer ? device : viewer;
             n = (int)recv(from, buf, sizeof buf, 0);
             if (n <= 0 || full(to, buf, n, 1)) break;

@@ -1,31 +1,44 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Drawing;
 using System.Linq;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using AmtDevice;
 using Intel.Manageability.KVM;
+using Intel.Manageability.WSManagement;
 using KVMControlApplication;
 using Xunit;
 
 namespace Tests.Kvm
 {
-    /// <summary>The AMT device stand-in in-process with the fixed ports the KVM viewer uses (WS-Man 16992,
-    /// redirection 16994, RFB 5900), on a loopback address of its own so that it meets no other device
-    /// stand-in on those ports; KVM sessions run over its wireless port.</summary>
+    /// <summary>The AMT device stand-in as a child process with the fixed ports the KVM viewer uses (WS-Man
+    /// 16992, redirection 16994, RFB 5900), on a loopback address of its own so that it meets no other
+    /// device stand-in on those ports; KVM sessions run over its wireless port. Its state is read and
+    /// set over WS-Man.</summary>
     public class KvmDevice : IDisposable
     {
         public const string Host = "127.0.1.12", User = "admin", Password = "P@ssw0rd";
-        public readonly Device Device = new Device(new Dictionary<string, string> { { "Address", Host }, { "DtPort", "0" }, { "KvmPort", "1" }, { "User", User }, { "Password", Password } });
+        readonly Process device;
+        readonly WSManClient wsman = new WSManClient(Host, 16992, false, User, Password, null);
 
         public KvmDevice()
         {
-            // The device serves from the thread pool of this process, where the viewer's wireless
-            // control also waits on its timers and calls.
-            ThreadPool.SetMinThreads(64, 64);
-            Device.Start();
+            // The viewer's wireless control waits on its WS-Man calls in thread-pool timers and
+            // delegates; the replies are read on the thread pool too.
+            ThreadPool.SetMinThreads(100, 100);
+            device = Process.Start(new ProcessStartInfo("mono", "\"" + typeof(Device).Assembly.Location + "\" Address=" + Host + " DtPort=0 KvmPort=1")
+                { UseShellExecute = false, RedirectStandardOutput = true });
+            device.OutputDataReceived += (s, e) => { };
+            device.BeginOutputReadLine();
+            for (int i = 0; i < 100; i++)
+            {
+                try { new TcpClient(Host, 16992).Close(); break; } catch (SocketException) { Thread.Sleep(100); }
+            }
             Configuration.BasicSettings basic = Configuration.GetInstance().Basic;
             basic.AmtHost = Host;
             basic.AmtUsername = User;
@@ -34,15 +47,17 @@ namespace Tests.Kvm
 
         public string Get(string cls, string property, int index = 0)
         {
-            lock (Device.Store.Sync) return Store.Get(Device.Store.All(Store.UriOf(cls))[index], property);
+            return Store.Get(wsman.Enumerate(Store.UriOf(cls))[index], property);
         }
 
         public void Set(string cls, string property, object value)
         {
-            lock (Device.Store.Sync) Store.Set(Device.Store.First(cls), property, value);
+            XElement instance = wsman.Enumerate(Store.UriOf(cls))[0];
+            Store.Set(instance, property, value);
+            wsman.Put(Store.UriOf(cls), instance);
         }
 
-        public void Dispose() { Device.Stop(); }
+        public void Dispose() { device.Kill(); device.WaitForExit(); }
     }
 
     /// <summary>Closes every modal dialog (message boxes included) while it lives, keeping their captions.</summary>
@@ -106,8 +121,14 @@ namespace Tests.Kvm
             return session;
         }
 
-        static void Close(Form form, Thread ui)
+        /// <summary>Ends the session as its user does (Stop, then close the window) and waits for its UI thread.</summary>
+        static void Close(RemoteSessionForm form, Thread ui)
         {
+            form.Invoke((MethodInvoker)form.Stop);
+            WaitFor(() => OnUi(form, () => form.Text) == "Disconnected");
+            int calm = 0;
+            WaitFor(() => (calm = Application.OpenForms.Cast<Form>().Any(f => f.Modal) ? 0 : calm + 1) > 10);
+            WirelessControl.GetInstance().Stop();
             form.BeginInvoke((MethodInvoker)form.Close);
             Assert.True(ui.Join(20000));
         }
@@ -201,7 +222,7 @@ namespace Tests.Kvm
                 WaitFor(() => OnUi(session, () => wireless.Enabled));
                 WirelessControl.GetInstance().SetPreference(LINK_PREFERENCE.ME);
                 WaitFor(() => WirelessConfigurationState.GetInstance().LinkPreference == LINK_PREFERENCE.ME);
-                lock (kvm.Device.Store.Sync) Assert.Equal("1", Store.Get(kvm.Device.Store.All(Store.UriOf("AMT_EthernetPortSettings"))[1], "LinkPreference"));
+                Assert.Equal("1", kvm.Get("AMT_EthernetPortSettings", "LinkPreference", 1));
                 Close(session, ui);
             }
         }
