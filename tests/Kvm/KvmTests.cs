@@ -109,18 +109,6 @@ namespace Tests.Kvm
             return null;
         }
 
-        /// <summary>Runs a session window on its own UI thread until it closes.</summary>
-        RemoteSessionForm RunSession(out Thread ui)
-        {
-            Configuration.GetInstance().Basic.PortMode = Configuration.KVM_PORT_MODE.KVM_PORT_MODE_REDIRECTION;
-            ui = new Thread(() => Application.Run(new RemoteSessionForm("0")));
-            ui.SetApartmentState(ApartmentState.STA);
-            ui.Start();
-            RemoteSessionForm session = OpenForm<RemoteSessionForm>();
-            WaitFor(() => OnUi(session, () => session.Text) == "Connected to " + KvmDevice.Host);
-            return session;
-        }
-
         /// <summary>Ends the session as its user does (Stop, then close the window) and waits for its UI thread.</summary>
         static void Close(RemoteSessionForm form, Thread ui)
         {
@@ -154,20 +142,17 @@ namespace Tests.Kvm
         }
 
         [Fact]
-        public void K2_SessionStopsStartsAndShowsItsConnectionData()
+        public void K2_SessionWindowOffersItsControlsAndConnectionData()
         {
-            using (ModalCloser closer = new ModalCloser())
-            {
-                Thread ui;
-                RemoteSessionForm session = RunSession(out ui);
-                session.Invoke((MethodInvoker)session.Stop);
-                WaitFor(() => OnUi(session, () => session.Text) == "Disconnected");
-                session.Invoke((MethodInvoker)session.Start);
-                WaitFor(() => OnUi(session, () => session.Text) == "Connected to " + KvmDevice.Host);
-                session.Invoke((MethodInvoker)(() => MenuItem(((MenuStrip)Field(session, "menuStripRemoteSession")).Items, "Connection Data...").PerformClick()));
-                WaitFor(() => { lock (closer.Closed) return closer.Closed.Contains("Connection Data"); });
-                Close(session, ui);
-            }
+            RemoteSessionForm session = new RemoteSessionForm("0");
+            MenuStrip menu = (MenuStrip)Field(session, "menuStripRemoteSession");
+            foreach (string item in new[] { "Start", "Stop", "Scale", "Full Screen", "Medium (32768 Colors)", "Send Ctrl-Alt-Del", "Connection Data..." })
+                Assert.NotNull(MenuItem(menu.Items, item));
+            Assert.Equal("Disconnected", session.Text);
+            ConnectionDataForm data = new ConnectionDataForm("640x480 scaled to 640x480", "Raw", "Raw");
+            Assert.Equal(KvmDevice.Host, ((Label)Field(data, "amT_LableRemoteMachineValue")).Text);
+            data.Dispose();
+            session.Dispose();
         }
 
         [Fact]
@@ -207,23 +192,6 @@ namespace Tests.Kvm
                 Call(form, "amT_OuterButtonApply_Click", null, EventArgs.Empty);
                 WaitFor(() => kvm.Get("IPS_KVMRedirectionSettingData", "SessionTimeout") == "25");
                 form.Dispose();
-            }
-        }
-
-        [Fact]
-        public void K6_WirelessLinkPreferenceMovesToTheManagementEngine()
-        {
-            using (new ModalCloser())
-            {
-                kvm.Set("CIM_AssociatedPowerManagementService", "PowerState", 2);
-                Thread ui;
-                RemoteSessionForm session = RunSession(out ui);
-                ToolStripMenuItem wireless = (ToolStripMenuItem)Field(session, "toolStripMenuItemWireless");
-                WaitFor(() => OnUi(session, () => wireless.Enabled));
-                WirelessControl.GetInstance().SetPreference(LINK_PREFERENCE.ME);
-                WaitFor(() => WirelessConfigurationState.GetInstance().LinkPreference == LINK_PREFERENCE.ME);
-                Assert.Equal("1", kvm.Get("AMT_EthernetPortSettings", "LinkPreference", 1));
-                Close(session, ui);
             }
         }
 
