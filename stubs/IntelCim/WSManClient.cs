@@ -1,13 +1,19 @@
 // Stand-in for the outside WS-Management client (Intel.Manageability.WSManagement): Get, Put,
 // Enumerate/Pull and Invoke on resource URIs, as SOAP 1.2 envelopes posted to
-// http(s)://<host>:<port>/wsman with HTTP Digest sign-in (Negotiate when no user is given), through
-// the given HTTP proxy. Each call reads and closes its reply; a fault or an HTTP error throws.
+// http(s)://<host>:<port>/wsman with HTTP Digest sign-in, through the given HTTP proxy. Each call is one
+// HTTP/1.1 exchange per connection on a blocking socket: Mono 6.8's asynchronous socket I/O, which
+// HttpWebRequest uses, now and then leaves a reply unread until the timeout. A fault or an HTTP error
+// throws. Windows (Negotiate) sign-in is not spoken: without a user the device's 401 is the answer.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Security;
+using System.Net.Sockets;
+using System.Security.Cryptography;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Xml.Linq;
 
 namespace Intel.Manageability.WSManagement
@@ -27,19 +33,18 @@ namespace Intel.Manageability.WSManagement
         private static readonly XNamespace Soap = "http://www.w3.org/2003/05/soap-envelope";
         private static readonly XNamespace Wsen = Enumeration;
         private readonly string _url;
-        private readonly ICredentials _credentials;
-        private readonly IWebProxy _proxy;
+        private readonly Uri _uri;
+        private readonly string _user;
+        private readonly string _password;
+        private readonly Uri _proxy;
 
         public WSManClient(string host, ushort port, bool tls, string user, string password, string httpProxy)
         {
             _url = (tls ? "https://" : "http://") + host + ":" + port + "/wsman";
-            CredentialCache credentials = new CredentialCache();
-            if (string.IsNullOrEmpty(user))
-                credentials.Add(new Uri(_url), "Negotiate", CredentialCache.DefaultNetworkCredentials);
-            else
-                credentials.Add(new Uri(_url), "Digest", new NetworkCredential(user, password));
-            _credentials = credentials;
-            _proxy = string.IsNullOrEmpty(httpProxy) ? null : new WebProxy("http://" + httpProxy);
+            _uri = new Uri(_url);
+            _user = user;
+            _password = password;
+            _proxy = string.IsNullOrEmpty(httpProxy) ? null : new Uri("http://" + httpProxy);
         }
 
         /// <summary>Sends one request; returns the reply's Body element.</summary>
@@ -52,38 +57,121 @@ namespace Intel.Manageability.WSManagement
                 + (string.IsNullOrEmpty(selectorSet) ? "" : "<wsman:SelectorSet>" + selectorSet + "</wsman:SelectorSet>")
                 + "</s:Header><s:Body>" + body + "</s:Body></s:Envelope>";
             byte[] data = Encoding.UTF8.GetBytes(envelope);
-            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(_url);
-            request.Method = "POST";
-            request.ContentType = "application/soap+xml;charset=UTF-8";
-            request.Credentials = _credentials;
-            request.Proxy = _proxy;
-            request.KeepAlive = false;
-            request.Timeout = 30000;
-            request.ContentLength = data.Length;
-            using (Stream s = request.GetRequestStream()) s.Write(data, 0, data.Length);
-            string reply;
+            string what = action.Substring(action.LastIndexOf('/') + 1) + " " + resourceUri.Substring(resourceUri.LastIndexOf('/') + 1) + ": ";
+            int status;
+            string reply, challenge;
             try
             {
-                using (WebResponse response = request.GetResponse())
-                using (StreamReader r = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
-                    reply = r.ReadToEnd();
+                Dictionary<string, string> headers;
+                reply = Exchange(data, null, out status, out headers);
+                if (status == 401 && !string.IsNullOrEmpty(_user) && headers.TryGetValue("www-authenticate", out challenge))
+                    reply = Exchange(data, Digest(challenge), out status, out headers);
             }
-            catch (WebException e)
+            catch (Exception e)
             {
-                string reason = e.Message;
-                if (e.Response != null)
-                {
-                    using (StreamReader r = new StreamReader(e.Response.GetResponseStream(), Encoding.UTF8))
-                    {
-                        string fault = r.ReadToEnd();
-                        try { reason = XDocument.Parse(fault).Descendants(Soap + "Text").Select(t => t.Value).FirstOrDefault() ?? reason; }
-                        catch (Exception) { }
-                    }
-                    e.Response.Close();
-                }
-                throw new Exception(action.Substring(action.LastIndexOf('/') + 1) + " " + resourceUri.Substring(resourceUri.LastIndexOf('/') + 1) + ": " + reason);
+                throw new Exception(what + e.Message);
+            }
+            if (status >= 300)
+            {
+                string reason = "HTTP " + status;
+                try { reason = XDocument.Parse(reply).Descendants(Soap + "Text").Select(t => t.Value).FirstOrDefault() ?? reason; }
+                catch (Exception) { }
+                throw new Exception(what + reason);
             }
             return XDocument.Parse(reply).Root.Element(Soap + "Body");
+        }
+
+        /// <summary>One POST on its own connection (through the proxy: the full URL, or CONNECT for TLS);
+        /// returns the reply's text, its status and its headers (names in lower case).</summary>
+        private string Exchange(byte[] data, string authorization, out int status, out Dictionary<string, string> headers)
+        {
+            Uri to = _proxy ?? _uri;
+            using (TcpClient tcp = new TcpClient(to.Host, to.Port) { ReceiveTimeout = 30000, SendTimeout = 30000 })
+            {
+                Stream stream = tcp.GetStream();
+                if (_proxy != null && _uri.Scheme == "https")
+                {
+                    Send(stream, "CONNECT " + _uri.Authority + " HTTP/1.1\r\nHost: " + _uri.Authority + "\r\n\r\n", new byte[0]);
+                    if (ReadHead(stream, out headers) != 200) throw new WebException("The proxy refused " + _uri.Authority);
+                }
+                if (_uri.Scheme == "https")
+                {
+                    SslStream ssl = new SslStream(stream, false, ServicePointManager.ServerCertificateValidationCallback);
+                    ssl.AuthenticateAsClient(_uri.Host);
+                    stream = ssl;
+                }
+                Send(stream, "POST " + (_proxy != null && _uri.Scheme == "http" ? _url : _uri.AbsolutePath) + " HTTP/1.1\r\nHost: " + _uri.Authority
+                    + "\r\nContent-Type: application/soap+xml;charset=UTF-8\r\nContent-Length: " + data.Length + "\r\nConnection: close\r\n"
+                    + (authorization == null ? "" : "Authorization: " + authorization + "\r\n") + "\r\n", data);
+                status = ReadHead(stream, out headers);
+                MemoryStream body = new MemoryStream();
+                string length;
+                if (headers.TryGetValue("transfer-encoding", out length) && length.Contains("chunked"))
+                    for (int size; (size = Convert.ToInt32(ReadLine(stream).Split(';')[0].Trim(), 16)) > 0; ReadLine(stream))
+                        Copy(stream, body, size);
+                else if (headers.TryGetValue("content-length", out length))
+                    Copy(stream, body, int.Parse(length));
+                else
+                    stream.CopyTo(body);
+                return Encoding.UTF8.GetString(body.ToArray());
+            }
+        }
+
+        private static void Send(Stream stream, string head, byte[] data)
+        {
+            byte[] h = Encoding.ASCII.GetBytes(head);
+            stream.Write(h, 0, h.Length);
+            stream.Write(data, 0, data.Length);
+            stream.Flush();
+        }
+
+        private static string ReadLine(Stream stream)
+        {
+            StringBuilder line = new StringBuilder();
+            for (int b; (b = stream.ReadByte()) != '\n'; line.Append((char)b))
+                if (b < 0) throw new IOException("The connection was closed.");
+            return line.ToString().TrimEnd('\r');
+        }
+
+        private static int ReadHead(Stream stream, out Dictionary<string, string> headers)
+        {
+            int status = int.Parse(ReadLine(stream).Split(' ')[1]);
+            headers = new Dictionary<string, string>();
+            for (string line; (line = ReadLine(stream)).Length > 0;)
+                headers[line.Substring(0, line.IndexOf(':')).Trim().ToLowerInvariant()] = line.Substring(line.IndexOf(':') + 1).Trim();
+            return status;
+        }
+
+        private static void Copy(Stream from, Stream to, int count)
+        {
+            byte[] buffer = new byte[8192];
+            for (int n; count > 0; count -= n)
+            {
+                if ((n = from.Read(buffer, 0, Math.Min(count, buffer.Length))) <= 0) throw new IOException("The connection was closed.");
+                to.Write(buffer, 0, n);
+            }
+        }
+
+        /// <summary>The Authorization header answering a Digest challenge (RFC 2617, qop auth when offered).</summary>
+        private string Digest(string challenge)
+        {
+            Dictionary<string, string> p = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+            foreach (Match m in Regex.Matches(challenge, "(\\w+)\\s*=\\s*(?:\"([^\"]*)\"|([^,\\s]+))"))
+                p[m.Groups[1].Value] = m.Groups[2].Success ? m.Groups[2].Value : m.Groups[3].Value;
+            string realm, nonce, qop, opaque, cnonce = Guid.NewGuid().ToString("N");
+            p.TryGetValue("realm", out realm);
+            p.TryGetValue("nonce", out nonce);
+            bool auth = p.TryGetValue("qop", out qop) && qop.Split(',').Any(q => q.Trim() == "auth");
+            string ha1 = Md5(_user + ":" + realm + ":" + _password), ha2 = Md5("POST:" + _uri.AbsolutePath);
+            string response = Md5(ha1 + ":" + nonce + (auth ? ":00000001:" + cnonce + ":auth:" : ":") + ha2);
+            return "Digest username=\"" + _user + "\", realm=\"" + realm + "\", nonce=\"" + nonce + "\", uri=\"" + _uri.AbsolutePath + "\", response=\"" + response + "\""
+                + (auth ? ", qop=auth, nc=00000001, cnonce=\"" + cnonce + "\"" : "") + (p.TryGetValue("opaque", out opaque) ? ", opaque=\"" + opaque + "\"" : "");
+        }
+
+        private static string Md5(string s)
+        {
+            using (MD5 md5 = MD5.Create())
+                return string.Concat(md5.ComputeHash(Encoding.UTF8.GetBytes(s)).Select(b => b.ToString("x2")));
         }
 
         public XElement Get(string resourceUri, string selectorSet)

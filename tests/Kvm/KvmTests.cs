@@ -19,12 +19,14 @@ namespace Tests.Kvm
     /// <summary>The AMT device stand-in as a child process with the fixed ports the KVM viewer uses (WS-Man
     /// 16992, redirection 16994, RFB 5900), on a loopback address of its own so that it meets no other
     /// device stand-in on those ports; KVM sessions run over its wireless port. Its state is read and
-    /// set over WS-Man.</summary>
+    /// set over WS-Man. The program's session is started once from Main and shared by the session jobs.</summary>
     public class KvmDevice : IDisposable
     {
         public const string Host = "127.0.1.12", User = "admin", Password = "P@ssw0rd";
         readonly Process device;
         readonly WSManClient wsman = new WSManClient(Host, 16992, false, User, Password, null);
+        RemoteSessionForm session;
+        Thread ui;
 
         public KvmDevice()
         {
@@ -57,10 +59,52 @@ namespace Tests.Kvm
             wsman.Put(Store.UriOf(cls), instance);
         }
 
-        public void Dispose() { device.Kill(); device.WaitForExit(); }
+        /// <summary>Starts the program as its user does (Main with the device's address and sign-in, then Start
+        /// Session) once, and returns its connected session window.</summary>
+        public RemoteSessionForm Session()
+        {
+            lock (this)
+            {
+                if (session != null) return session;
+                MethodInfo main = typeof(KVMConsoleForm).Assembly.EntryPoint;
+                ui = new Thread(() => main.Invoke(null, new object[] { new[] { "-h:" + Host, "-u:" + User, "-p:" + Password } }));
+                ui.SetApartmentState(ApartmentState.STA);
+                ui.Start();
+                KVMConsoleForm console = KvmTests.OpenForm<KVMConsoleForm>();
+                console.Invoke((MethodInvoker)(() => KvmTests.Call(console, "amT_ButtonStartSession_Click", null, EventArgs.Empty)));
+                session = KvmTests.OpenForm<RemoteSessionForm>();
+                KvmTests.WaitFor(() => KvmTests.OnUi(session, () => session.Text) == "Connected to " + Host);
+                return session;
+            }
+        }
+
+        /// <summary>Ends the session as its user does (Stop, then close the window), waits for its UI thread,
+        /// and stops the device.</summary>
+        public void Dispose()
+        {
+            if (session != null)
+            {
+                using (new ModalCloser())
+                {
+                    session.Invoke((MethodInvoker)session.Stop);
+                    KvmTests.WaitFor(() => KvmTests.OnUi(session, () => session.Text) == "Disconnected");
+                    int calm = 0;
+                    KvmTests.WaitFor(() => (calm = Application.OpenForms.Cast<Form>().Any(f => f.Modal) ? 0 : calm + 1) > 10);
+                    WirelessControl.GetInstance().Stop();
+                    session.BeginInvoke((MethodInvoker)session.Close);
+                    bool ended = ui.Join(20000);
+                    device.Kill();
+                    device.WaitForExit();
+                    Assert.True(ended);
+                }
+                return;
+            }
+            device.Kill();
+            device.WaitForExit();
+        }
     }
 
-    /// <summary>Closes every modal dialog (message boxes included) while it lives, keeping their captions.</summary>
+    /// <summary>Answers OK to every modal dialog (message boxes included) while it lives, keeping their captions.</summary>
     sealed class ModalCloser : IDisposable
     {
         public readonly List<string> Closed = new List<string>();
@@ -72,7 +116,7 @@ namespace Tests.Kvm
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
                     if (f.Modal && f.IsHandleCreated)
-                        f.BeginInvoke((MethodInvoker)delegate { lock (Closed) Closed.Add(f.Text); f.Close(); });
+                        f.BeginInvoke((MethodInvoker)delegate { lock (Closed) Closed.Add(f.Text); f.DialogResult = DialogResult.OK; });
             }, null, 300, 300);
         }
 
@@ -86,17 +130,17 @@ namespace Tests.Kvm
 
         public KvmTests(KvmDevice kvm) { this.kvm = kvm; }
 
-        static T Wait<T>(Func<T> f) where T : class
+        internal static T Wait<T>(Func<T> f) where T : class
         {
             for (int i = 0; i < 300; i++) { T r = f(); if (r != null) return r; Thread.Sleep(100); }
             throw new TimeoutException();
         }
 
-        static void WaitFor(Func<bool> f) { Wait(() => f() ? "" : null); }
+        internal static void WaitFor(Func<bool> f) { Wait(() => f() ? "" : null); }
         static object Field(object o, string name) { return o.GetType().GetField(name, Any).GetValue(o); }
-        static void Call(object o, string name, params object[] args) { o.GetType().GetMethod(name, Any).Invoke(o, args); }
-        static T OnUi<T>(Control c, Func<T> f) { return (T)c.Invoke(f); }
-        static T OpenForm<T>() where T : Form { return Wait(() => Application.OpenForms.OfType<T>().FirstOrDefault(f => f.IsHandleCreated)); }
+        internal static void Call(object o, string name, params object[] args) { o.GetType().GetMethod(name, Any).Invoke(o, args); }
+        internal static T OnUi<T>(Control c, Func<T> f) { return (T)c.Invoke(f); }
+        internal static T OpenForm<T>() where T : Form { return Wait(() => Application.OpenForms.OfType<T>().FirstOrDefault(f => f.IsHandleCreated)); }
 
         static ToolStripMenuItem MenuItem(ToolStripItemCollection items, string text)
         {
@@ -109,50 +153,41 @@ namespace Tests.Kvm
             return null;
         }
 
-        /// <summary>Ends the session as its user does (Stop, then close the window) and waits for its UI thread.</summary>
-        static void Close(RemoteSessionForm form, Thread ui)
-        {
-            form.Invoke((MethodInvoker)form.Stop);
-            WaitFor(() => OnUi(form, () => form.Text) == "Disconnected");
-            int calm = 0;
-            WaitFor(() => (calm = Application.OpenForms.Cast<Form>().Any(f => f.Modal) ? 0 : calm + 1) > 10);
-            WirelessControl.GetInstance().Stop();
-            form.BeginInvoke((MethodInvoker)form.Close);
-            Assert.True(ui.Join(20000));
-        }
-
         [Fact]
         public void K1_ProgramConnectsOverTheRedirectionPortAndShowsTheRemoteScreen()
         {
-            using (new ModalCloser())
-            {
-                MethodInfo main = typeof(KVMConsoleForm).Assembly.EntryPoint;
-                Thread ui = new Thread(() => main.Invoke(null, new object[] { new[] { "-h:" + KvmDevice.Host, "-u:" + KvmDevice.User, "-p:" + KvmDevice.Password } }));
-                ui.SetApartmentState(ApartmentState.STA);
-                ui.Start();
-                KVMConsoleForm console = OpenForm<KVMConsoleForm>();
-                console.Invoke((MethodInvoker)(() => Call(console, "amT_ButtonStartSession_Click", null, EventArgs.Empty)));
-                RemoteSessionForm session = OpenForm<RemoteSessionForm>();
-                WaitFor(() => OnUi(session, () => session.Text) == "Connected to 127.0.1.12");
-                EldaLio.VNCViewerControl.VNCViewerControl viewer = (EldaLio.VNCViewerControl.VNCViewerControl)Field(session, "_viewerPanel");
-                Assert.Equal(new Size(640, 480), viewer.ServerDesktopDisplaySize);
-                WaitFor(() => { lock (viewer.Viewer.Frame) return viewer.Viewer.Frame.GetPixel(320, 240).B > 80; });
-                Close(session, ui);
-            }
+            RemoteSessionForm session = kvm.Session();
+            EldaLio.VNCViewerControl.VNCViewerControl viewer = (EldaLio.VNCViewerControl.VNCViewerControl)Field(session, "_viewerPanel");
+            Assert.Equal(new Size(640, 480), viewer.ServerDesktopDisplaySize);
+            WaitFor(() => { lock (viewer.Viewer.Frame) return viewer.Viewer.Frame.GetPixel(320, 240).B > 80; });
         }
 
         [Fact]
-        public void K2_SessionWindowOffersItsControlsAndConnectionData()
+        public void K2_SessionStopsAndStartsAgainTakesAColourLevelAndDescribesItsConnection()
         {
-            RemoteSessionForm session = new RemoteSessionForm("0");
-            MenuStrip menu = (MenuStrip)Field(session, "menuStripRemoteSession");
-            foreach (string item in new[] { "Start", "Stop", "Scale", "Full Screen", "Medium (32768 Colors)", "Send Ctrl-Alt-Del", "Connection Data..." })
-                Assert.NotNull(MenuItem(menu.Items, item));
-            Assert.Equal("Disconnected", session.Text);
-            ConnectionDataForm data = new ConnectionDataForm("640x480 scaled to 640x480", "Raw", "Raw");
-            Assert.Equal(KvmDevice.Host, ((Label)Field(data, "amT_LableRemoteMachineValue")).Text);
-            data.Dispose();
-            session.Dispose();
+            RemoteSessionForm session = kvm.Session();
+            ToolStripItemCollection menu = ((MenuStrip)Field(session, "menuStripRemoteSession")).Items;
+            EldaLio.VNCViewerControl.VNCViewerControl viewer = (EldaLio.VNCViewerControl.VNCViewerControl)Field(session, "_viewerPanel");
+            using (ModalCloser closer = new ModalCloser())
+            {
+                session.Invoke((MethodInvoker)MenuItem(menu, "Stop").PerformClick);
+                WaitFor(() => OnUi(session, () => session.Text) == "Disconnected");
+                session.Invoke((MethodInvoker)MenuItem(menu, "Start").PerformClick);
+                WaitFor(() => OnUi(session, () => session.Text) == "Connected to " + KvmDevice.Host);
+                WaitFor(() => { lock (viewer.Viewer.Frame) return viewer.Viewer.Frame.GetPixel(320, 240).B > 80; });
+                lock (viewer.Viewer.Frame) using (Graphics g = Graphics.FromImage(viewer.Viewer.Frame)) g.Clear(Color.Black);
+                session.Invoke((MethodInvoker)MenuItem(menu, "Medium (32768 Colors)").PerformClick);
+                Assert.Equal(Configuration.COLOR_LEVEL.COLOR_LEVEL_MEDIUM, Configuration.GetInstance().RFB.ColorLevel);
+                WaitFor(() => { lock (viewer.Viewer.Frame) return viewer.Viewer.Frame.GetPixel(320, 240).B > 80; });
+                Assert.Contains("Color Level", closer.Closed);
+                session.Invoke((MethodInvoker)MenuItem(menu, "Full (All Available Colors)").PerformClick);
+            }
+            object[] data = { null, null, null };
+            session.Invoke((MethodInvoker)(() => session.GetType().GetMethod("getConnectionDataParameters", Any).Invoke(session, data)));
+            Assert.EndsWith("scaled to 640x480", (string)data[0]);
+            ConnectionDataForm form = new ConnectionDataForm((string)data[0], (string)data[1], (string)data[2]);
+            Assert.Equal(KvmDevice.Host, ((Label)Field(form, "amT_LableRemoteMachineValue")).Text);
+            form.Dispose();
         }
 
         [Fact]
@@ -192,6 +227,22 @@ namespace Tests.Kvm
                 Call(form, "amT_OuterButtonApply_Click", null, EventArgs.Empty);
                 WaitFor(() => kvm.Get("IPS_KVMRedirectionSettingData", "SessionTimeout") == "25");
                 form.Dispose();
+            }
+        }
+
+        [Fact]
+        public void K6_WirelessLinkPreferenceMovesToMeDuringAWirelessSession()
+        {
+            RemoteSessionForm session = kvm.Session();
+            WaitFor(() => WirelessConfigurationState.GetInstance().WirelessControlState == WirelessConfigurationState.WIRELESS_CONTROL_STATE.ENABLE);
+            using (new ModalCloser())
+            {
+                WirelessConfigurationForm form = OnUi(session, () => new WirelessConfigurationForm());
+                session.Invoke((MethodInvoker)(() => Call(form, "amT_RadioButtonMEPreference_Click", null, EventArgs.Empty)));
+                WaitFor(() => kvm.Get("AMT_EthernetPortSettings", "LinkPreference", 1) == "1");
+                WaitFor(() => WirelessConfigurationState.GetInstance().LinkPreference == LINK_PREFERENCE.ME);
+                Assert.StartsWith("wireless connection mode changed by user", WirelessConfigurationState.GetInstance().Message);
+                session.Invoke((MethodInvoker)form.Dispose);
             }
         }
 
