@@ -13,9 +13,23 @@ using Intel.Manageability.KVM;
 using Intel.Manageability.WSManagement;
 using KVMControlApplication;
 using Xunit;
+using Xunit.Abstractions;
+
+[assembly: TestCollectionOrderer("Tests.Kvm.KvmCollectionLast", "Tests")]
 
 namespace Tests.Kvm
 {
+    /// <summary>Runs the KVM tests after every other collection: once KVM sessions with their wireless control
+    /// have run in a Mono 6.8 process, HttpWebRequest calls of that process now and then wait for their
+    /// timeout (README), and the other parts' tests go through HttpWebRequest.</summary>
+    public class KvmCollectionLast : ITestCollectionOrderer
+    {
+        public IEnumerable<ITestCollection> OrderTestCollections(IEnumerable<ITestCollection> testCollections)
+        {
+            return testCollections.OrderBy(c => c.DisplayName.EndsWith(typeof(KvmTests).FullName));
+        }
+    }
+
     /// <summary>The AMT device stand-in as a child process with the fixed ports the KVM viewer uses (WS-Man
     /// 16992, redirection 16994, RFB 5900), on a loopback address of its own so that it meets no other
     /// device stand-in on those ports; KVM sessions run over its wireless port. Its state is read and
