@@ -14,19 +14,20 @@ using Intel.Manageability.WSManagement;
 using KVMControlApplication;
 using Xunit;
 using Xunit.Abstractions;
+using Xunit.Sdk;
 
 [assembly: TestCollectionOrderer("Tests.Kvm.KvmCollectionLast", "Tests")]
 
 namespace Tests.Kvm
 {
-    /// <summary>Runs the KVM tests after every other collection: once KVM sessions with their wireless control
-    /// have run in a Mono 6.8 process, HttpWebRequest calls of that process now and then wait for their
-    /// timeout (README), and the other parts' tests go through HttpWebRequest.</summary>
+    /// <summary>Runs the KVM tests after every other collection (the others in xunit's own order): once KVM
+    /// sessions with their wireless control have run in a Mono 6.8 process, HttpWebRequest calls of that
+    /// process now and then wait for their timeout (README), and the other parts' tests go through it.</summary>
     public class KvmCollectionLast : ITestCollectionOrderer
     {
         public IEnumerable<ITestCollection> OrderTestCollections(IEnumerable<ITestCollection> testCollections)
         {
-            return testCollections.OrderBy(c => c.DisplayName.EndsWith(typeof(KvmTests).FullName));
+            return new DefaultTestCollectionOrderer().OrderTestCollections(testCollections).OrderBy(c => c.DisplayName.EndsWith(typeof(KvmTests).FullName));
         }
     }
 
