@@ -97,6 +97,7 @@ namespace Tests.Kvm
         /// and stops the device.</summary>
         public void Dispose()
         {
+            bool ended = true;
             if (session != null)
             {
                 using (new ModalCloser())
@@ -107,15 +108,12 @@ namespace Tests.Kvm
                     KvmTests.WaitFor(() => (calm = Application.OpenForms.Cast<Form>().Any(f => f.Modal) ? 0 : calm + 1) > 10);
                     WirelessControl.GetInstance().Stop();
                     session.BeginInvoke((MethodInvoker)session.Close);
-                    bool ended = ui.Join(20000);
-                    device.Kill();
-                    device.WaitForExit();
-                    Assert.True(ended);
+                    ended = ui.Join(20000);
                 }
-                return;
             }
             device.Kill();
             device.WaitForExit();
+            Assert.True(ended);
         }
     }
 
