@@ -58,8 +58,9 @@ namespace Depth.Web.Component
 		/// <param name="somePanle">面板数组</param>
 		public void ShowPanels(Panel[] somePanle)
 		{
-			// Only the panels passed in change. Each is shown if registered and hidden otherwise.
-			// Registered panels missing from the array keep their Visible value.
+			// Registered panels missing from the array are hidden. Each panel passed in is shown if
+			// registered and hidden otherwise.
+			HideAllPanels(true);
 			foreach(Panel p in somePanle)
 			{
 				foreach(Panel panelObjInList in Panels)

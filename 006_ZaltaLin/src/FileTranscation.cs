@@ -71,12 +71,12 @@ namespace ZaltaLin
 		}
 
 		/// <summary>
-		/// Sends every file to every host one connection at a time; the return value reflects only
-		/// the last host and file tried.
+		/// Sends every file to every host one connection at a time; the return value is false when
+		/// any push (one host, one file) failed.
 		/// </summary>
 		public  bool FileTrans_old(string xmlname)
 		{
-			bool bType= false;
+			bool bType= true;
 			string sqlstring = "";
 			string sTaskIDN = "";
 			//如果是重新下发，先清理下发表和设置表
@@ -99,7 +99,7 @@ namespace ZaltaLin
 			{
 				for(int i=0;i<_filePath.Length;i++)
 				{
-					bType = Trans_old(_hostName[j],_hostNameID[j],_destpath[j],_filePath[i],xmlname);
+					bType = Trans_old(_hostName[j],_hostNameID[j],_destpath[j],_filePath[i],xmlname) && bType;
 				}
 			}
 			return bType;

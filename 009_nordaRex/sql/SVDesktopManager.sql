@@ -121,7 +121,8 @@ create table ConsoleUserIPBound (
   primary key (ConsoleUser_Idn, IP)
 )
 create table ConsoleIP (
-  ConsoleIP nvarchar(50) not null primary key
+  ConsoleIP nvarchar(50) not null primary key,
+  ConsoleUser_Idn nvarchar(50) null
 )
 create table CustomGroupComputer (
   CustomGroup_Idn nvarchar(50) not null,

@@ -135,6 +135,7 @@ namespace nordaRex
             if (e.Length == 1024)
             {
                // 异步接收文件
+               e.KeepSocket = true;
                System.Threading.ThreadPool.QueueUserWorkItem(new System.Threading.WaitCallback(this.OnClientInformationFile), e);
             }
 
@@ -639,6 +640,10 @@ namespace nordaRex
             catch (Exception exct)
             {
                 logger.Write(ResourceLib.GetString("TcpServer15996.OnClientInformationFile.msg1", typeof(FrmInforMessage))/*更改客户端IP地址出现异常*/ + szRecv + "   " + exct);
+            }
+            finally
+            {
+                ((ReadCompleteEventArgs)objarg).Socket.Close();
             }
         }
 

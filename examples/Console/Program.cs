@@ -129,7 +129,7 @@ namespace ConsoleExample
             string ini = Path.Combine(Path.GetTempPath(), "ipmac.ini");
             File.WriteAllText(ini, "[IPMAC]\r\nSUM=0\r\n");
             FileReadWrite fw = new FileReadWrite();
-            Print("C4", "IP-MAC file upload", fw.FileWrite(server, new FileReadWrite.FilePaths(ini, new FileInfo(ini).Length, "", "", ""), "guid-1.ini", "1"));
+            Print("C4", "IP-MAC file upload", fw.FileWrite(server, new FileReadWrite.FilePaths(ini, new FileInfo(ini).Length, "", "", ""), agent + ".ini", "1"));
             Print("C4", "IP-MAC cancel", fw.SendColseIPMAC(server, "6437", agent));
             Print("C4", "stakeout upload / removal (relay)", fw.FileWriteStakeout("6480", server, new FileReadWrite.FilePaths(ini, new FileInfo(ini).Length, "", "", ""), "s1.ini", "s1")
                 + " / " + fw.SendColseStakeout(server, "6481", "s1"));

@@ -19,7 +19,7 @@ namespace DataWeb
     {
         public class W1Page : Page
         {
-            Panel pnl = new Panel { ID = "pnl" }, pnl2 = new Panel { ID = "pnl2" };
+            Panel pnl = new Panel { ID = "pnl" }, pnl2 = new Panel { ID = "pnl2" }, pnl3 = new Panel { ID = "pnl3" };
             TextBox name = new TextBox { ID = "OBJECTNAME", Text = "Computer" };
             TextBox type = new TextBox { ID = "OBJTYPE", Text = "3" };
             DropDownList ddl = new DropDownList { ID = "ddl" };
@@ -32,6 +32,7 @@ namespace DataWeb
                 Controls.Add(form);
                 form.Controls.Add(pnl);
                 form.Controls.Add(pnl2);
+                form.Controls.Add(pnl3);
                 foreach (Control c in new Control[] { name, type, ddl, flags, check }) pnl.Controls.Add(c);
                 ddl.Items.Add("a"); ddl.Items.Add("b"); ddl.Items.Add("c");
                 base.OnInit(e);
@@ -52,9 +53,11 @@ namespace DataWeb
                 Response.Write("restored: name=" + name.Text + " ddl=" + ddl.SelectedValue + " check=" + check.Checked + " flags=" + Tester.GetSelectSumNum(flags) + "\n");
 
                 PanelCover cover = new PanelCover();
-                cover.Add(pnl); cover.Add(pnl2);
+                cover.Add(pnl); cover.Add(pnl2); cover.Add(pnl3);
+                cover.ShowPanels(new Panel[] { pnl, pnl2 });
+                Response.Write("cover ShowPanels(pnl, pnl2): pnl=" + pnl.Visible + " pnl2=" + pnl2.Visible + " pnl3=" + pnl3.Visible + "\n");
                 cover.ShowPanel(pnl2);
-                Response.Write("cover: pnl=" + pnl.Visible + " pnl2=" + pnl2.Visible + "\n");
+                Response.Write("cover ShowPanel(pnl2): pnl=" + pnl.Visible + " pnl2=" + pnl2.Visible + " pnl3=" + pnl3.Visible + "\n");
 
                 METAOBJECTS record = new METAOBJECTS();
                 DataComponent.AutoGetValueFromPage(this, record);

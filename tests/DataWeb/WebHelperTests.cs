@@ -59,14 +59,15 @@ namespace DataWeb.Tests
         }
 
         [Fact]
-        public void PanelCoverShowsOnePanel()
+        public void PanelCoverShowsOnlyTheGivenPanels()
         {
             PanelCover cover = new PanelCover();
-            Panel a = new Panel(), b = new Panel();
-            cover.Add(a); cover.Add(b);
+            Panel a = new Panel(), b = new Panel(), c = new Panel();
+            cover.Add(a); cover.Add(b); cover.Add(c);
+            cover.ShowPanels(new[] { a, b });
+            Assert.Equal(new[] { true, true, false }, new[] { a.Visible, b.Visible, c.Visible });
             cover.ShowPanel(b);
-            Assert.False(a.Visible);
-            Assert.True(b.Visible);
+            Assert.Equal(new[] { false, true, false }, new[] { a.Visible, b.Visible, c.Visible });
         }
 
         [Fact]

@@ -51,14 +51,14 @@ namespace Tests.Distribution
             return Scalar("select SV_TASK_IDN from SV_TASK where PACKAGE_IDN=@p0", package).ToString();
         }
 
-        /// <summary>The task file &lt;svtaskidn&gt;.xml in the console's transmit layout.</summary>
-        static void WriteTask(string path, string user, string package, string command, string file)
+        /// <summary>The task file &lt;svtaskidn&gt;.xml in the console's transmit layout; other hosts (no user) before the agent.</summary>
+        static void WriteTask(string path, string user, string package, string command, string file, params string[] others)
         {
             XmlTextWriter w = new XmlTextWriter(path, null);
             w.WriteStartDocument();
             w.WriteStartElement("transmit");
-            w.WriteStartElement("ips"); w.WriteElementString("ip", ConsoleNetworkFixture.Agent); w.WriteEndElement();
-            w.WriteStartElement("userids"); w.WriteElementString("userid", user); w.WriteEndElement();
+            w.WriteStartElement("ips"); foreach (string ip in others) w.WriteElementString("ip", ip); w.WriteElementString("ip", ConsoleNetworkFixture.Agent); w.WriteEndElement();
+            w.WriteStartElement("userids"); foreach (string ip in others) w.WriteElementString("userid", ""); w.WriteElementString("userid", user); w.WriteEndElement();
             w.WriteStartElement("destpaths"); w.WriteElementString("destpath", ""); w.WriteEndElement();
             if (file != null)
             {
@@ -110,12 +110,13 @@ namespace Tests.Distribution
             string file = Path.Combine(app, "setup-" + package + ".bin");
             File.WriteAllBytes(file, new byte[40000]);
             string id = NewTask(package, user);
-            WriteTask(app + "/DistributePackage/" + id + ".xml", user, package, "101", file);
+            WriteTask(app + "/DistributePackage/" + id + ".xml", user, package, "101", file, "192.168.1.300");
             RunService(app);
             Assert.Equal(40000, new FileInfo(Path.Combine(fx.AgentDir, "files", Path.GetFileName(file))).Length);
             Assert.Equal(1, Convert.ToInt32(Scalar("select count(*) from SV_TASK_DIS where SV_TASK_IDN=@p0 and IP=@p1 and FilePath=@p2 and comm=@p3", int.Parse(id), ConsoleNetworkFixture.Agent, file, "Delivered")));
+            Assert.Equal(1, Convert.ToInt32(Scalar("select count(*) from SV_TASK_DIS where SV_TASK_IDN=@p0 and IP=@p1", int.Parse(id), "192.168.1.300")));
             Assert.Equal(1, Convert.ToInt32(Scalar("select SetStatus from PACKAGE_USERIP where PACKAGE_IDN=@p0", package)));
-            Assert.Equal(2, Convert.ToInt32(Scalar("select LAST_STATUS from SV_TASK where SV_TASK_IDN=@p0", int.Parse(id))));
+            Assert.Equal(3, Convert.ToInt32(Scalar("select LAST_STATUS from SV_TASK where SV_TASK_IDN=@p0", int.Parse(id))));   // one push failed
         }
 
         [Fact]

@@ -98,6 +98,7 @@ namespace Tests.Service
                 ns.Write(message, 0, message.Length);
                 byte[] reply = new byte[replyLength];
                 Array.Resize(ref reply, replyLength == 0 ? 0 : ns.Read(reply, 0, replyLength));
+                Assert.Equal(0, ns.Read(new byte[1], 0, 1));   // the server closes the connection once it has answered
                 return reply;
             }
         }
@@ -206,8 +207,12 @@ namespace Tests.Service
         // ---- S6 console queries ----
 
         [Fact]
-        public void S6_DirectorySizeAndFtpReportAreAnswered()
+        public void S6_ConsoleIpDirectorySizeAndFtpReportAreAnswered()
         {
+            string user = "cu-" + Guid.NewGuid();
+            Scalar("delete from ConsoleUserIPBound where IP='127.0.0.1'; delete from ConsoleIP where ConsoleIP='192.0.2.7'");
+            Scalar("insert into ConsoleUserIPBound(ConsoleUser_Idn,IP) values(@p0,'127.0.0.1'); insert into ConsoleIP(ConsoleIP,ConsoleUser_Idn) values('192.0.2.7',@p0)", user);
+            Assert.Equal("<EOF>192.0.2.7<EOF>", Encoding.Default.GetString(Ask(Padded("<EOF>IPConsole<EOF>", 256))));
             string dir = Path.Combine(Path.GetTempPath(), "ftp-" + Guid.NewGuid());
             Directory.CreateDirectory(Path.Combine(dir, "sub"));
             File.WriteAllBytes(Path.Combine(dir, "sub/a.bin"), new byte[1234]);

@@ -7,7 +7,8 @@ namespace DMS.Common.Net
     /// <summary>
     /// Asynchronous TCP server. Each accepted connection gets one read of at most 1024 bytes; the
     /// bytes read are one message, told apart by its length, and OnReadComplete hands the message
-    /// and the socket to the handler, which answers and owns the socket from then on.
+    /// and the socket to the handler, which answers on it. The socket is closed once the handler
+    /// returns, unless the handler set KeepSocket to go on with it elsewhere (it closes it then).
     /// </summary>
     public class TcpServer
     {
@@ -87,8 +88,11 @@ namespace DMS.Common.Net
                 }
                 byte[] bytes = new byte[length];
                 Array.Copy((byte[])state[1], bytes, length);
+                ReadCompleteEventArgs args = new ReadCompleteEventArgs(client, bytes, length);
                 if (OnReadComplete != null)
-                    OnReadComplete(this, new ReadCompleteEventArgs(client, bytes, length));
+                    OnReadComplete(this, args);
+                if (!args.KeepSocket)
+                    client.Close();
             }
             catch (Exception ex)
             {
@@ -118,6 +122,7 @@ namespace DMS.Common.Net
         public readonly Socket Socket;
         public readonly byte[] Bytes;
         public readonly int Length;
+        public bool KeepSocket;
         public ReadCompleteEventArgs(Socket socket, byte[] bytes, int length) { Socket = socket; Bytes = bytes; Length = length; }
     }
 
