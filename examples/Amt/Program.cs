@@ -72,11 +72,14 @@ namespace AmtExample
             filter.FilterConfiguration = 0x80;
             filter.EventSensorType = 0x23;
             Print("A4", "add filter", system.Events.AddEventFilter(filter));
+            filter.EventSensorType = 0x05;
+            Print("A4", "add second filter", system.Events.AddEventFilter(filter));
             foreach (AmtEventFilter f in system.Events.GetEventFilters()) Print("A4", "filter " + f.GetFilterString(), f.GetActionString());
-            Print("A4", "subscribe", system.Events.SubscribeForAlerts("127.0.0.1", 7) != null);
+            foreach (string receiver in new[] { "10.1.2.3", "10.1.2.4" }) Print("A4", "subscribe " + receiver, system.Events.SubscribeForAlerts(receiver, 7) != null);
             AmtAlertSubscription[] subscriptions = system.Events.GetAlertSubscriptions();
-            Print("A4", "subscriptions", subscriptions.Length);
-            if (subscriptions.Length > 0) Print("A4", "cancel", system.Events.CancelAlertSubscription(subscriptions[0]));
+            foreach (AmtAlertSubscription a in subscriptions) Print("A4", "subscription", a.Address + " policy " + a.FilterPolicyID);
+            if (subscriptions.Length > 0) Print("A4", "cancel " + subscriptions[0].Address, system.Events.CancelAlertSubscription(subscriptions[0]));
+            Print("A4", "subscriptions", system.Events.GetAlertSubscriptions().Length);
         }
 
         // A5: users, provisioning, TLS, certificates and Kerberos settings.
@@ -89,6 +92,14 @@ namespace AmtExample
             Print("A5", "provisioning mode", admin.GetProvisioningMode());
             TlsAthenticationType tlsLocal, tlsRemote;
             Print("A5", "TLS options", admin.GetTlsOptions(out tlsLocal, out tlsRemote) + " " + tlsLocal + "/" + tlsRemote);
+            // Local/remote: both authenticated, then a mix the stack refuses, then back to none.
+            foreach (TlsAthenticationType[] t in new[] { new[] { TlsAthenticationType.ServerAuth, TlsAthenticationType.MutualAuth },
+                new[] { TlsAthenticationType.MutualAuth, TlsAthenticationType.ServerAuth }, new[] { TlsAthenticationType.NoAuth, TlsAthenticationType.ServerAuth },
+                new[] { TlsAthenticationType.NoAuth, TlsAthenticationType.NoAuth } })
+            {
+                Print("A5", "set TLS options " + t[0] + "/" + t[1], admin.SetTlsOptions(t[0], t[1]));
+                Print("A5", "TLS options", admin.GetTlsOptions(out tlsLocal, out tlsRemote) + " " + tlsLocal + "/" + tlsRemote);
+            }
             AmtSecurityAdmin.AmtStoredCert[] certs;
             Print("A5", "add trusted root", admin.CertStoreAddTrustedRootCertificate(new X509Certificate2(Convert.FromBase64String(RootCertificate))));
             Print("A5", "trusted roots", admin.CertStoreGetTrustedCertificates(out certs) + " " + certs.Length);
@@ -137,17 +148,18 @@ namespace AmtExample
             AmtWatchdogLocal local = system.WatchdogLocal;
             Guid agent = new Guid("d5e2e0ec-6657-3545-80dd-69a1aa4549fa");
             ManualResetEvent registered = new ManualResetEvent(false);
-            local.WatchdogHeartbeat += (s, l, w, n, r) => { Print("A9", "timer: " + w.name + " #" + n, r); if (w.agentID == agent) registered.Set(); };
+            uint sent = 0;
+            local.WatchdogHeartbeat += (s, l, w, n, r) => { Print("A9", "timer: " + w.name + " #" + n, r); if (w.agentID == agent) { sent = n; registered.Set(); } };
             local.AddWatchdog(new AmtWatchdogLocal.AmtWatchdog("Example agent", agent));
             local.Start();
             registered.WaitOne(10000);
             local.Stop();
-            // The device's timeout is long (120 s): the next beats are sent here rather than waited for.
-            AmtWatchdogLocal.AmtWatchdog watchdog = local.GetWatchdog(agent);
-            Print("A9", "heartbeat #" + watchdog.sessionSequenceNumber, local.AgentWatchdogHeartbeat(agent, watchdog.sessionSequenceNumber));
-            Print("A9", "same number again", local.AgentWatchdogHeartbeat(agent, watchdog.sessionSequenceNumber));
-            Print("A9", "heartbeat #" + (watchdog.sessionSequenceNumber + 1), local.AgentWatchdogHeartbeat(agent, watchdog.sessionSequenceNumber + 1));
-            Print("A9", "shutdown", local.AgentWatchdogShutdown(agent, watchdog.sessionSequenceNumber + 2));
+            // The device's timeout is long (120 s): the next beats are sent here rather than waited for,
+            // numbered on from the one the timer sent (the event's number).
+            Print("A9", "heartbeat #" + (sent + 1), local.AgentWatchdogHeartbeat(agent, sent + 1));
+            Print("A9", "same number again", local.AgentWatchdogHeartbeat(agent, sent + 1));
+            Print("A9", "heartbeat #" + (sent + 2), local.AgentWatchdogHeartbeat(agent, sent + 2));
+            Print("A9", "shutdown", local.AgentWatchdogShutdown(agent, sent + 3));
         }
 
         // A10: wake-on-event agent with a SIP filter.

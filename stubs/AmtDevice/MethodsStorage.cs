@@ -1,7 +1,7 @@
 // Part of the Intel AMT device stand-in: the third-party data storage administration methods
 // (AMT_ThirdPartyDataStorageAdministrationService). The global limits are properties of that
-// service's instance; registered applications, enterprise (EACL) and allocation (FPACL) entries
-// are tables of Store.
+// service's instance; registered applications (with their blocks, SoapStorage.cs), enterprise
+// (EACL) and allocation (FPACL) entries are tables of Store.
 using System.Linq;
 using System.Xml.Linq;
 
@@ -45,12 +45,12 @@ namespace AmtDevice
                 c.Out("VendorName", a.Vendor);
                 c.Out("ApplicationName", a.Application);
                 c.Out("EnterpriseName", a.Enterprise);
-                c.Out("CurrentAllocationSize", store.Fpacl.Where(f => f.Application == a.Application && f.Vendor == a.Vendor).Sum(f => (long)f.Size));
-                c.Out("ActiveSession", false);
+                c.Out("CurrentAllocationSize", store.Blocks.Where(b => b.App == a.Handle).Sum(b => (long)b.Size));
+                c.Out("ActiveSession", a.Session);
                 c.Out("Partner", store.Fpacl.Any(f => f.Application == a.Application && f.Vendor == a.Vendor && f.Partner));
                 return 0;
             };
-            table[Tpds + "AdminRemoveApplication"] = c => store.Apps.RemoveAll(x => x.Handle.ToString() == c.In("Handle")) > 0 ? 0u : InvalidHandle;
+            table[Tpds + "AdminRemoveApplication"] = c => { store.Blocks.RemoveAll(b => b.App.ToString() == c.In("Handle")); return store.Apps.RemoveAll(x => x.Handle.ToString() == c.In("Handle")) > 0 ? 0u : InvalidHandle; };
             table[Tpds + "AddStorageEaclEntry"] = c =>
             {
                 string name = c.In("EnterpriseName");

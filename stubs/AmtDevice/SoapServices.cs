@@ -2,7 +2,7 @@
 // device's state (the same instances WS-Management shows): core version and Digest realm,
 // audit log status, network interfaces (AMT_EthernetPortSettings: 0 wired, 1 wireless),
 // wireless settings and profiles, redirection state, network time, endpoint access control and
-// the local agent watchdog (SoapWox.cs: wake-on-event).
+// the local agent watchdog (SoapWox.cs: wake-on-event; SoapStorage.cs: storage sessions).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -76,6 +76,7 @@ namespace AmtDevice
             table["WirelessConfigurationService.UpdateWirelessProfile"] = c => c.Out("Status", SaveProfile(c.InElement("Profile"), true));
             table["WirelessConfigurationService.RemoveWirelessProfile"] = c => c.Out("Status", Profiles().Remove(c.In("ProfileName") ?? "") ? 0 : 0x809);
             AddWox();
+            AddStorage();
         }
 
         List<XElement> Ports()

@@ -30,10 +30,13 @@ namespace AmtDevice
         public class AclEntry { public uint Handle; public string User; public byte[] Digest; public byte[] Sid; public uint Permission; public List<uint> Realms; }
         public readonly List<AclEntry> Acl = new List<AclEntry>();
 
-        // Third-party data storage: registered applications, enterprise (EACL) and allocation (FPACL) entries.
-        public class StorageApp { public uint Handle; public Guid Uuid; public string Vendor, Application, Enterprise; }
+        // Third-party data storage: registered applications (Session while one has a storage
+        // session open), their blocks, enterprise (EACL) and allocation (FPACL) entries.
+        public class StorageApp { public uint Handle; public Guid Uuid; public string Vendor, Application, Enterprise; public bool Session; }
+        public class StorageBlock { public uint Handle, App, Size; public string Name; }
         public class FpaclEntry { public uint Handle; public string AttrType, Application, Vendor; public bool Partner; public uint Size; }
         public readonly List<StorageApp> Apps = new List<StorageApp>();
+        public readonly List<StorageBlock> Blocks = new List<StorageBlock>();
         public readonly Dictionary<uint, string> Eacl = new Dictionary<uint, string>();
         public readonly List<FpaclEntry> Fpacl = new List<FpaclEntry>();
         // Digest accounts: user name -> HA1 (MD5 of "user:realm:password", lower-case hex).
@@ -59,7 +62,7 @@ namespace AmtDevice
             XDocument doc = XDocument.Load(file);
             foreach (XElement e in doc.Root.Elements())
             {
-                if (e.Name.LocalName == "UserAcl") continue;
+                if (e.Name.LocalName == "UserAcl" || e.Name.LocalName == "StorageApplication") continue;
                 XNamespace ns = UriOf(e.Name.LocalName);
                 XElement inst = new XElement(e);
                 foreach (XElement r in inst.Descendants().Where(d => d.Attribute("ref") != null).ToList())
@@ -81,6 +84,10 @@ namespace AmtDevice
                 Acl.Add(a);
                 Users[user] = Md5Hex(user + ":" + Realm + ":" + (string)u.Attribute("Password"));
             }
+            // <StorageApplication Enterprise= Vendor= Application= Uuid=/> seeds a registered storage application.
+            foreach (XElement a in doc.Root.Elements("StorageApplication"))
+                Apps.Add(new StorageApp { Handle = NextHandle++, Uuid = new Guid((string)a.Attribute("Uuid")), Enterprise = (string)a.Attribute("Enterprise"),
+                    Vendor = (string)a.Attribute("Vendor"), Application = (string)a.Attribute("Application") });
         }
 
         static XElement Qualify(XElement e, XNamespace ns)

@@ -67,9 +67,12 @@ namespace AmtDevice
                 {
                     if (input == null || input.Name.NamespaceName != uri) { status = 400; return Fault("s:Sender", "wsman:SchemaValidationError", "Create needs an instance of " + uri); }
                     XElement inst = new XElement(input);
-                    if (Store.Get(inst, "InstanceID") == null && Store.Get(inst, "Name") == null)
-                        Store.Set(inst, "InstanceID", Store.ClassOf(uri) + " " + (store.All(uri).Count + 1));
-                    if (store.Find(uri, Store.Selectors(inst)) != null) { status = 400; return Fault("s:Sender", "wsman:AlreadyExists", "The instance exists."); }
+                    // The device assigns the keys of what it creates: where none are sent or the
+                    // ones sent are taken, InstanceID (or Name, for a class named by Name) gets a
+                    // free value; the reply carries the keys.
+                    string key = Store.Get(inst, "InstanceID") == null && Store.Get(inst, "Name") != null ? "Name" : "InstanceID";
+                    for (int n = store.All(uri).Count + 1; Store.Get(inst, key) == null || store.Find(uri, Store.Selectors(inst)) != null; n++)
+                        Store.Set(inst, key, Store.ClassOf(uri) + " " + n);
                     store.Add(inst);
                     Console.WriteLine("Create " + Store.ClassOf(uri));
                     return Reply(Transfer + "CreateResponse", messageId, Store.Reference(Wxf + "ResourceCreated", address, inst));

@@ -98,6 +98,7 @@ namespace Tests.AmtDevice
             Assert.Equal("SD-Q45M", system.Assets.GetBaseBoard().Product);
             Assert.Equal(2, system.Assets.GetMemoryModules().Length);
             Assert.Equal((ushort)2833, system.Assets.GetProcessors()[0].CurrentSpeed);
+            Assert.Equal("Intel(R) Corporation", system.Assets.GetProcessors()[0].Manufacturer);
             system.Disconnect();
         }
 
@@ -112,7 +113,7 @@ namespace Tests.AmtDevice
         }
 
         [Fact]
-        public void A6_StorageEnterpriseAndAllocation()
+        public void A6_StorageEnterpriseAllocationAndBlock()
         {
             AmtSystem system = Connect(Password);
             Assert.NotNull(system.Storage.AddEnterpriseEntry("Stand-in Corp"));
@@ -121,6 +122,11 @@ namespace Tests.AmtDevice
             system.Storage.AddStorageFpaclEntry("Vendor", "Big", 1 << 20);
             // The device's storage is smaller than the second allocation: only the first is kept.
             Assert.Equal("App", Assert.Single(system.Storage.GetStorageAllocations()).SnrpEntryApplicationName);
+            // A block of the registered application, allocated and listed through its storage session.
+            AmtApplication application = Assert.Single(system.Storage.GetRegisteredApplications());
+            AmtStorageBlock block;
+            Assert.Equal(AmtStorageWrapper.AmtStorageStatus.SUCCESS, system.Storage.AllocateBlock(application, "settings", 1024, out block));
+            Assert.Equal("settings", Assert.Single(system.Storage.GetStorageBlocks(application)).Name);
             system.Disconnect();
         }
 

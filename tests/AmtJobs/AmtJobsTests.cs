@@ -79,19 +79,27 @@ namespace Tests.AmtJobs
             filter.FilterAction = 0x81;
             filter.FilterConfiguration = 0x80;
             Assert.Equal(AmtCallStatus.SUCCESS, system.Events.AddEventFilter(filter));
-            AmtEventFilter added = Array.Find(system.Events.GetEventFilters(), f => f.Filter.AlertSubscriptionPolicyID == 7);
-            Assert.Equal("Log event and alert", added.GetActionString());
-            Assert.NotNull(system.Events.SubscribeForAlerts("127.0.0.1", 7));
-            AmtAlertSubscription subscription = Assert.Single(system.Events.GetAlertSubscriptions());
-            Assert.Equal(AmtCallStatus.SUCCESS, system.Events.CancelAlertSubscription(subscription));
-            Assert.Empty(system.Events.GetAlertSubscriptions());
+            Assert.Equal(AmtCallStatus.SUCCESS, system.Events.AddEventFilter(filter));
+            AmtEventFilter[] added = Array.FindAll(system.Events.GetEventFilters(), f => f.Filter.AlertSubscriptionPolicyID == 7);
+            Assert.Equal(2, added.Length);
+            Assert.Equal("Log event and alert", added[1].GetActionString());
+            Assert.NotNull(system.Events.SubscribeForAlerts("10.1.2.3", 7));
+            Assert.NotNull(system.Events.SubscribeForAlerts("10.1.2.4", 7));
+            AmtAlertSubscription[] subscriptions = system.Events.GetAlertSubscriptions();
+            Assert.Equal(2, subscriptions.Length);
+            Assert.Equal(AmtCallStatus.SUCCESS, system.Events.CancelAlertSubscription(subscriptions[0]));
+            Assert.Equal("10.1.2.4", Assert.Single(system.Events.GetAlertSubscriptions()).Address.ToString());
             system.Disconnect();
         }
 
         [Fact]
-        public void A5_TrustedRootAndKerberosSettings()
+        public void A5_TlsTrustedRootAndKerberosSettings()
         {
             AmtSystem system = Connect(false);
+            TlsAthenticationType local, remote;
+            Assert.Equal(AmtCallStatus.SUCCESS, system.SecurityAdmin.SetTlsOptions(TlsAthenticationType.ServerAuth, TlsAthenticationType.MutualAuth));
+            Assert.Equal(AmtCallStatus.SUCCESS, system.SecurityAdmin.GetTlsOptions(out local, out remote));
+            Assert.Equal(new[] { TlsAthenticationType.ServerAuth, TlsAthenticationType.MutualAuth }, new[] { local, remote });
             AmtSecurityAdmin.AmtStoredCert[] certs;
             Assert.Equal(AmtCallStatus.SUCCESS, system.SecurityAdmin.CertStoreAddTrustedRootCertificate(new X509Certificate2(Convert.FromBase64String(RootCertificate))));
             Assert.Equal(AmtCallStatus.SUCCESS, system.SecurityAdmin.CertStoreGetTrustedCertificates(out certs));

@@ -258,12 +258,13 @@ namespace IxsaTor
             {
                 MOF_CLASSES.CIM_ProcessorType[] proc = (MOF_CLASSES.CIM_ProcessorType[])system.WsMan.Enumerate(typeof(MOF_CLASSES.CIM_ProcessorType));
                 if (proc == null) { return null; }
+                MOF_CLASSES.CIM_ChipType[] chips = (MOF_CLASSES.CIM_ChipType[])system.WsMan.Enumerate(typeof(MOF_CLASSES.CIM_ChipType));
                 ProcessorsCache = new AmtHardwareProcessor[proc.Length];
                 for (int i = 0; i < proc.Length; ++i)
                 {
-                    // No chip data is passed, so Manufacturer and Version stay null on the
-                    // WS-Management path.
-                    ProcessorsCache[i] = new AmtHardwareProcessor(proc[i], null);
+                    // Manufacturer and Version come from the processor's CIM_Chip (its Tag is the
+                    // processor's DeviceID); without one they stay null.
+                    ProcessorsCache[i] = new AmtHardwareProcessor(proc[i], chips == null ? null : Array.Find(chips, c => c.Tag == proc[i].DeviceID));
                 }
             }
             else

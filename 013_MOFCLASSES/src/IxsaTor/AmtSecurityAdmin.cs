@@ -1169,24 +1169,24 @@ namespace IxsaTor
                 }
                 else if (remote == TlsAthenticationType.ServerAuth)
                 {
-                    tlsSettings[0].Enabled = false; tlsSettings[0].MutualAuthentication = false; tlsSettings[0].MutualAuthenticationSpecified = false;
+                    tlsSettings[0].Enabled = true; tlsSettings[0].MutualAuthentication = false; tlsSettings[0].MutualAuthenticationSpecified = true;
                 } 
                 else if (remote == TlsAthenticationType.MutualAuth)
                 {
-                    tlsSettings[0].Enabled = false; tlsSettings[0].MutualAuthentication = false; tlsSettings[0].MutualAuthenticationSpecified = false;
+                    tlsSettings[0].Enabled = true; tlsSettings[0].MutualAuthentication = true; tlsSettings[0].MutualAuthenticationSpecified = true;
                 }
                 system.WsMan.Put(tlsSettings[0]);
-                if (remote == TlsAthenticationType.NoAuth)
+                if (local == TlsAthenticationType.NoAuth)
                 {
                     tlsSettings[1].Enabled = false; tlsSettings[1].MutualAuthentication = false; tlsSettings[1].MutualAuthenticationSpecified = false;
                 }
-                else if (remote == TlsAthenticationType.ServerAuth)
+                else if (local == TlsAthenticationType.ServerAuth)
                 {
-                    tlsSettings[1].Enabled = false; tlsSettings[1].MutualAuthentication = false; tlsSettings[1].MutualAuthenticationSpecified = false;
+                    tlsSettings[1].Enabled = true; tlsSettings[1].MutualAuthentication = false; tlsSettings[1].MutualAuthenticationSpecified = true;
                 }
-                else if (remote == TlsAthenticationType.MutualAuth)
+                else if (local == TlsAthenticationType.MutualAuth)
                 {
-                    tlsSettings[1].Enabled = false; tlsSettings[1].MutualAuthentication = false; tlsSettings[1].MutualAuthenticationSpecified = false;
+                    tlsSettings[1].Enabled = true; tlsSettings[1].MutualAuthentication = true; tlsSettings[1].MutualAuthenticationSpecified = true;
                 }
                 system.WsMan.Put(tlsSettings[1]);
                 return AmtCallStatus.SUCCESS;
