@@ -180,7 +180,9 @@ namespace ManageabilityCommanderTool
         {
             TreeNode node = FindNode(mainTreeView.Nodes, system);
             if (node == null || system.CircuitBreaker == null) return;
-            FillFolder(GetFolder(GetFolder(node, Resources.TreeNode_Networking), Resources.TreeNode_Filters), system.CircuitBreaker.GetCircuitBreakerFilters(), 6);
+            TreeNode folder = GetFolder(GetFolder(node, Resources.TreeNode_Networking), Resources.TreeNode_Filters);
+            FillFolder(folder, system.CircuitBreaker.GetCircuitBreakerFilters(), 6);
+            if (folder != null) foreach (TreeNode n in folder.Nodes) n.Text = ((CircuitBreakerFilterInfoType)n.Tag).Filter.FilterName;
             UpdateTreeView();
         }
 

@@ -1,9 +1,9 @@
 // Part of the Intel AMT device stand-in: the SOAP methods the console (Manageability Commander)
 // calls beyond the stack's connect path: the audit log records, lock and clear (records are the
 // AMT_AuditLog instances; the device adds one for each audited change), the circuit breaker
-// filters and policies with the policy active on each interface (0 wired, 1 wireless), and the
-// remote view of the agent watchdogs (the AMT_AgentPresenceWatchdog instances and their actions),
-// and whether the redirection listener is on.
+// filters and policies (created and removed) with the policy active on each interface (0 wired,
+// 1 wireless), and the remote view of the agent watchdogs (the AMT_AgentPresenceWatchdog
+// instances and their actions, added and deleted), and whether the redirection listener is on.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -50,6 +50,9 @@ namespace AmtDevice
                 foreach (var f in cbFilters) c.Output.Add(new XElement(c.Ns + "Filters", Renamed(f.Value, c.Ns + "Filter"), new XElement(c.Ns + "FilterCreationHandle", f.Key)));
             };
             table["CircuitBreakerService.CbFilterCreate"] = c => Create(c, cbFilters, "Filter", "FilterName", 32);
+            // A filter that a policy names, or a policy that is active, stays.
+            table["CircuitBreakerService.CbFilterRemove"] = c => Remove(c, cbFilters, "FilterCreationHandle", h => cbPolicies.Any(p => p.Value.Elements().Any(e => e.Name.LocalName == "FilterCreationHandles" && e.Value.Trim() == h.ToString())));
+            table["CircuitBreakerService.CbPolicyRemove"] = c => Remove(c, cbPolicies, "PolicyCreationHandle", h => cbEnabled.ContainsValue(h));
             table["CircuitBreakerService.CbPolicyEnumerate"] = c =>
             {
                 c.Out("StatusCode", 0);
@@ -98,6 +101,16 @@ namespace AmtDevice
                 Audit(c, 26, 0); // Agent presence: agent added
                 c.Out("StatusCode", 0);
             };
+            table["AgentWatchdogRemoteService.AgentWatchdogDelete"] = c =>
+            {
+                string id = c.In("AgentID");
+                XElement w = Agent(id);
+                if (w == null) { c.Out("StatusCode", 0x809); return; }
+                store.Remove(w);
+                wdActions.Remove(id);
+                Audit(c, 26, 1); // Agent presence: agent removed
+                c.Out("StatusCode", 0);
+            };
             table["AgentWatchdogRemoteService.AgentWatchdogGetActions"] = c =>
             {
                 string id = c.In("AgentID");
@@ -140,6 +153,17 @@ namespace AmtDevice
             Audit(c, 25, 0); // System defense: filter or policy created
             c.Out("StatusCode", 0);
             c.Out(part + "CreationHandle", handle);
+        }
+
+        // Drops a filter or policy by its handle.
+        void Remove(Call c, List<KeyValuePair<uint, XElement>> list, string handleField, Func<uint, bool> inUse)
+        {
+            int i = list.FindIndex(p => p.Key.ToString() == c.In(handleField));
+            if (i < 0) { c.Out("StatusCode", 0x809); return; }
+            if (inUse(list[i].Key)) { c.Out("StatusCode", 0x10); return; }
+            list.RemoveAt(i);
+            Audit(c, 25, 1); // System defense: filter or policy removed
+            c.Out("StatusCode", 0);
         }
 
         // Adds an audit record (an AMT_AuditLog instance) for the calling Digest user.

@@ -32,19 +32,20 @@ namespace Tests.Commander
         public void Dispose() { Device.Stop(); }
     }
 
-    /// <summary>Answers every modal dialog (message boxes included) with the given result while it lives.</summary>
+    /// <summary>Answers every modal dialog (message boxes included) with the given result while it lives,
+    /// after filling it in with fill.</summary>
     sealed class Answer : IDisposable
     {
         public readonly List<string> Texts = new List<string>();
         readonly System.Threading.Timer timer;
 
-        public Answer(DialogResult result)
+        public Answer(DialogResult result, Action<Form> fill = null)
         {
             timer = new System.Threading.Timer(_ =>
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
                     if (f.Modal && f.IsHandleCreated)
-                        f.BeginInvoke((MethodInvoker)delegate { lock (Texts) Texts.Add(f.Text); f.DialogResult = result; });
+                        f.BeginInvoke((MethodInvoker)delegate { lock (Texts) Texts.Add(f.Text); if (fill != null) fill(f); f.DialogResult = result; });
             }, null, 300, 300);
         }
 
@@ -109,6 +110,10 @@ namespace Tests.Commander
             Click(form, "connectToolStripMenuItem_Click");
             TreeNode n0 = node;
             WaitFor(() => Node(n0, "Audit Log") != null && Node(n0, "Networking", "Watchdogs") != null && Node(n0, "Networking", "Watchdogs").Nodes.Count > 0);
+            // The connect thread goes on fetching and each fetch re-shows the selected panel: let it end.
+            Thread fetch = (Thread)Field(system, "launchThread");
+            if (fetch != null) Assert.True(fetch.Join(30000));
+            Ui(() => { });
             return system;
         }
 
@@ -213,6 +218,36 @@ namespace Tests.Commander
             Select(watchdogs);
             Click(form, "pasteToolStripMenuItem_Click");
             Assert.Equal(count + 1, Ui(() => watchdogs.Nodes.Count));
+        }
+
+        [Fact]
+        public void M13_FiltersPoliciesAndWatchdogsAreAddedAndRemovedThroughTheTreeMenu()
+        {
+            Start();
+            TreeNode node;
+            AmtSystem system = AddAndConnect(out node);
+            string name = "M13-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            TreeNode filters = Node(node, "Networking", "Filters"), policies = Node(node, "Networking", "Policies"), watchdogs = Node(node, "Networking", "Watchdogs");
+            Select(filters);
+            using (new Answer(DialogResult.OK, f => ((TextBox)Field(f, "nameTextBox")).Text = name)) Click(form, "addFilterToolStripMenuItem_Click");
+            Select(Node(filters, name));
+            Assert.Contains(name, system.CircuitBreaker.GetCircuitBreakerFilters().Select(f => f.Filter.FilterName));
+            Click(form, "removeFilterToolStripMenuItem_Click");
+            Assert.DoesNotContain(name, system.CircuitBreaker.GetCircuitBreakerFilters().Select(f => f.Filter.FilterName));
+            Assert.Null(Node(filters, name));
+            system.CircuitBreaker.CircuitBreakerCreatePolicy(new CircuitBreakerPolicyType { PolicyName = name, FilterCreationHandles = new uint[0] });
+            Ui(() => form.UpdateTreePolicies(system));
+            Select(Node(policies, name));
+            Click(form, "removePolicyToolStripMenuItem_Click");
+            Assert.DoesNotContain(name, system.CircuitBreaker.GetCircuitBreakerPolicies().Select(p => p.Policy.PolicyName));
+            int count = Ui(() => watchdogs.Nodes.Count);
+            Select(watchdogs);
+            using (new Answer(DialogResult.OK, f => ((TextBox)Field(f, "descriptionTextBox")).Text = name)) Click(form, "addWatchdogToolStripMenuItem_Click");
+            Assert.Equal(count + 1, system.Watchdog.GetAgents().Length);
+            Select(Node(watchdogs, name));
+            Click(form, "removeWatchdogToolStripMenuItem_Click");
+            Assert.Equal(count, Ui(() => watchdogs.Nodes.Count));
+            Assert.DoesNotContain(name, system.Watchdog.GetAgents().Select(a => a.AgentDescription));
         }
 
         [Fact]

@@ -371,6 +371,12 @@ namespace IxsaTor
             return (AmtCallStatus)service.AgentWatchdogAdd(agent);
         }
 
+        public AmtCallStatus Remove(AmtWatchdogAgent agent)
+        {
+            AgentsCache = null;
+            return (AmtCallStatus)service.AgentWatchdogDelete(agent.AgentID);
+        }
+
         public AmtWatchdogAction[] GetActions(AmtWatchdogAgent agent)
         {
             AmtWatchdogAction[] actions;
@@ -495,6 +501,18 @@ namespace IxsaTor
             uint handle;
             PoliciesCache = null;
             return (AmtCallStatus)service.CbPolicyCreate(policy, out handle);
+        }
+
+        public AmtCallStatus CircuitBreakerRemoveFilter(uint handle)
+        {
+            FiltersCache = null;
+            return (AmtCallStatus)service.CbFilterRemove(handle);
+        }
+
+        public AmtCallStatus CircuitBreakerRemovePolicy(uint handle)
+        {
+            PoliciesCache = null;
+            return (AmtCallStatus)service.CbPolicyRemove(handle);
         }
 
         public AmtCallStatus CircuitBreakerEnablePolicies(CircuitBreakerHardwarePolicyType[] policies)

@@ -68,6 +68,15 @@ namespace IxsaTor {
         }
 
         /// <remarks/>
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://schemas.intel.com/platform/client/AgentWatchdogRemote/2004/01/AgentWatchdogDelete", RequestNamespace="http://schemas.intel.com/platform/client/AgentWatchdogRemote/2004/01", ResponseNamespace="http://schemas.intel.com/platform/client/AgentWatchdogRemote/2004/01", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [return: System.Xml.Serialization.XmlElementAttribute("StatusCode")]
+        public uint AgentWatchdogDelete([System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")] byte[] AgentID) {
+            object[] results = this.Invoke("AgentWatchdogDelete", new object[] {
+                        AgentID});
+            return ((uint)(results[0]));
+        }
+
+        /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://schemas.intel.com/platform/client/AgentWatchdogRemote/2004/01/AgentWatchdogGetActions", RequestNamespace="http://schemas.intel.com/platform/client/AgentWatchdogRemote/2004/01", ResponseNamespace="http://schemas.intel.com/platform/client/AgentWatchdogRemote/2004/01", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlElementAttribute("StatusCode")]
         public uint AgentWatchdogGetActions([System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")] byte[] AgentID, [System.Xml.Serialization.XmlElementAttribute("Actions")] out AmtWatchdogAction[] Actions) {

@@ -69,6 +69,15 @@ namespace IxsaTor {
         }
 
         /// <remarks/>
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://schemas.intel.com/2004/12/management/PC/CircuitBreaker/CbFilterRemove", RequestNamespace="http://schemas.intel.com/2004/12/management/PC/CircuitBreaker", ResponseNamespace="http://schemas.intel.com/2004/12/management/PC/CircuitBreaker", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [return: System.Xml.Serialization.XmlElementAttribute("StatusCode")]
+        public uint CbFilterRemove(uint FilterCreationHandle) {
+            object[] results = this.Invoke("CbFilterRemove", new object[] {
+                        FilterCreationHandle});
+            return ((uint)(results[0]));
+        }
+
+        /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://schemas.intel.com/2004/12/management/PC/CircuitBreaker/CbPolicyEnumerate", RequestNamespace="http://schemas.intel.com/2004/12/management/PC/CircuitBreaker", ResponseNamespace="http://schemas.intel.com/2004/12/management/PC/CircuitBreaker", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlElementAttribute("StatusCode")]
         public uint CbPolicyEnumerate([System.Xml.Serialization.XmlElementAttribute("Policies")] out CircuitBreakerPolicyInfoType[] Policies) {
@@ -84,6 +93,15 @@ namespace IxsaTor {
             object[] results = this.Invoke("CbPolicyCreate", new object[] {
                         Policy});
             PolicyCreationHandle = ((uint)(results[1]));
+            return ((uint)(results[0]));
+        }
+
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://schemas.intel.com/2004/12/management/PC/CircuitBreaker/CbPolicyRemove", RequestNamespace="http://schemas.intel.com/2004/12/management/PC/CircuitBreaker", ResponseNamespace="http://schemas.intel.com/2004/12/management/PC/CircuitBreaker", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [return: System.Xml.Serialization.XmlElementAttribute("StatusCode")]
+        public uint CbPolicyRemove(uint PolicyCreationHandle) {
+            object[] results = this.Invoke("CbPolicyRemove", new object[] {
+                        PolicyCreationHandle});
             return ((uint)(results[0]));
         }
 

@@ -2,12 +2,16 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using IxsaTor;
+using ManageabilityCommanderTool.Properties;
+using common.amt.CircuitBreaker;
 
 namespace ManageabilityCommanderTool.Panels
 {
     /// <summary>
     /// Static panel that shows a title, a caption, read-only text and a picture, all passed in
-    /// through Setup.
+    /// through Setup. It also takes the tree's Add and Remove commands for a computer's filters,
+    /// policies and watchdogs, whose folders and items it shows.
     /// </summary>
     public class InformationPanel : System.Windows.Forms.UserControl, PanelInterface
     {
@@ -128,6 +132,48 @@ namespace ManageabilityCommanderTool.Panels
 
         public void PerformAction(String command, Object[] args)
         {
+            // Add on a computer's Filters or Watchdogs folder and Remove on a filter, policy or
+            // watchdog item; the folder's grandparent is the computer.
+            TreeNode node = mainform.GetTreeView().SelectedNode;
+            TreeNode folder = (node == null || node.Tag == null) ? node : node.Parent;
+            if (folder == null || (folder.Text != Resources.TreeNode_Filters && folder.Text != Resources.TreeNode_Policies && folder.Text != Resources.TreeNode_Watchdogs)) return;
+            AmtSystem computer = (AmtSystem)folder.Parent.Parent.Tag;
+            String call;
+            AmtCallStatus status;
+            if (command == "ADDFILTER" && node == folder && folder.Text == Resources.TreeNode_Filters)
+            {
+                AddFilterForm form = new AddFilterForm(computer);
+                if (form.ShowDialog(this) != DialogResult.OK) return;
+                call = "CircuitBreakerCreateFilter";
+                status = computer.CircuitBreaker.CircuitBreakerCreateFilter(form.GetFilter());
+            }
+            else if (command == "ADD" && node == folder && folder.Text == Resources.TreeNode_Watchdogs)
+            {
+                AddWatchdogForm form = new AddWatchdogForm(computer);
+                if (form.ShowDialog(this) != DialogResult.OK) return;
+                call = "AgentWatchdogAdd";
+                status = computer.Watchdog.Add(form.GetAgent());
+            }
+            else if (command == "REMOVE" && node.Tag is CircuitBreakerFilterInfoType)
+            {
+                call = "CircuitBreakerRemoveFilter";
+                status = computer.CircuitBreaker.CircuitBreakerRemoveFilter(((CircuitBreakerFilterInfoType)node.Tag).FilterCreationHandle);
+            }
+            else if (command == "REMOVE" && node.Tag is CircuitBreakerPolicyInfoType)
+            {
+                call = "CircuitBreakerRemovePolicy";
+                status = computer.CircuitBreaker.CircuitBreakerRemovePolicy(((CircuitBreakerPolicyInfoType)node.Tag).PolicyCreationHandle);
+            }
+            else if (command == "REMOVE" && node.Tag is AmtWatchdogAgent)
+            {
+                call = "AgentWatchdogDelete";
+                status = computer.Watchdog.Remove((AmtWatchdogAgent)node.Tag);
+            }
+            else return;
+            if (status != AmtCallStatus.SUCCESS) Utils.ErrorMessageBox(this, call, status);
+            if (folder.Text == Resources.TreeNode_Filters) mainform.UpdateTreeFilters(computer);
+            else if (folder.Text == Resources.TreeNode_Policies) mainform.UpdateTreePolicies(computer);
+            else mainform.UpdateTreeWatchdogs(computer);
         }
 
         public void UpdatePanel()
