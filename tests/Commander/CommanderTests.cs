@@ -331,7 +331,8 @@ namespace Tests.Commander
                 Ui(() => { System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 10 }; t.Tick += (o, e) => { t.Stop(); Call(first, "japaneseToolStripMenuItem_Click", this, EventArgs.Empty); }; t.Start(); });
                 WaitFor(() => (form = Application.OpenForms.OfType<MainForm>().FirstOrDefault(f => f != first && f.IsHandleCreated)) != null);
             }
-            Assert.True(Ui(() => ((ToolStripMenuItem)Field(form, "japaneseToolStripMenuItem")).Checked));
+            // The handle comes before Load, which sets the check marks: wait for the mark, not one read of it.
+            WaitFor(() => Ui(() => ((ToolStripMenuItem)Field(form, "japaneseToolStripMenuItem")).Checked));
         }
 
         [Fact]
