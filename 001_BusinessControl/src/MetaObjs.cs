@@ -28,12 +28,13 @@ namespace BusinessControl
                     BaseOperator oper = BaseOperator.GetDataAccessObjectInstance();
                     try
                     {
-                        oMeta = new SVMeta();
+                        SVMeta meta = new SVMeta();
                         // This ordering decides the order of the nodes that ShowObjectTree adds.
-                        oper.FillDataSet(oMeta, "select * from METAOBJRELATIONS order by PARENTREL_IDN", "METAOBJRELATIONS");
-                        oper.FillDataSet(oMeta, "select * from METAOBJECTS", "METAOBJECTS");
-                        oper.FillDataSet(oMeta, "select * from METAOBJATTRRELATIONS", "METAOBJATTRRELATIONS");
-                        oper.FillDataSet(oMeta, "select * from METAATTRIBUTES", "METAATTRIBUTES");
+                        oper.FillDataSet(meta, "select * from METAOBJRELATIONS order by PARENTREL_IDN", "METAOBJRELATIONS");
+                        oper.FillDataSet(meta, "select * from METAOBJECTS", "METAOBJECTS");
+                        oper.FillDataSet(meta, "select * from METAOBJATTRRELATIONS", "METAOBJATTRRELATIONS");
+                        oper.FillDataSet(meta, "select * from METAATTRIBUTES", "METAATTRIBUTES");
+                        oMeta = meta;
 
                     }
                     catch (Exception e)
