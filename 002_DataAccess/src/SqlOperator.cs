@@ -32,9 +32,9 @@ namespace DataAccess
 
         public override string GetIsnullStr(string fieldStr, double valueStr)
         {
-            // The double is formatted with the current culture, so where that culture uses a comma
-            // as the decimal mark, 1.5 becomes "1,5" and the SQL is no longer valid.
-            return string.Format("isnull({0}, {1})", fieldStr, valueStr);
+            // The double is formatted with the invariant culture, so 1.5 is always written as
+            // "1.5" whatever the current culture.
+            return string.Format(System.Globalization.CultureInfo.InvariantCulture, "isnull({0}, {1})", fieldStr, valueStr);
         }
     }
 
