@@ -138,11 +138,15 @@ namespace Depth.String
 		{
 			string[] aStr = s.Split(';');
 			Hashtable table = new Hashtable();
+			if(s.Length == 0)
+			{
+				return table;
+			}
 			foreach(string stableStr in aStr)
 			{
 				// A segment without a comma throws IndexOutOfRangeException. Text after a second
 				// comma is dropped. A repeated key throws from Hashtable.Add. An empty input
-				// string throws, because it splits into one segment with no comma.
+				// string gives an empty table.
 				string[] tempStr = stableStr.Split(',');
 				table.Add(tempStr[0],tempStr[1]);
 			}
