@@ -84,7 +84,7 @@ namespace Depth.Web.Component
 		/// <returns>存储信息的哈希表</returns>
 		private Hashtable GetIDAndValueToHashTable()
 		{
-			
+			ht.Clear();
 			for(int i=0;i<ThePanel.Controls.Count;i++)
 			{
 				SetControlInfoToHashTable(ht,ThePanel.Controls[i]);
@@ -214,10 +214,9 @@ namespace Depth.Web.Component
 						{
 							for(int i=0;i<((RadioButtonList)obj).Items.Count;i++)
 							{
-								// This matches on the item Value, while saving stores
-								// SelectedItem.Text. The two must agree for the selection to come
-								// back.
-								if(((RadioButtonList)obj).Items[i].Value.ToString()==enumerator.Value.ToString())
+								// This matches on the item Text, as saving stores
+								// SelectedItem.Text.
+								if(((RadioButtonList)obj).Items[i].Text==enumerator.Value.ToString())
 								{
 									((RadioButtonList)obj).SelectedIndex=i;
 									break;
