@@ -6,6 +6,8 @@ namespace DMS.Common
     {
         protected System.Timers.Timer tm = new System.Timers.Timer();
         protected ILogger logger = null;
+        private readonly object stopLock = new object();
+        private bool stopped = false;
         public ILogger Logger
         {
             set { logger = value; }
@@ -22,19 +24,37 @@ namespace DMS.Common
 
         public virtual void Start()
         {
-            tm.Start();
+            lock (stopLock)
+            {
+                stopped = false;
+                tm.Start();
+            }
         }
 
         public virtual void Stop()
         {
-            tm.Stop();
+            lock (stopLock)
+            {
+                stopped = true;
+                tm.Stop();
+            }
         }
 
         private void BaseTimer_Elapsed(object sender, ElapsedEventArgs e)
         {
-            // If OnTimer throws, tm.Start is skipped and the timer stops for good.
-            OnTimer();
-            tm.Start();
+            // The timer is restarted even if OnTimer throws, unless Stop was called meanwhile.
+            try
+            {
+                OnTimer();
+            }
+            finally
+            {
+                lock (stopLock)
+                {
+                    if (!stopped)
+                        tm.Start();
+                }
+            }
         }
 
         protected abstract void OnTimer();
