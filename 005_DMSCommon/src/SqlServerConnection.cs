@@ -51,9 +51,9 @@ namespace DMS.Common
 
         public void Open()
         {
-            // Opening for write needs administrator rights; a missing key gives a null key and
+            // The key is opened read-only; a missing key gives a null key and
             // GetValue throws.
-            RegistryKey regkey = Registry.LocalMachine.OpenSubKey(_subkey, true);
+            RegistryKey regkey = Registry.LocalMachine.OpenSubKey(_subkey, false);
             string sourcename = (string)regkey.GetValue(_sourcekey);
             string serveruser = (string)regkey.GetValue(_useridkey);
             string serverpassword = (string)regkey.GetValue(_passwordkey);

@@ -661,7 +661,7 @@ namespace nordaRex
 
             try
             {
-                Microsoft.Win32.RegistryKey regkey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"Software\DorbeBex\information", true);
+                Microsoft.Win32.RegistryKey regkey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"Software\DorbeBex\information", false);
                 string FTPPath = (string)regkey.GetValue("FTPPath");
                 string PhysicalPath = (string)regkey.GetValue("PhysicalPath");
                 string ServerName = (string)regkey.GetValue("ServerName");
