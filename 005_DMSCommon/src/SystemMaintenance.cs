@@ -363,15 +363,25 @@ namespace DMS.Common
                         continue;
                     }
 
-                    NetworkStream stream = client.GetStream();//返回参数以进行发送和接收数据
+                    NetworkStream stream = null;
+                    try
+                    {
+                        stream = client.GetStream();//返回参数以进行发送和接收数据
 
-                    stream.WriteTimeout = 20000;
-                    stream.ReadTimeout = 20000;
+                        stream.WriteTimeout = 20000;
+                        stream.ReadTimeout = 20000;
 
-                    // Command "6423" is sent as a fixed-size struct with empty guid and ip fields.
-                    byte[] Data = Helper.StructToBytes(new SendMessage() { szCommand = "6423", guid = "", ip = "" });
+                        // Command "6423" is sent as a fixed-size struct with empty guid and ip fields.
+                        byte[] Data = Helper.StructToBytes(new SendMessage() { szCommand = "6423", guid = "", ip = "" });
 
-                    stream.Write(Data, 0, Data.Length);
+                        stream.Write(Data, 0, Data.Length);
+                    }
+                    finally
+                    {
+                        if (stream != null)
+                            stream.Close();
+                        client.Close();
+                    }
                 }
 
 
