@@ -821,7 +821,16 @@ namespace ZaltaLin
                         }
                         else
                         {
+                            ListViewItem[] prev = new ListViewItem[listview.Items.Count];
+                            listview.Items.CopyTo(prev, 0);
                             ReadRecord(apppath + "\\Record\\Agent\\" + FileName + ".log", true);
+                            if (j > 0)
+                            {
+                                for (int k = 0; k < prev.Length; k++)
+                                {
+                                    listview.Items.Insert(k, prev[k]);
+                                }
+                            }
                         }
 
                         //关闭TcpClient连接
@@ -954,7 +963,7 @@ namespace ZaltaLin
                         }
 
                         // Running processes take only a description line. Without one, the item
-                        // keeps just the executable name in column 0.
+                        // keeps the executable name in column 0 and column 1.
                         if ((s = sr.ReadLine()) != null) if (!(s.IndexOf("FileDescription=") == -1))
                             {
                                 byte[] szRecMsg = Encoding.Default.GetBytes(s.Substring(16));//设置编码格式
@@ -963,6 +972,8 @@ namespace ZaltaLin
                                 item.SubItems.Add(ResourceLib.GetString("CControlOrder.LoadSoft.msg4", typeof(FrmDispacke)));
                                 item.Tag = 0;
                             }
+                        if (item.SubItems.Count < 2)
+                            item.SubItems.Add(item.Tag.ToString());
                         // Processes whose description contains one of these system names are never
                         // listed. They are matched case-sensitively on the description text.
                         if (item.SubItems[0].Text.Trim().IndexOf("LSA") != -1 || item.SubItems[0].Text.Trim().IndexOf("Generic Host") != -1 || item.SubItems[0].Text.Trim().IndexOf("Windows Explorer") != -1
