@@ -249,9 +249,10 @@ namespace ZaltaLin
 					if(fs.Length - fs.Position > 16384)
 					{
 						byte[] @sbyte=new byte[16384];
-						if(fs.Read(@sbyte,0,@sbyte.Length)!=0)
+						int iRead = fs.Read(@sbyte,0,@sbyte.Length);
+						if(iRead!=0)
 						{
-							retStream.Write(@sbyte,0,@sbyte.Length);
+							retStream.Write(@sbyte,0,iRead);
 
 							if(! retStream.CanWrite)
 							{
@@ -263,9 +264,10 @@ namespace ZaltaLin
 					else
 					{
 						byte[] @sbyte=new byte[fs.Length-fs.Position];
-						if(fs.Read(@sbyte,0,@sbyte.Length)!=0)
+						int iRead = fs.Read(@sbyte,0,@sbyte.Length);
+						if(iRead!=0)
 						{
-							retStream.Write(@sbyte,0,@sbyte.Length);
+							retStream.Write(@sbyte,0,iRead);
 							tmpint++;
 						}
 					}
@@ -423,19 +425,20 @@ namespace ZaltaLin
 				long sendLength = 0;
 				long fileLength = fs.Length;
 				int tmpint = 1;
-				// sendLength, not fs.Position, drives this loop, and a full chunk always adds
-				// 16384 on the assumption that Read filled the whole buffer.
+				// sendLength, not fs.Position, drives this loop, and it grows by the bytes that
+				// Read actually returned and that were written.
 				while(fs.Length>0 && sendLength < fileLength)
 				{
 					if(fileLength - sendLength > 16384)
 					{
 						byte[] @sbyte=new byte[16384];
-						if(fs.Read(@sbyte,0,@sbyte.Length)!=0)
+						int iRead = fs.Read(@sbyte,0,@sbyte.Length);
+						if(iRead!=0)
 						{
 							bool bRetry = true;
 							int iRetry = 0;
 							// Each chunk gets at most seven write attempts 50 ms apart; after that
-							// the loop moves on to the next read with sendLength unchanged. While
+							// the write error is rethrown and the send is recorded as failed. While
 							// CanWrite is false it waits without counting attempts.
 							while(bRetry)
 							{
@@ -443,15 +446,15 @@ namespace ZaltaLin
 								{
 									try
 									{
-										retStream.Write(@sbyte,0,@sbyte.Length);
-										sendLength += 16384;
+										retStream.Write(@sbyte,0,iRead);
+										sendLength += iRead;
 										bRetry = false;
 									}
 									catch
 									{
 										iRetry++;
 										if(iRetry > 6)
-											bRetry = false;
+											throw;
 										else
 											Thread.Sleep(50);
 									}
@@ -467,7 +470,8 @@ namespace ZaltaLin
 					else
 					{
 						byte[] @sbyte=new byte[fileLength - sendLength];
-						if(fs.Read(@sbyte,0,@sbyte.Length)!=0)
+						int iRead = fs.Read(@sbyte,0,@sbyte.Length);
+						if(iRead!=0)
 						{
 							bool bRetry = true;
 							int iRetry = 0;
@@ -477,15 +481,15 @@ namespace ZaltaLin
 								{
 									try
 									{
-										retStream.Write(@sbyte,0,@sbyte.Length);
-										sendLength = fileLength;
+										retStream.Write(@sbyte,0,iRead);
+										sendLength += iRead;
 										bRetry = false;
 									}
 									catch
 									{
 										iRetry++;
 										if(iRetry > 6)
-											bRetry = false;
+											throw;
 										else
 											Thread.Sleep(50);
 									}
@@ -515,7 +519,7 @@ namespace ZaltaLin
 				for(int i=0;i<parahostName.Length;i++)
 				{
 					sqlstring="insert into SV_TASK_DIS(SV_TASK_IDN, IP, FilePath, isexecute, Enddatetime,comm,DestPath) values(@p0, @p1, @p2, @p3, @p4, @p5, @p6)";
-					UpdataWithParams(sqlstring,xmlname,parahostName[i],parafilePath.filePath,parafilePath.exec,DateTime.Now.ToString(),ResourceLib.GetString("FileTranscation.Trans.msg18", typeof(FrmDispacke)),paradestpath[i]);
+					UpdataWithParams(sqlstring,xmlname,parahostName[i],parafilePath.filePath,parafilePath.exec,DateTime.Now.ToString(),ResourceLib.GetString("FileTranscation.Trans.msg14", typeof(FrmDispacke)),paradestpath[i]);
 				}
 				return true;
 			}
@@ -720,8 +724,8 @@ namespace ZaltaLin
 		}
 
 		/// <summary>
-		/// Returns 1 for any scalar that is not DBNull, which includes the null from an empty
-		/// result, and 0 on any error.
+		/// Returns 1 for any scalar that is neither null nor DBNull, so an empty result gives 0,
+		/// and 0 on any error.
 		/// </summary>
 		public static int Selectdata(string sqlstring)//判断是否存在记录
 		{
@@ -756,9 +760,9 @@ namespace ZaltaLin
 				mysqlcon.Open();
 				obj=mysqlc.ExecuteScalar();
 
-				// ExecuteScalar gives null, not DBNull, when no row comes back, so that case also
-				// passes this test.
-				if(obj!=System.DBNull.Value)
+				// ExecuteScalar gives null, not DBNull, when no row comes back, so both are
+				// tested.
+				if(obj!=null && obj!=System.DBNull.Value)
 				{
 					inumber=1;
 				}
