@@ -252,7 +252,7 @@ namespace common
                     strExec.Add(temp0[1]);
                     
                     
-                    str[i]=str[i].Remove(0, str[i].IndexOf('|') + 1);//将第一个文件减掉接着截取
+                    str[0]=str[0].Remove(0, str[0].IndexOf('|') + 1);//将第一个文件减掉接着截取
                     i++;
                     if(Int32.Parse(temp2[0])==3)
                     break;
