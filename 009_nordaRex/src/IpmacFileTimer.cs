@@ -166,6 +166,7 @@ namespace nordaRex
                         {
                             MaskIP = dr["MaskIP"].ToString();
                             lsplitchar = MaskIP.IndexOf("|||");
+                            if (lsplitchar < 0) continue;
                             MaskSecurityLastScanDate = MaskIP.Substring(0, lsplitchar);
                             MaskUpdateLastScanDate = MaskIP.Substring(lsplitchar + 3);
                             sql = "select * from DMO_computer where IPDLtype='6438' and IPDL='YES'\r\n                                and SecurityLastScandate='" + Quote(MaskSecurityLastScanDate) + "' and updatelastscandate='" + Quote(MaskUpdateLastScanDate) + "'";
