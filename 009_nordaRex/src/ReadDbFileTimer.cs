@@ -91,11 +91,14 @@ namespace nordaRex
 				//分析INI文件
 				try
 				{
-					// Parse errors are swallowed so one bad file does not stop the rest; the file
+					// Parse errors are logged so one bad file does not stop the rest; the file
 					// stays in tmp0007 and is not retried.
 					Com.ReadFileIntoDatabase(destpath);
 				}
-				catch{}
+				catch (Exception exp)
+				{
+					logger.Write(destpath + "  " + exp.Message);
+				}
 			}//foreach
 		}
 	}
