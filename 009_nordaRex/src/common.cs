@@ -149,7 +149,14 @@ namespace nordaRex
                     {
                         SqlServerConnection conn = new SqlServerConnection();
                         conn.Open();
-                        conn.ExecuteNonQuery("UPDATE ComputerIPMAC SET interdiction = 1 where autoid = " + _parm.sid + "");
+                        try
+                        {
+                            conn.ExecuteNonQuery("UPDATE ComputerIPMAC SET interdiction = 1 where autoid = " + _parm.sid + "");
+                        }
+                        finally
+                        {
+                            conn.Close();
+                        }
                     }
                     catch
                     {
