@@ -261,19 +261,19 @@ namespace IntelAmtControls
                             currentFColor = (byte)(args[i] - 30);
                             // This keeps the bright state; codes 38 and 39 give indexes 8 and 9
                             // before the check.
-                            if ((bright == true) && (currentFColor <= 8)) { currentFColor += 8; }
+                            if ((bright == true) && (currentFColor < 8)) { currentFColor += 8; }
                         }
                         else if ((args[i] >= 40) && (args[i] <= 49))
                         {
                             // Background color
                             currentBColor = (byte)(args[i] - 40);
                         }
-                        else if ((args[i] >= 90) && (args[i] <= 99))
+                        else if ((args[i] >= 90) && (args[i] <= 97))
                         {
                             // Text color
                             currentFColor = (byte)(args[i] - 82);
                         }
-                        else if ((args[i] >= 100) && (args[i] <= 109))
+                        else if ((args[i] >= 100) && (args[i] <= 107))
                         {
                             // Background color
                             currentBColor = (byte)(args[i] - 92);
