@@ -41,8 +41,8 @@ namespace IxsaTor
 		/// </summary>
 		private DanburyDrive[] GetDeviceListCache = null;
 		/// <summary>
-		/// Filled by GetRemoteUserList. Nothing in this class clears it, so remote users added or
-		/// deleted later do not show up in GetRemoteUserList on the same instance.
+		/// Filled by GetRemoteUserList and cleared by SetRemoteUser and DeleteRemoteUserCredential,
+		/// so a later GetRemoteUserList asks the engine again after either change.
 		/// </summary>
 		private DHCI_RemoteUserInfo[] GetRemoteUserListCache = null;
 		/// <summary>
@@ -1615,6 +1615,7 @@ namespace IxsaTor
 			Marshal.FreeHGlobal(ptr);
 			// Only the response name is logged here, without the status text.
 			AmtDebugForm.LogEventWithIntrospection(this, AmtDebugForm.EventType.Information, string.Format(RESP.Name, buf.Length), resp);
+			this.GetRemoteUserListCache = null;
 			userHandle = resp.UserHandle;
 			return resp.Header.Status;
 		}
@@ -1648,13 +1649,14 @@ namespace IxsaTor
 			DanburyTypes.DHCI_RESP_DeleteRemoteUser resp = (DanburyTypes.DHCI_RESP_DeleteRemoteUser)Marshal.PtrToStructure(ptr, RESP);
 			Marshal.FreeHGlobal(ptr);
 			AmtDebugForm.LogEventWithIntrospection(this, AmtDebugForm.EventType.Information, string.Format(RESP.Name, buf.Length), resp);
+			this.GetRemoteUserListCache = null;
 			return resp.Header.Status;
 		}
 
 		public DHCI_CommandStatus GetRemoteUserList(out DHCI_RemoteUserInfo[] userlist)
 		{
 			// Returns the cached list without contacting the engine whenever a cache exists.
-			// Nothing in this class clears that cache.
+			// SetRemoteUser and DeleteRemoteUserCredential clear that cache.
 			if (this.GetRemoteUserListCache != null)
 			{
 				userlist = this.GetRemoteUserListCache;
