@@ -257,10 +257,10 @@ namespace IxsaTor
           catch (System.InvalidOperationException) { return new AmtEvent[0]; }
           foreach (EventLogRecordType value in values) { results.Add(new AmtEvent(value)); }
           // Records are pulled in pages starting at index 1; the next page starts after the
-          // records just returned, and the loop ends once the index reaches the total the firmware
+          // records just returned, and the loop ends once the index passes the total the firmware
           // reports.
           pullIndex += count;
-        } while (pullIndex < totalCount);
+        } while (pullIndex <= totalCount);
         EventLogCache = (AmtEvent[])results.ToArray(typeof(AmtEvent));
       }
       return EventLogCache;
@@ -269,18 +269,17 @@ namespace IxsaTor
 		public DateTime GetClock()
 		{
 			uint time; service.GetEventLogTimestampClock(out time);
-			// The firmware clock counts seconds from 1970-01-01; ticks are 100 ns, so seconds
-			// times 10,000,000 gives ticks from year 1, and adding 1969 years moves year 1 onto
-			// 1970. A clock value of 86400 reads back as 1970-01-02.
-			return new DateTime((long)time * 10000000).AddYears(1969); // Offset by 1969 years so that year 1 maps to the 1970 epoch.
+			// The firmware clock counts seconds from 1970-01-01, so the value is added as seconds
+			// to that date. A clock value of 86400 reads back as 1970-01-02.
+			return new DateTime(1970, 1, 1).AddSeconds(time);
 		}
 
 		public AmtCallStatus SetClock(DateTime time)
 		{
-			// Inverse of GetClock: subtracting 1969 years maps 1970-01-01 to year 1, and dividing
-			// ticks by 10,000,000 gives whole seconds, dropping any fraction. Dates before 1970
-			// would throw in AddYears or give a wrapped value once cast to uint.
-			uint newtime = (uint)(time.AddYears(-1969).Ticks / 10000000); // Offset by 1969 years so that the 1970 epoch maps to year 1.
+			// Inverse of GetClock: the time since 1970-01-01 in ticks divided by 10,000,000 gives
+			// whole seconds, dropping any fraction. Dates before 1970 give a wrapped value once
+			// cast to uint.
+			uint newtime = (uint)((time - new DateTime(1970, 1, 1)).Ticks / 10000000);
 			return (AmtCallStatus)(int)service.SetEventLogTimestampClock(newtime);
 		}
 
@@ -449,6 +448,7 @@ namespace IxsaTor
 			{
 				status = (AmtCallStatus)(int)service.EnumerateAlertSubscriptions(1, 0, false, out subscriptionHandlesLength, out subscriptionCount, out subscriptionHandles);
 			}
+			if (subscriptionHandles == null) subscriptionHandles = new uint[0];
 			ArrayList results2 = new ArrayList();
 			foreach (uint subscriptionHandle in subscriptionHandles)
 			{
@@ -590,7 +590,7 @@ namespace IxsaTor
       EventFiltersCache = null;
 			if (parent.WsMan != null) {
         parent.WsMan.ClearCache(typeof(MOF_CLASSES.AMT_PETFilterSettingType));
-        try { parent.WsMan.Delete(filter.Wsman); } catch (Exception) { return AmtCallStatus.FAILED_WEB_CALL; }
+        try { if (!parent.WsMan.Delete(filter.Wsman)) return AmtCallStatus.FAILED_WEB_CALL; } catch (Exception) { return AmtCallStatus.FAILED_WEB_CALL; }
         return AmtCallStatus.SUCCESS;
       }
       return (AmtCallStatus)(int)service.RemoveEventFilter(filter.Handle);
