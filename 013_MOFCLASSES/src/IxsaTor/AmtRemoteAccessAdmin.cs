@@ -442,6 +442,7 @@ namespace IxsaTor
 					foreach (MOF_CLASSES.AMT_RemoteAccessPolicyAppliesToMPSType p in policyAppliesTo) {
 						MOF_CLASSES.AMT_RemoteAccessPolicyRuleType rule = (MOF_CLASSES.AMT_RemoteAccessPolicyRuleType)system.WsMan.Get(p.PolicySet);
 						MOF_CLASSES.AMT_ManagementPresenceRemoteSAPType mpsSAP = (MOF_CLASSES.AMT_ManagementPresenceRemoteSAPType)system.WsMan.Get(p.ManagedElement);
+						if (rule == null || mpsSAP == null) continue;
 						// A policy is identified by its trigger value, which is also used as its
 						// Handle. Each link row that has a trigger already seen appends that row's
 						// server to the existing policy instead of creating a second policy.
@@ -571,7 +572,7 @@ namespace IxsaTor
 			if (system.WsMan != null) {
 				MOF_CLASSES.AMT_RemoteAccessServiceType.CloseRemoteAccessConnection_INPUT m = new MOF_CLASSES.AMT_RemoteAccessServiceType.CloseRemoteAccessConnection_INPUT();
 				MOF_CLASSES.AMT_RemoteAccessServiceType.CloseRemoteAccessConnection_OUTPUT r = (MOF_CLASSES.AMT_RemoteAccessServiceType.CloseRemoteAccessConnection_OUTPUT)system.WsMan.Invoke(m);
-				// r is used without a null check, unlike the add calls.
+				if (r == null) return AmtCallStatus.FAILED_WEB_CALL;
 				return (AmtCallStatus)r.ReturnValue;
 			}
 			
@@ -600,6 +601,7 @@ namespace IxsaTor
 				input.RequestedState = requestedState;
 				input.RequestedStateSpecified = true;
 				MOF_CLASSES.AMT_UserInitiatedConnectionServiceType.RequestStateChange_OUTPUT r = (MOF_CLASSES.AMT_UserInitiatedConnectionServiceType.RequestStateChange_OUTPUT)system.WsMan.Invoke(input);
+				if (r == null) return AmtCallStatus.FAILED_WEB_CALL;
 				// After a success, both cache flags are reset rather than set, because the
 				// device's stored state is the reference. The next read re-enumerates it with a
 				// fresh WS-Management cache.
