@@ -25,6 +25,7 @@ namespace IxsaTor
         private RemoteControlService service;   // Sevice proxy for calling the service.
         private Thread execThread = null;
         private AmtCallStatus execThreadReturn = AmtCallStatus.NOP; // Returns cached from SendRemoteControl thread.
+        private readonly object execThreadLock = new object();
         public AmtPowerStates PowerState = AmtPowerStates.UNKNOWN15;
 
         public enum AmtPowerStates
@@ -194,7 +195,7 @@ namespace IxsaTor
             }
             // Clearing the handle lets the next SendRemoteControl start. This happens even after a
             // timeout, while the interrupted worker may still be running.
-            execThread = null;
+            lock (execThreadLock) { execThread = null; }
 
             return execThreadReturn;
         }
@@ -217,6 +218,8 @@ namespace IxsaTor
 
             if (system.WsMan != null)
             {
+                try
+                {
                 // The caller's command codes differ from the values RequestPowerStateChange
                 // expects. Codes 0x10 to 0x13 are mapped to the CIM power state values, and
                 // SetBootOptions (33) passes through unchanged. Any other code leaves 0.
@@ -257,8 +260,8 @@ namespace IxsaTor
 
                 // The WS-Management return value is cast straight to AmtCallStatus. The power
                 // action runs only when that value is SUCCESS.
-                execThreadReturn = (AmtCallStatus)output1.ReturnValue;
-                if (execThreadReturn == AmtCallStatus.SUCCESS)
+                SetExecThreadReturn((AmtCallStatus)output1.ReturnValue);
+                if ((AmtCallStatus)output1.ReturnValue == AmtCallStatus.SUCCESS)
                 {
                     // Do not change the power state when only boot options are set
                     if (command != SetBootOptions)
@@ -271,9 +274,11 @@ namespace IxsaTor
                         // The mapped command is sent as the CIM PowerState, for example 0x11
                         // becomes 2 (PowerUp).
                         MOF_CLASSES.CIM_PowerManagementServiceType.RequestPowerStateChange_OUTPUT output2 = Invoke_PowerStateChange(command, ComputerSystem_HostEPR);
-                        execThreadReturn = (AmtCallStatus)output2.ReturnValue;
+                        SetExecThreadReturn((AmtCallStatus)output2.ReturnValue);
                     }
                 }
+                }
+                catch (Exception) { SetExecThreadReturn(AmtCallStatus.FAILED_WEB_CALL); }
             }
             else
             {
@@ -281,13 +286,22 @@ namespace IxsaTor
                 {
                     // Each optional SOAP field carries a "specified" flag. A zero value is sent as
                     // not specified rather than as an explicit 0.
-                    execThreadReturn = (AmtCallStatus)service.RemoteControl(Command, IanaOemNumber, SpecialCommand,
+                    SetExecThreadReturn((AmtCallStatus)service.RemoteControl(Command, IanaOemNumber, SpecialCommand,
                         ((SpecialCommand == 0) ? false : true), SpecialCommandParameter,
                         ((SpecialCommandParameter == 0) ? false : true), BootOptions,
                         ((BootOptions == 0) ? false : true), OEMparameters,
-                        (OEMparameters == 0) ? false : true);
+                        (OEMparameters == 0) ? false : true));
                 }
                 catch (System.Threading.ThreadInterruptedException) { return; }
+                catch (Exception) { SetExecThreadReturn(AmtCallStatus.FAILED_WEB_CALL); }
+            }
+        }
+
+        private void SetExecThreadReturn(AmtCallStatus status)
+        {
+            lock (execThreadLock)
+            {
+                if (execThread == Thread.CurrentThread) execThreadReturn = status;
             }
         }
 
@@ -477,12 +491,12 @@ namespace IxsaTor
             // Only one verbosity level is written, and the first matching test wins.
             // FirmwareVerbosityScreen is 0x6000, which contains both the Quiet bit 0x2000 and the
             // Verbose bit 0x4000. No verbosity bit gives 0, the system default.
-            if ((bootOptions & FirmwareVerbosityQuiet) == FirmwareVerbosityQuiet)
+            if ((bootOptions & FirmwareVerbosityScreen) == FirmwareVerbosityQuiet)
             {
                 if (!bootCapabilities.VerbosityQuiet) throw new Exception("\nFirmwareVerbosityQuiet not supported");
                 bootSettingData.FirmwareVerbosity = 1;
             }
-            else if ((bootOptions & FirmwareVerbosityVerbose) == FirmwareVerbosityVerbose)
+            else if ((bootOptions & FirmwareVerbosityScreen) == FirmwareVerbosityVerbose)
             {
                 if (!bootCapabilities.VerbosityVerbose) throw new Exception("\nFirmwareVerbosityVerbose not supported");
                 bootSettingData.FirmwareVerbosity = 2;
@@ -681,9 +695,9 @@ namespace IxsaTor
                 retObj.ForcedProgressEventsSpecified = true;
                 retObj.ForcedProgressEvents = (ExtendedBootCapabilitiesMask & 0x1000) != 0;
                 retObj.VerbosityVerboseSpecified = true;
-                retObj.VerbosityVerbose = (ExtendedBootCapabilitiesMask & 0x2000) != 0;
+                retObj.VerbosityVerbose = (ExtendedBootCapabilitiesMask & 0x4000) != 0;
                 retObj.VerbosityQuietSpecified = true;
-                retObj.VerbosityQuiet = (ExtendedBootCapabilitiesMask & 0x4000) != 0;
+                retObj.VerbosityQuiet = (ExtendedBootCapabilitiesMask & 0x2000) != 0;
                 retObj.ConfigurationDataResetSpecified = true;
                 retObj.ConfigurationDataReset = (ExtendedBootCapabilitiesMask & 0x8000) != 0;
 

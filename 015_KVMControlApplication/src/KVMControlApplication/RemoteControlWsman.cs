@@ -391,9 +391,9 @@ namespace KVMControlApplication
             // order, so the first one that matches wins.
             while (true)
             {
-                // With both verbosity bits set, this quiet test already matches, so the branches
-                // below it decide only when the quiet bit is clear.
-                if ((bootOptions & FirmwareVerbosityQuiet) == FirmwareVerbosityQuiet)
+                // Both verbosity bits are compared together, so the screen value with both bits
+                // set matches only its own branch.
+                if ((bootOptions & FirmwareVerbosityScreen) == FirmwareVerbosityQuiet)
                 {
                     if (!bootCapabilityData.VerbosityQuiet)
                         throw new Exception("\nFirmwareVerbosityQuiet not supported");
@@ -403,7 +403,7 @@ namespace KVMControlApplication
                     bootSettingData.FirmwareVerbosity = 1;
                     break;
                 }
-                else if ((bootOptions & FirmwareVerbosityVerbose) == FirmwareVerbosityVerbose)
+                else if ((bootOptions & FirmwareVerbosityScreen) == FirmwareVerbosityVerbose)
                 {
                     if (!bootCapabilityData.VerbosityVerbose)
                         throw new Exception("\nFirmwareVerbosityVerbose not supported");
