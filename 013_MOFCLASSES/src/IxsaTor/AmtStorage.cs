@@ -481,8 +481,10 @@ namespace IxsaTor
 					// On reduced-feature systems there is no administration service, so one shared
 					// wrapper is opened under a fixed identity and reused; if it cannot connect
 					// the method returns null and caches nothing, so the next call tries again.
-					wrapperStatus = GetStorageWrapper("Intel", "Intel", "Agent Foundations", new Guid("{31313131-3131-3131-3131-313131313131}"), out SingleWrapper);
+					AmtStorageWrapper newWrapper;
+					wrapperStatus = GetStorageWrapper("Intel", "Intel", "Agent Foundations", new Guid("{31313131-3131-3131-3131-313131313131}"), out newWrapper);
 					if (wrapperStatus != AmtStorageWrapper.AmtStorageStatus.SUCCESS) return null;
+					SingleWrapper = newWrapper;
 				}
 				AmtStorageApplication[] wrapperApps;
 				if (SingleWrapper.GetRegisteredApplications(out wrapperApps) == AmtStorageWrapper.AmtStorageStatus.SUCCESS) {
