@@ -527,7 +527,7 @@ namespace IxsaTor
                         if (genSettings == null) return false;
 
                         MOF_CLASSES.CIM_SoftwareIdentityType[] versions = (MOF_CLASSES.CIM_SoftwareIdentityType[])WsMan.Enumerate(typeof(MOF_CLASSES.CIM_SoftwareIdentityType));
-                        if (versions == null) return false;
+                        if ((versions == null) || (versions.Length == 0)) return false;
                         V = versions[0].VersionString; // This will be AMT.x.x.xxxx format.
                     }
                 }
