@@ -428,7 +428,7 @@ public class AmtWatchdogLocal {
         }
         catch (ThreadInterruptedException) { }
 
-        timerThread = null;
+        Interlocked.CompareExchange(ref timerThread, null, Thread.CurrentThread);
     }
 }
 }
