@@ -105,7 +105,7 @@ namespace IxsaTor
         }
 
         /// <summary>
-        /// Lets the sending thread notice the exit flag, waiting at most 20 x 50 ms = 1 s. Then it
+        /// Lets the sending thread notice the exit flag and waits for it to finish. Then it
         /// unhooks the events and disposes the low driver.
         /// </summary>
         public void Dispose()
@@ -113,8 +113,7 @@ namespace IxsaTor
             if (serial != null)
             {
                 exitting = true;
-                int c = 0;
-                while ((serialThread.IsAlive) && (c++ < 20)) Thread.Sleep(50);
+                serialThread.Join();
                 serialThread = null;
                 serial.ProcessCharEvent -= new SerialLowDriver.ProcessCharHandler(ProcessCharEventSink);
                 serial.ProcessEscapeEvent -= new SerialLowDriver.ProcessEscapeHandler(ProcessEscapeEventSink);
