@@ -341,7 +341,7 @@ namespace MOF_CLASSES
             /// Each RecordArray element is declared base64Binary but held as a string, so the
             /// caller decodes each record.
             /// </summary>
-            [System.Xml.Serialization.XmlElement(DataType="base64Binary", ElementName="RecordArray")]
+            [System.Xml.Serialization.XmlElement(ElementName="RecordArray")]
             public string[] RecordArray;
 
             public uint ReturnValue;

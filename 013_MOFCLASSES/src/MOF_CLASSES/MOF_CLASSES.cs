@@ -310,7 +310,7 @@ namespace MOF_CLASSES {
         /// <summary>
         /// Each serial number is a separate repeated element typed as base64Binary in the schema.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("SerialNumbers", DataType="base64Binary")]
+        [System.Xml.Serialization.XmlElementAttribute("SerialNumbers")]
         public string[] SerialNumbers;
         /// <summary>
         /// When UrlSpecified is false, Url is left out even if the field holds text.
