@@ -193,6 +193,7 @@ namespace nordaRex
                 int num = Com.GetPrivateProfileInt(strSection, "SUM", 0, filename);
 
                 string strsql;
+                int inserted = 0;
 
                 // Clear this computer's rows from the temp table first, so the copy below holds
                 // only the latest snapshot and not leftovers from an earlier upload.
@@ -208,15 +209,6 @@ namespace nordaRex
                 strsql = string.Format(strsql, (id ?? "").Replace("'", "''"));
                 sqlconn.ExecuteNonQuery(strsql);
 
-
-                // Delete the latest snapshot from the main table. Unlike the other device readers,
-                // drivers keep only the newest list here, and the history table records the
-                // differences. This must run after the copy above, or the old list is lost.
-                strsql = @"delete from DMO_KernalDrivers 
-                            where computerid='{0}'and updatedate=(select max(updatedate) from DMO_KernalDrivers where computerid='{0}')";
-
-                strsql = string.Format(strsql, (id ?? "").Replace("'", "''"));
-                sqlconn.ExecuteNonQuery(strsql);
 
                 // Insert every driver in the upload without first checking for changes. A section
                 // with an empty computerid is skipped, and a failed insert is logged and skipped,
@@ -255,6 +247,7 @@ namespace nordaRex
                                                             new SqlParameter("@updatedate", time)
                                                         };
                             sqlconn.ExecuteNonQuery(strsql, sqlpara);
+                            inserted++;
                         }
                         catch
                         {
@@ -265,6 +258,19 @@ namespace nordaRex
                     }
                 }
 
+                // Delete the previous snapshot from the main table once the new one holds at least
+                // one row. Unlike the other device readers, drivers keep only the newest list here,
+                // and the history table records the differences. This must run after the copy above,
+                // or the old list is lost.
+                if (inserted > 0)
+                {
+                    strsql = @"delete from DMO_KernalDrivers 
+                            where computerid='{0}' and updatedate<>@updatedate and updatedate=(select max(updatedate) from DMO_KernalDrivers_tmp where computerid='{0}')";
+                    strsql = string.Format(strsql, (id ?? "").Replace("'", "''"));
+                    SqlParameter[] delpara = { new SqlParameter("@updatedate", time) };
+                    sqlconn.ExecuteNonQuery(strsql, delpara);
+                }
+
                 // After the inserts, the latest updatedate in the main table is normally the new
                 // upload time, so this reads back the snapshot just written.
                 strsql = @"select * from DMO_KernalDrivers 
@@ -273,27 +279,24 @@ namespace nordaRex
                 strsql = string.Format(strsql, (id ?? "").Replace("'", "''"));
                 DataTable dt2 = sqlconn.ReadDataTable(strsql);
 
-                // This filters the temp rows by the newest date in the main table, not by their
-                // own date. If the upload wrote no rows, that date falls back to an older snapshot
-                // or is null, and this query can return nothing.
+                // This reads back the previous snapshot copied into the temp table, by its own
+                // newest date.
                 strsql = @"select * from DMO_KernalDrivers_tmp 
                             where computerid='{0}' and updatedate=
-                           (select max(updatedate) from DMO_KernalDrivers where computerid='{0}')";
+                           (select max(updatedate) from DMO_KernalDrivers_tmp where computerid='{0}')";
                 strsql = string.Format(strsql, (id ?? "").Replace("'", "''"));
                 DataTable dt = sqlconn.ReadDataTable(strsql);
 
-                // The first pass writes a history row for each old driver whose name matches at
-                // this index. The history action text is fixed in SQL.
+                // The first pass writes a history row for each old driver whose name is missing
+                // from the new snapshot. The history action text is fixed in SQL.
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
                     flag = false;
                     string name = dt.Rows[i]["name"].ToString();
                     for (int j = 0; j < dt2.Rows.Count; j++)
                     {
-                        // The new snapshot is indexed by i, not j, so the inner loop compares the
-                        // same pair every time. If the new snapshot has fewer rows than the old
-                        // one, this throws and the catch below returns an empty string.
-                        string name2 = dt2.Rows[i]["name"].ToString();
+                        // Each old name is compared with every row of the new snapshot.
+                        string name2 = dt2.Rows[j]["name"].ToString();
 
                         if (name2 == name)
                         {
@@ -302,7 +305,7 @@ namespace nordaRex
                         }
                     }
 
-                    if (flag)
+                    if (!flag)
                     {
                         // The insert gives no column list, so the value order must match the
                         // column order of DMO_KernalHis.
@@ -312,23 +315,24 @@ namespace nordaRex
                                                             new SqlParameter("@name", name),
                                                             new SqlParameter("@status", dt.Rows[i]["status"].ToString()),
                                                             new SqlParameter("@comment", dt.Rows[i]["comment"].ToString()),                                                                                                                        
-                                                            new SqlParameter("@updatedate", dt2.Rows[i]["updatedate"].ToString()),
+                                                            new SqlParameter("@updatedate", dt.Rows[i]["updatedate"].ToString()),
                                                             new SqlParameter("@curdate", time)
                                                         };
                         sqlconn.ExecuteNonQuery(strsql, sqlpara);
                     }
                 }
 
-                // The second pass writes history rows for old drivers that have no name match,
-                // using a localized action text. Between them the two passes write one history row
-                // per old driver.
-                for (int i = 0; i < dt.Rows.Count; i++)
+                // The second pass writes history rows for new drivers that have no name match in
+                // the old snapshot, using a localized action text. A first upload has no old
+                // snapshot and records none.
+                if (dt.Rows.Count > 0)
+                for (int i = 0; i < dt2.Rows.Count; i++)
                 {
                     flag = false;
-                    string name = dt.Rows[i]["name"].ToString();
-                    for (int j = 0; j < dt2.Rows.Count; j++)
+                    string name = dt2.Rows[i]["name"].ToString();
+                    for (int j = 0; j < dt.Rows.Count; j++)
                     {
-                        string name2 = dt2.Rows[i]["name"].ToString();
+                        string name2 = dt.Rows[j]["name"].ToString();
 
                         if (name2 == name)
                         {
@@ -345,8 +349,8 @@ namespace nordaRex
                         SqlParameter[] sqlpara = {                                                        
                                                             new SqlParameter("@id", id),
                                                             new SqlParameter("@name", name),
-                                                            new SqlParameter("@status", dt.Rows[i]["status"].ToString()),
-                                                            new SqlParameter("@comment", dt.Rows[i]["comment"].ToString()),                                                                                                                        
+                                                            new SqlParameter("@status", dt2.Rows[i]["status"].ToString()),
+                                                            new SqlParameter("@comment", dt2.Rows[i]["comment"].ToString()),
                                                             new SqlParameter("@updatedate", dt2.Rows[i]["updatedate"].ToString()),
                                                             new SqlParameter("@curdate", time)
                                                         };
