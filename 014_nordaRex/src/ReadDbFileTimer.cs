@@ -65,11 +65,14 @@ namespace nordaRex
                         // already sits in tmp0007; that file then stays behind and is retried
                         // every tick.
                         File.Move(db, newfile); //粘贴文件到tmp0007目录
-                        // Any error from the move or the import is swallowed, and the loop goes on
-                        // to the next file.
+                        // Any error from the move or the import is logged, and the loop goes on to
+                        // the next file.
                         Com.ReadFileIntoDatabase(newfile);//读取文件
                     }
-                    catch { }
+                    catch (Exception ex)
+                    {
+                        logger.Write(db + " " + ex.Message);
+                    }
                 }
             }
         }
