@@ -32,6 +32,8 @@ namespace Intel.Manageability.Cim.Typed
     {
         public CIM_KVMRedirectionSAP(IWSManClient client) : base(client, "CIM_KVMRedirectionSAP") { }
 
+        public ushort EnabledState { get { return (ushort)GetNumber("EnabledState"); } set { this["EnabledState"] = value.ToString(); } }
+
         public uint RequestStateChange(ushort RequestedState, object TimeoutPeriod, out CimReference Job)
         {
             XElement o; uint r = Invoke("RequestStateChange", out o, "RequestedState", RequestedState, "TimeoutPeriod", TimeoutPeriod);

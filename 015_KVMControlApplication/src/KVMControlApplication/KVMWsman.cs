@@ -42,18 +42,15 @@ namespace KVMControlApplication
 				return WSMAN_STATUS_CODE.KVM_DISABLED_IN_MEBX;
 
 
-			CIM_RedirectionService re = new CIM_RedirectionService(WsmanOperation.GetInstance().WsmanClient);
-			re.Get();
-
 			//If we would set default port state in a state that already there no need to call the request state api.
 			ushort reqState = enable ? ENABLED_STATE_ENABLED : ENABLED_STATE_DISABLED;
-			// The state change is requested only when the service is not already in the wanted
+			// The state change is requested only when the KVM access point is not already in the wanted
 			// state, so repeated calls make no extra requests.
-			if (re.EnabledState != reqState)
+			CIM_KVMRedirectionSAP rsap = new CIM_KVMRedirectionSAP(WsmanOperation.GetInstance().WsmanClient);
+			rsap.Get();
+			if (rsap.EnabledState != reqState)
 			{
 				//Perform Request State Change
-				CIM_KVMRedirectionSAP rsap = new CIM_KVMRedirectionSAP(WsmanOperation.GetInstance().WsmanClient);
-				rsap.Get();
 				CimReference job;
 				// The returned job reference is ignored; any nonzero result counts as failure.
 				uint result = rsap.RequestStateChange(reqState, null, out job);
