@@ -703,7 +703,11 @@ namespace KVMControlApplication
             PositionMouseOnPanel();
             panelRemote.Visible = false;
             ReinitMenus();
-            StartViewer();
+            if (0 != StartViewer())
+            {
+                MessageBox.Show(TXT_MSGBOX_ERROR_CONNECT, CAPTION_MSGBOX_ERROR_CONNECT, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                ChangedState(KVM_VIEWER_STATES.KVM_VIEWER_READY, 0, string.Empty);
+            }
         }
 
         /// <summary>
@@ -873,14 +877,14 @@ namespace KVMControlApplication
                             {
                                 if (System.Windows.Forms.DialogResult.Yes == System.Windows.Forms.MessageBox.Show("你是否想尝试重新连接？", "尝试重新连接", System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question))
                                 {
-                                    toolStripButtonStart_Click(null, null);
+                                    this.BeginInvoke(new EventHandler(toolStripButtonStart_Click), new object[] { null, null });
                                 }
                             }
                             else
                             {
                                 if (System.Windows.Forms.DialogResult.Yes == System.Windows.Forms.MessageBox.Show("Do you wish to attemp to reconnect?", "Try to reconnect", System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question))
                                 {
-                                    toolStripButtonStart_Click(null, null);
+                                    this.BeginInvoke(new EventHandler(toolStripButtonStart_Click), new object[] { null, null });
                                 }
                             }
                         }                        
@@ -1307,7 +1311,7 @@ namespace KVMControlApplication
                 // The selection mark moves only when the change succeeded.
                 if (invokeResult == 0)
                 {
-                    CheckOnlyOne(toolStripItem);
+                    this.BeginInvoke((MethodInvoker)delegate { CheckOnlyOne(toolStripItem); });
                 }
             }
 
