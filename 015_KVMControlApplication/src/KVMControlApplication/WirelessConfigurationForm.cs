@@ -53,6 +53,12 @@ namespace KVMControlApplication
             WirelessConfigurationState.GetInstance().OnStateChanged += new WirelessConfigurationState.StateChange(WirelessConfigurationForm_OnStateChanged);
             WirelessConfigurationState.GetInstance().OnPreferenceChanged += new WirelessConfigurationState.LinkPreferenceChanged(WirelessConfigurationForm_OnPreferenceChanged);
             WirelessConfigurationState.GetInstance().OnMessageChanged += new WirelessConfigurationState.MessageChange(WirelessConfigurationForm_OnMessageChanged);
+            this.FormClosed += delegate
+            {
+                WirelessConfigurationState.GetInstance().OnStateChanged -= new WirelessConfigurationState.StateChange(WirelessConfigurationForm_OnStateChanged);
+                WirelessConfigurationState.GetInstance().OnPreferenceChanged -= new WirelessConfigurationState.LinkPreferenceChanged(WirelessConfigurationForm_OnPreferenceChanged);
+                WirelessConfigurationState.GetInstance().OnMessageChanged -= new WirelessConfigurationState.MessageChange(WirelessConfigurationForm_OnMessageChanged);
+            };
 
             //initing UI data with current state values
             WirelessConfigurationState.GetInstance().WirelessControlState = WirelessConfigurationState.GetInstance().WirelessControlState;
