@@ -366,6 +366,7 @@ namespace KVMControlApplication
             // running do nothing.
             if (false == (null != _mainWorker && true == _mainWorker.IsAlive))
             {
+                _closeEvent.Reset();
                 _mainWorker = new System.Threading.Thread(mainWorker);
                 _mainWorker.Start();
             }
