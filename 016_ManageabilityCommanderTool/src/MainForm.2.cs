@@ -243,6 +243,7 @@ namespace ManageabilityCommanderTool
 				AmtSystem system = (AmtSystem)mainTreeView.SelectedNode.Parent.Parent.Tag;
 
 				string xmlStr = (string)Clipboard.GetDataObject().GetData(typeof(string));
+				if (xmlStr == null) return;
 				// The clipboard text is in the short-tag form that copy produced, so it has to be
 				// converted back before deserializing.
 				xmlStr = ConvertFromStdXml(xmlStr);
@@ -300,6 +301,7 @@ namespace ManageabilityCommanderTool
 				AmtSystem system = (AmtSystem)mainTreeView.SelectedNode.Parent.Parent.Tag;
 
 				string xmlStr = (string)Clipboard.GetDataObject().GetData(typeof(string));
+				if (xmlStr == null) return;
 				xmlStr = ConvertFromStdXml(xmlStr);
 
 				AmtCircuitBreaker.TotalCircuitBreakerPolicy[] policies = (AmtCircuitBreaker.TotalCircuitBreakerPolicy[])Utils.Unserialize(xmlStr, 
