@@ -82,7 +82,11 @@ namespace ServiceStart
                             else
                             { Console.WriteLine("正在检查服务 DMS_diapachSoftwareS"); }
                             Thread.Sleep(1000);
-                            RemoveService(is64WindowsPath + @"\DorbeBex\DorbeBex_DM\DMS_diapachSoftwareS.exe");
+                            ServiceInstaller Sinstaller = new ServiceInstaller();
+                            Sinstaller.Context = new InstallContext();
+                            Sinstaller.ServiceName = services[i].ServiceName;
+                            Sinstaller.Uninstall(null);
+                            Sinstaller.Dispose();
                             if (strRun == "en-US")
                             { Console.WriteLine("Service DMS_diapachSoftwareS uninstall succeeds"); }
                             else
