@@ -29,6 +29,7 @@ namespace uninstall
         static void Main(string[] args)
         {
             bool bnew = false;
+            bool bcalled = false;
             string strpath = "";
             SqlCommand Command;
             SqlConnection Connection;
@@ -56,9 +57,8 @@ namespace uninstall
                     if (int.Parse(spid[0].ToString()) > 0)
                     {
                         bnew = true;
-                        // The service and file removal runs first. The database sessions are only
-                        // checked after UninstallService returns, and its result is not used.
-                        bool bbserver = clsuninstall.UninstallService(bnew);
+                        // The service and file removal runs only after the database sessions
+                        // have been checked below, and its result is not used.
                         spid.Clear();
 
                         #region 查找正在使用DM的进程
@@ -74,7 +74,7 @@ namespace uninstall
                         dr.Close();
 
                         //KILL查找到的进程
-                        for (int i = 0; i < spid.Count - 1; i++)
+                        for (int i = 0; i < spid.Count; i++)
                         {
                             Command = new SqlCommand(string.Format("KILL {0}", spid[i].ToString()), Connection);
                             Command.ExecuteNonQuery();
@@ -115,6 +115,8 @@ namespace uninstall
                                 return;
                             }
                         }
+                        bcalled = true;
+                        bool bbserver = clsuninstall.UninstallService(bnew);
                         spid.Clear();
                         #endregion         
                     }
@@ -122,6 +124,7 @@ namespace uninstall
                     {
                         //不存在数据库的情况
                         bnew = false;
+                        bcalled = true;
                         clsuninstall.UninstallService(bnew);
                     }
                 }
@@ -129,6 +132,7 @@ namespace uninstall
                 {
                     //删除到不存在数据库的情况
                     bnew = false;
+                    bcalled = true;
                     clsuninstall.UninstallService(bnew);
                 }
                 spid.Clear();
@@ -136,8 +140,11 @@ namespace uninstall
             catch
             {
                 //删除到不存在数据库的情况
-                bnew = false;
-                clsuninstall.UninstallService(bnew);
+                if (!bcalled)
+                {
+                    bnew = false;
+                    clsuninstall.UninstallService(bnew);
+                }
             }
         }
 
@@ -564,9 +571,9 @@ namespace uninstall
                         strregedit = @"SOFTWARE\Wow6432Node\DorbeBex\information";
                     }
                     RegistryKey UninstallReg = Registry.LocalMachine;
-                    // DeleteSubKey removes this key and its values. It throws if the key is absent
-                    // or still has child keys, and nothing here catches that exception.
-                    UninstallReg.DeleteSubKey(strregedit);  //目录下所有的键值都会被删除
+                    // DeleteSubKey removes this key and its values. An absent key is ignored; it
+                    // throws if the key still has child keys, and nothing here catches that exception.
+                    UninstallReg.DeleteSubKey(strregedit, false);  //目录下所有的键值都会被删除
                     UninstallReg.Close();
                     if (sLanguagetemp == "en-US")
                     {
