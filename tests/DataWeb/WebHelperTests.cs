@@ -51,6 +51,23 @@ namespace DataWeb.Tests
         }
 
         [Fact]
+        public void PanelSaverMatchesARadioListByItemTextAndSavesAgain()
+        {
+            Panel pnl = Add(new Page(), new Panel(), "pnl");
+            RadioButtonList rbl = Add(pnl, new RadioButtonList(), "rbl");
+            rbl.Items.Add(new ListItem("Yes", "1"));
+            rbl.Items.Add(new ListItem("No", "0"));
+            rbl.SelectedIndex = 1;
+            PanelSaver saver = new PanelSaver { ThePanel = pnl };
+            string text = saver.GetAsText();
+            rbl.SelectedIndex = 0;
+            saver.LoadDataFromText(text);
+            Assert.Equal(1, rbl.SelectedIndex);
+            Assert.Equal(text, saver.GetAsText());
+            new PanelSaver { ThePanel = pnl }.LoadDataFromText(new PanelSaver { ThePanel = new Panel() }.GetAsText());   // an empty panel's text reads back
+        }
+
+        [Fact]
         public void PanelSaverRefusesOtherControls()
         {
             Panel pnl = new Panel();

@@ -194,6 +194,24 @@ namespace Tests.Service
             Assert.Contains("|6437|", File.ReadAllText(Path.Combine(fx.AgentDir, "commands.log")));
         }
 
+        [Fact]
+        public void S4_AutomaticBindingGoesOnPastComputersWithoutScanDates()
+        {
+            NewComputer("127.0.0.5");
+            string dated = NewComputer("127.0.0.4"), log = Path.GetTempFileName();
+            Scalar("update DMO_computer set SecurityLastScanDate=@p0, UpdateLastScanDate=@p0, QueryStatus='1', IPDLWinpcap='YES' where id=@p0", dated);
+            Scalar("delete from ComputerIPMACDL where dlid='AllCLIENT'");
+            Scalar("insert into ComputerIPMACDL(dlid,DBinfor,dlStatus) values('AllCLIENT',2,0)");
+            string file = "tmp_DMS/tmp0008/" + Guid.NewGuid().ToString("N") + "IP-AllCLIENT_ID_AllCLIENT.ini";
+            File.WriteAllText(file, "");
+            Logger logger = new Logger(log);
+            IpmacFileTimer timer = new IpmacFileTimer(15) { Logger = logger };
+            try { Run(timer); }
+            finally { timer.Stop(); logger.Close(); File.Delete(file); Scalar("delete from ComputerIPMACDL where dlid='AllCLIENT'"); }
+            Assert.Equal("YES", Scalar("select IPDL from DMO_computer where id=@p0", dated));
+            Assert.DoesNotContain("OnAutoAgent", File.ReadAllText(log));
+        }
+
         // ---- S5 heartbeat ----
 
         [Fact]
