@@ -9,7 +9,7 @@ using System.Windows.Forms;
 using System.Security.Cryptography.X509Certificates;
 
 using IntelAmtControls;
-using IxsaTor;
+using ManageabilityStack;
 using SwitchboxPanel.Properties;
 
 namespace SwitchboxPanel

@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using IxsaTor;
+using ManageabilityStack;
 
 namespace IntelAmtControls
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Net;
 using System.Windows.Forms;
-using IxsaTor;
+using ManageabilityStack;
 
 namespace IntelAmtControls
 {

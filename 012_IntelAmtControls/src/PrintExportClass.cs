@@ -4,7 +4,7 @@ using System.IO;
 using System.Reflection;
 using System.Text;
 using System.Net;
-using IxsaTor;
+using ManageabilityStack;
 
 namespace IntelAmtControls
 {

@@ -1,5 +1,5 @@
 using System;
-using IxsaTor;
+using ManageabilityStack;
 
 namespace IntelAmtControls
 {

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Threading;
 using System.Windows.Forms;
 using System.Drawing;
-using IxsaTor;
+using ManageabilityStack;
 
 namespace IntelAmtControls
 {
@@ -533,7 +533,7 @@ namespace IntelAmtControls
 
             // A cursor off the screen is logged and held at the last column or row, so the array
             // indexes below stay in range.
-            if ((termx > 79) || (termy > 24)) { IxsaTor.AmtDebugForm.LogEvent(this, AmtDebugForm.EventType.Error, string.Format(Properties.Resources.WriteCharOutOfScreen, termx, termy)); if (termx > 79) termx = 79; if (termy > 24) termy = 24; }
+            if ((termx > 79) || (termy > 24)) { ManageabilityStack.AmtDebugForm.LogEvent(this, AmtDebugForm.EventType.Error, string.Format(Properties.Resources.WriteCharOutOfScreen, termx, termy)); if (termx > 79) termx = 79; if (termy > 24) termy = 24; }
             switch (c)
             {
                 case (char)8:

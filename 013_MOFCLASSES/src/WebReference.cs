@@ -4,7 +4,7 @@ using System.Diagnostics;
 using System.Web.Services.Protocols;
 using System.Xml.Serialization;
 using System.ComponentModel;
-using IxsaTor;
+using ManageabilityStack;
 
 
 /// <remarks/>

@@ -7,7 +7,7 @@ using System.Web.Services;
 using System.Web.Services.Protocols;
 using System.Web.Services.Description;
 using MOF_CLASSES;
-using IxsaTor;
+using ManageabilityStack;
 
 
 /// <remarks/>

@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Windows.Forms;
-using IxsaTor;
+using ManageabilityStack;
 using common.amt.CircuitBreaker;
 
 namespace ManageabilityCommanderTool

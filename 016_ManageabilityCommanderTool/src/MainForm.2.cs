@@ -4,7 +4,7 @@ using System.Collections;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using IxsaTor;
+using ManageabilityStack;
 using common.amt.CircuitBreaker;
 using System.Threading;
 using System.IO;

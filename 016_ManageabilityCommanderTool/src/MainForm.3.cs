@@ -16,11 +16,11 @@ namespace ManageabilityCommanderTool
             TreeNode node = mainTreeView.SelectedNode;
             // The exact type comparison matches only AmtSystem itself, so a subclass tag would
             // fall through to the switchbox check and do nothing.
-            if (mainTreeView.SelectedNode.Tag != null && mainTreeView.SelectedNode.Tag.GetType() == typeof(IxsaTor.AmtSystem))
+            if (mainTreeView.SelectedNode.Tag != null && mainTreeView.SelectedNode.Tag.GetType() == typeof(ManageabilityStack.AmtSystem))
             {
                 node = mainTreeView.SelectedNode;
-                IxsaTor.AmtSystem amtSystem = (IxsaTor.AmtSystem)mainTreeView.SelectedNode.Tag;
-                if (amtSystem.State != IxsaTor.AmtSystemObjState.Connected)
+                ManageabilityStack.AmtSystem amtSystem = (ManageabilityStack.AmtSystem)mainTreeView.SelectedNode.Tag;
+                if (amtSystem.State != ManageabilityStack.AmtSystemObjState.Connected)
                 {
                     // Check if we need to ask the user for a username/password.
                     if (amtSystem.Switchbox != null && (amtSystem.SwitchUsername == null || amtSystem.SwitchUsername.Length == 0))
@@ -43,13 +43,13 @@ namespace ManageabilityCommanderTool
                     amtSystem.WsManSupport = ManageabilityCommanderTool.Properties.Settings.Default.WsmanSupport;
                     amtSystem.Connect();
                 }
-            } else if (mainTreeView.SelectedNode.Tag != null && mainTreeView.SelectedNode.Tag.GetType() == typeof(IxsaTor.AmtSwitchBox))
+            } else if (mainTreeView.SelectedNode.Tag != null && mainTreeView.SelectedNode.Tag.GetType() == typeof(ManageabilityStack.AmtSwitchBox))
             {
                 node = mainTreeView.SelectedNode;
-                IxsaTor.AmtSwitchBox switchbox = (IxsaTor.AmtSwitchBox)mainTreeView.SelectedNode.Tag;
+                ManageabilityStack.AmtSwitchBox switchbox = (ManageabilityStack.AmtSwitchBox)mainTreeView.SelectedNode.Tag;
                 // Connect is called only when the switchbox is not already connected. Disconnect
                 // below is likewise called only when it is connected.
-                if (switchbox.state != IxsaTor.AmtSwitchBox.AmtSwitchBoxObjState.Connected) switchbox.Connect();
+                if (switchbox.state != ManageabilityStack.AmtSwitchBox.AmtSwitchBoxObjState.Connected) switchbox.Connect();
             }
         }
 
@@ -57,22 +57,22 @@ namespace ManageabilityCommanderTool
         {
             if (mainTreeView.SelectedNode == null) return;
             TreeNode node = mainTreeView.SelectedNode;
-            if (mainTreeView.SelectedNode.Tag != null && mainTreeView.SelectedNode.Tag.GetType() == typeof(IxsaTor.AmtSystem))
+            if (mainTreeView.SelectedNode.Tag != null && mainTreeView.SelectedNode.Tag.GetType() == typeof(ManageabilityStack.AmtSystem))
             {
                 node = mainTreeView.SelectedNode;
-                IxsaTor.AmtSystem amtSystem = (IxsaTor.AmtSystem)mainTreeView.SelectedNode.Tag;
-                if (amtSystem.State == IxsaTor.AmtSystemObjState.Connected)
+                ManageabilityStack.AmtSystem amtSystem = (ManageabilityStack.AmtSystem)mainTreeView.SelectedNode.Tag;
+                if (amtSystem.State == ManageabilityStack.AmtSystemObjState.Connected)
                 {
                     amtSystem.Disconnect();
                 }
             }
             // This is a separate if rather than an else-if, but a tag has only one type, so at
             // most one branch runs.
-            if (mainTreeView.SelectedNode.Tag != null && mainTreeView.SelectedNode.Tag.GetType() == typeof(IxsaTor.AmtSwitchBox))
+            if (mainTreeView.SelectedNode.Tag != null && mainTreeView.SelectedNode.Tag.GetType() == typeof(ManageabilityStack.AmtSwitchBox))
             {
                 node = mainTreeView.SelectedNode;
-                IxsaTor.AmtSwitchBox switchbox = (IxsaTor.AmtSwitchBox)mainTreeView.SelectedNode.Tag;
-                if (switchbox.state == IxsaTor.AmtSwitchBox.AmtSwitchBoxObjState.Connected) switchbox.Disconnect();
+                ManageabilityStack.AmtSwitchBox switchbox = (ManageabilityStack.AmtSwitchBox)mainTreeView.SelectedNode.Tag;
+                if (switchbox.state == ManageabilityStack.AmtSwitchBox.AmtSwitchBoxObjState.Connected) switchbox.Disconnect();
             }
         }
 
@@ -84,7 +84,7 @@ namespace ManageabilityCommanderTool
         private void addAMTSystemToolStripMenuItem1_Click(object sender, EventArgs e)
         {
             IntelAmtControls.AddSystemForm form;
-            IxsaTor.AmtSystem amtSystem;
+            ManageabilityStack.AmtSystem amtSystem;
             // With no selection or the root selected, a standalone system is added on port 16992
             // and the settings are saved.
             if (mainTreeView.SelectedNode == null || mainTreeView.SelectedNode == rootNode)
@@ -92,15 +92,15 @@ namespace ManageabilityCommanderTool
                 form = new IntelAmtControls.AddSystemForm(false);
                 if (form.ShowDialog(this) == DialogResult.OK)
                 {
-                    amtSystem = new IxsaTor.AmtSystem(form.Hostname, 16992, form.Username, form.Password, form.RememberPassword, false);
+                    amtSystem = new ManageabilityStack.AmtSystem(form.Hostname, 16992, form.Username, form.Password, form.RememberPassword, false);
                     AddComputer(amtSystem);
                     if (rootNode != null) rootNode.Expand();
                     SaveSettings();
                 }
             }
-            else if (mainTreeView.SelectedNode != null && mainTreeView.SelectedNode.Tag != null && mainTreeView.SelectedNode.Tag.GetType() == typeof(IxsaTor.AmtSwitchBox))
+            else if (mainTreeView.SelectedNode != null && mainTreeView.SelectedNode.Tag != null && mainTreeView.SelectedNode.Tag.GetType() == typeof(ManageabilityStack.AmtSwitchBox))
             {
-                IxsaTor.AmtSwitchBox switchbox = (IxsaTor.AmtSwitchBox)mainTreeView.SelectedNode.Tag;
+                ManageabilityStack.AmtSwitchBox switchbox = (ManageabilityStack.AmtSwitchBox)mainTreeView.SelectedNode.Tag;
                 form = new IntelAmtControls.AddSystemForm(true);
                 if (form.ShowDialog(this) == DialogResult.OK)
                 {
@@ -110,15 +110,15 @@ namespace ManageabilityCommanderTool
                     switchbox.UpdateComputerList(out changed);
                 }
             }
-            else if (mainTreeView.SelectedNode != null && mainTreeView.SelectedNode.Tag != null && mainTreeView.SelectedNode.Tag.GetType() == typeof(IxsaTor.AmtMpsServer))
+            else if (mainTreeView.SelectedNode != null && mainTreeView.SelectedNode.Tag != null && mainTreeView.SelectedNode.Tag.GetType() == typeof(ManageabilityStack.AmtMpsServer))
             {
-                IxsaTor.AmtMpsServer mpsServer = (IxsaTor.AmtMpsServer)mainTreeView.SelectedNode.Tag;
+                ManageabilityStack.AmtMpsServer mpsServer = (ManageabilityStack.AmtMpsServer)mainTreeView.SelectedNode.Tag;
                 form = new IntelAmtControls.AddSystemForm(true);
                 if (form.ShowDialog(this) == DialogResult.OK)
                 {
                     // A system under an MPS server is created with port 16992 whatever TLS choice
                     // the form returns.
-                    amtSystem = new IxsaTor.AmtSystem(form.Hostname, 16992, form.Username, form.Password, form.RememberPassword, false);
+                    amtSystem = new ManageabilityStack.AmtSystem(form.Hostname, 16992, form.Username, form.Password, form.RememberPassword, false);
                     // The system is registered with the server before its tree node is added under
                     // the selected server node.
                     mpsServer.AddComputer(amtSystem);
@@ -131,12 +131,12 @@ namespace ManageabilityCommanderTool
 
         private void takeControlButton_Click(object sender, EventArgs e)
         {
-            if (mainTreeView.SelectedNode.Tag != null && mainTreeView.SelectedNode.Tag.GetType() == typeof(IxsaTor.AmtSystem))
+            if (mainTreeView.SelectedNode.Tag != null && mainTreeView.SelectedNode.Tag.GetType() == typeof(ManageabilityStack.AmtSystem))
             {
-                IxsaTor.AmtSystem amtSystem = (IxsaTor.AmtSystem)mainTreeView.SelectedNode.Tag;
+                ManageabilityStack.AmtSystem amtSystem = (ManageabilityStack.AmtSystem)mainTreeView.SelectedNode.Tag;
                 // The redirection library is checked first, so a missing DLL is reported before
                 // the listener state is queried.
-                if (IxsaTor.AmtRedirectorWrapper.CheckRedirectionWrapper() == false)
+                if (ManageabilityStack.AmtRedirectorWrapper.CheckRedirectionWrapper() == false)
                 {
                     MessageBox.Show("IMRSDK.dll file not found.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
@@ -199,8 +199,8 @@ namespace ManageabilityCommanderTool
         {
             TreeNode node = mainTreeView.SelectedNode;
             if (node == null) return;
-            if (node.Tag == null || node.Tag.GetType() != typeof(IxsaTor.AmtSystem)) return;
-            IxsaTor.AmtSystem amtSystem = (IxsaTor.AmtSystem)mainTreeView.SelectedNode.Tag;
+            if (node.Tag == null || node.Tag.GetType() != typeof(ManageabilityStack.AmtSystem)) return;
+            ManageabilityStack.AmtSystem amtSystem = (ManageabilityStack.AmtSystem)mainTreeView.SelectedNode.Tag;
             // Only systems behind a switchbox take credentials here. For any other system the item
             // does nothing.
             if (amtSystem.Switchbox != null)
@@ -220,7 +220,7 @@ namespace ManageabilityCommanderTool
             // The confirmation is shown before the tag is checked, so it appears even when the
             // selection is not an MPS server.
             if (MessageBox.Show(this, "Remove selected MPS?", "Remove MPS", MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) != DialogResult.OK) return;
-            if (node.Tag != null && node.Tag.GetType() == typeof(IxsaTor.AmtMpsServer))
+            if (node.Tag != null && node.Tag.GetType() == typeof(ManageabilityStack.AmtMpsServer))
             {
                 // Children are copied to an array first, because removing nodes while enumerating
                 // node.Nodes would change the collection being iterated.
@@ -230,14 +230,14 @@ namespace ManageabilityCommanderTool
                 {
                     // Every child of an MPS node must hold an AmtSystem. Any other tag makes this
                     // cast throw.
-                    IxsaTor.AmtSystem amtSystem = (IxsaTor.AmtSystem)childNode.Tag;
+                    ManageabilityStack.AmtSystem amtSystem = (ManageabilityStack.AmtSystem)childNode.Tag;
                     amtSystem.Disconnect();
                     // Handlers are detached so removed systems stop raising events into this form.
                     amtSystem.OnStateChanged -= this.SystemStateChangedHandler;
                     amtSystem.OnFetchCompleted -= this.FetchHandler;
                     childNode.Remove();
                 }
-                IxsaTor.AmtMpsServer mpsServer = (IxsaTor.AmtMpsServer)mainTreeView.SelectedNode.Tag;
+                ManageabilityStack.AmtMpsServer mpsServer = (ManageabilityStack.AmtMpsServer)mainTreeView.SelectedNode.Tag;
                 node.Remove();
                 // The settings are saved after removal so the server and its computers do not come
                 // back on the next load.

@@ -4,7 +4,7 @@ using System.Globalization;
 using System.Windows.Forms;
 
 using IntelAmtControls;
-using IxsaTor;
+using ManageabilityStack;
 
 namespace ManageabilityCommanderTool
 {

@@ -6,12 +6,12 @@ using System.Threading;
 using common.amt.Security;
 using common.amt.Wireless;
 using DanburyTypes;
-using IxsaTor;
+using ManageabilityStack;
 
 namespace AmtExample
 {
     /// <summary>
-    /// Calls the AMT stack (013 IxsaTor) the way a management console does, for the jobs that the
+    /// Calls the AMT stack (013 ManageabilityStack) the way a management console does, for the jobs that the
     /// programs 010, 015 and 016 don't reach: A4 events, A5 security administration, A7 remote
     /// access, A8 network access control, A9 local agent heartbeats, A10 wake-on-event, A11 disk
     /// encryption and A13 wireless configuration (JOBS.md).

@@ -6,7 +6,7 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
-using IxsaTor;
+using ManageabilityStack;
 using MOF_CLASSES;
 using Xunit;
 

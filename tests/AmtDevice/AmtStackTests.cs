@@ -3,12 +3,12 @@ using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
-using IxsaTor;
+using ManageabilityStack;
 using Xunit;
 
 namespace Tests.AmtDevice
 {
-    /// <summary>The AMT stack's jobs (013 IxsaTor) run against the AMT device stand-in started in-process on a free port.</summary>
+    /// <summary>The AMT stack's jobs (013 ManageabilityStack) run against the AMT device stand-in started in-process on a free port.</summary>
     public class AmtStackTests : IDisposable
     {
         const string User = "admin", Password = "P@ssw0rd";

@@ -11,12 +11,12 @@ using common.amt.Security;
 using common.amt.Wireless;
 using DanburyTypes;
 using IntelAmtControls;
-using IxsaTor;
+using ManageabilityStack;
 using Xunit;
 
 namespace Tests.AmtJobs
 {
-    /// <summary>The AMT stack's jobs A4-A13 (013 IxsaTor, 012 terminal) that tests/AmtDevice leaves out, against the
+    /// <summary>The AMT stack's jobs A4-A13 (013 ManageabilityStack, 012 terminal) that tests/AmtDevice leaves out, against the
     /// AMT device stand-in started in-process on free ports (the SOL test: on its own loopback address, because the
     /// redirection library always uses port 16994).</summary>
     public class AmtJobsTests : IDisposable

@@ -1,7 +1,7 @@
 using System;
 using System.Reflection;
 using IntelAmtControls;
-using IxsaTor;
+using ManageabilityStack;
 using MOF_CLASSES;
 using Xunit;
 

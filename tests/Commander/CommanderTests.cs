@@ -9,7 +9,7 @@ using System.Windows.Forms;
 using AmtDevice;
 using common.amt.CircuitBreaker;
 using IntelAmtControls;
-using IxsaTor;
+using ManageabilityStack;
 using ManageabilityCommanderTool;
 using ManageabilityCommanderTool.Panels;
 using Xunit;

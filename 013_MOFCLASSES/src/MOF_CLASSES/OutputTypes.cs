@@ -2,7 +2,7 @@ namespace MOF_CLASSES
 {
 	using System.Xml.Serialization;
 
-	using IxsaTor;
+	using ManageabilityStack;
 	/// <summary>
 	/// Comments from original WSDL file:
 	/// 

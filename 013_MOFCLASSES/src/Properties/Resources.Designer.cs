@@ -1,4 +1,4 @@
-namespace IxsaTor.Properties {
+namespace ManageabilityStack.Properties {
     /// <summary>
     ///   A strongly-typed resource class, for looking up localized strings, etc.
     /// </summary>
@@ -14,7 +14,7 @@ namespace IxsaTor.Properties {
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    resourceMan = new global::System.Resources.ResourceManager("IxsaTor.Properties.Resources", typeof(Resources).Assembly);
+                    resourceMan = new global::System.Resources.ResourceManager("ManageabilityStack.Properties.Resources", typeof(Resources).Assembly);
                 }
                 return resourceMan;
             }

@@ -1,4 +1,4 @@
-namespace IxsaTor.Properties
+namespace ManageabilityStack.Properties
 {
     /// <summary>
     /// User settings of the stack: HttpTimeout is the timeout of every SOAP and WS-Man call, in

@@ -3,7 +3,7 @@
 using System;
 using System.Xml.Serialization;
 
-namespace IxsaTor {
+namespace ManageabilityStack {
 
     /// <remarks/>
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.intel.com/platform/client/EndpointAccessControlAdmin/2006/01")]

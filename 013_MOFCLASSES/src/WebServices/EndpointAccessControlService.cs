@@ -6,7 +6,7 @@ using System.Web.Services.Protocols;
 using System.Xml.Serialization;
 using WOX_STRUCTS;
 
-namespace IxsaTor {
+namespace ManageabilityStack {
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Threading;
-using IxsaTor;
+using ManageabilityStack;
 
 namespace ManageabilityCommanderTool.Panels
 {

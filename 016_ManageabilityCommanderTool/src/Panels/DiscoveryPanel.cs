@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using ManageabilityCommanderTool.Properties;
-using IxsaTor;
+using ManageabilityStack;
 using IntelAmtControls;
 using System.Net;
 

@@ -1,7 +1,7 @@
 using System;
 using System.Reflection;
 using System.Windows.Forms;
-using IxsaTor;
+using ManageabilityStack;
 using IntelAmtControls;
 using System.IO;
 using System.Diagnostics;

@@ -24,7 +24,7 @@ namespace ManageabilityCommanderTool.Panels
         private System.Windows.Forms.Label hostnameLabel;
         private System.Windows.Forms.Label label37;
 
-        IxsaTor.AmtMpsServer server = null;
+        ManageabilityStack.AmtMpsServer server = null;
 
         private System.ComponentModel.IContainer components = null;
 
@@ -40,7 +40,7 @@ namespace ManageabilityCommanderTool.Panels
             this.mainform = mainform;
             mainTreeView = mainform.GetTreeView();
             // Throws InvalidCastException if obj1 is not an AmtMpsServer; obj2 is ignored.
-            server = (IxsaTor.AmtMpsServer)obj1;
+            server = (ManageabilityStack.AmtMpsServer)obj1;
         }
 
         public void Cleanup()
@@ -84,16 +84,16 @@ namespace ManageabilityCommanderTool.Panels
                 {
                     // Top-level computers always get port 16992; this dialog is created with
                     // false, unlike the other two branches.
-                    IxsaTor.AmtSystem amtsystem = new IxsaTor.AmtSystem(systemForm.Hostname, 16992, systemForm.Username, systemForm.Password, systemForm.RememberPassword, false);
+                    ManageabilityStack.AmtSystem amtsystem = new ManageabilityStack.AmtSystem(systemForm.Hostname, 16992, systemForm.Username, systemForm.Password, systemForm.RememberPassword, false);
                     mainform.AddComputer(amtsystem);
                     if (mainform.rootNode!=null) mainform.rootNode.Expand();
                     mainform.SaveSettings();
                 }
             }
-            else if ((mainTreeView.SelectedNode != null) && (mainTreeView.SelectedNode.Tag != null) && (mainTreeView.SelectedNode.Tag.GetType() == typeof(IxsaTor.AmtSwitchBox)) && (((IxsaTor.AmtSwitchBox)mainTreeView.SelectedNode.Tag).state == IxsaTor.AmtSwitchBox.AmtSwitchBoxObjState.READY))
+            else if ((mainTreeView.SelectedNode != null) && (mainTreeView.SelectedNode.Tag != null) && (mainTreeView.SelectedNode.Tag.GetType() == typeof(ManageabilityStack.AmtSwitchBox)) && (((ManageabilityStack.AmtSwitchBox)mainTreeView.SelectedNode.Tag).state == ManageabilityStack.AmtSwitchBox.AmtSwitchBoxObjState.READY))
             {
                 // Add this computer to the currently selected switch box
-                IxsaTor.AmtSwitchBox box = (IxsaTor.AmtSwitchBox)mainTreeView.SelectedNode.Tag;
+                ManageabilityStack.AmtSwitchBox box = (ManageabilityStack.AmtSwitchBox)mainTreeView.SelectedNode.Tag;
 
                 // Add a new computer
                 IntelAmtControls.AddSystemForm systemForm = new IntelAmtControls.AddSystemForm(true);
@@ -106,16 +106,16 @@ namespace ManageabilityCommanderTool.Panels
                     box.AddComputer(systemForm.Hostname, port, systemForm.Username, systemForm.Password, "");
                 }
             }
-            else if ((mainTreeView.SelectedNode != null) && (mainTreeView.SelectedNode.Tag != null) && (mainTreeView.SelectedNode.Tag.GetType() == typeof(IxsaTor.AmtMpsServer)))
+            else if ((mainTreeView.SelectedNode != null) && (mainTreeView.SelectedNode.Tag != null) && (mainTreeView.SelectedNode.Tag.GetType() == typeof(ManageabilityStack.AmtMpsServer)))
             {
                 // Add a new computer under this MPS server
-                IxsaTor.AmtMpsServer mpsServer = (IxsaTor.AmtMpsServer)mainTreeView.SelectedNode.Tag;
+                ManageabilityStack.AmtMpsServer mpsServer = (ManageabilityStack.AmtMpsServer)mainTreeView.SelectedNode.Tag;
 
                 // Add a new computer
                 IntelAmtControls.AddSystemForm systemForm = new IntelAmtControls.AddSystemForm(true);
                 if (systemForm.ShowDialog(this) == DialogResult.OK)
                 {
-                    IxsaTor.AmtSystem sys = new IxsaTor.AmtSystem(systemForm.Hostname, 16992, systemForm.Username, systemForm.Password, systemForm.RememberPassword, false);
+                    ManageabilityStack.AmtSystem sys = new ManageabilityStack.AmtSystem(systemForm.Hostname, 16992, systemForm.Username, systemForm.Password, systemForm.RememberPassword, false);
                     // The computer is registered with the relay server first, then added to the
                     // tree under the selected node, then saved.
                     mpsServer.AddComputer(sys);

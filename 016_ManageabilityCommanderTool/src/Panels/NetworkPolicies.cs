@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using IxsaTor;
+using ManageabilityStack;
 using ManageabilityCommanderTool.Properties;
 using common.amt.CircuitBreaker;
 

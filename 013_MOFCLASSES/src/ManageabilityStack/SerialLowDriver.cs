@@ -5,7 +5,7 @@ using System.Threading;
 using System.Collections;
 using System.Net.Sockets;
 
-namespace IxsaTor
+namespace ManageabilityStack
 {
     /// <summary>
     /// The byte layer of a Serial-over-LAN terminal. Bytes come from a redirection session

@@ -1,6 +1,6 @@
 using MOF_CLASSES;
 
-namespace IxsaTor
+namespace ManageabilityStack
 {
     /// <summary>
     /// Network Access Control (NAC) refers to a collection of systems whose job is to allow or disallow 

@@ -1,4 +1,4 @@
-namespace IxsaTor
+namespace ManageabilityStack
 {
 	using System;
 	using MOF_CLASSES;

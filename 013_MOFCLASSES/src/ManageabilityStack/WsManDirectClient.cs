@@ -9,7 +9,7 @@ using System.Collections;
 using System.Runtime;
 using System.Reflection;
 
-namespace IxsaTor
+namespace ManageabilityStack
 {
     // ####################################################################################
     // #####################  WsManDirectClient object  ###################################

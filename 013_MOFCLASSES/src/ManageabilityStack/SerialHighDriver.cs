@@ -5,7 +5,7 @@ using System.Threading;
 using System.Net.Sockets;
 using System.Collections;
 
-namespace IxsaTor
+namespace ManageabilityStack
 {
     /// <summary>
     /// Sits on top of SerialLowDriver and runs one background thread that sends queued data blocks

@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 
-namespace IxsaTor
+namespace ManageabilityStack
 {
     /// <summary>
     /// Wraps the local HECI driver DLL. Construction opens the channel and reads version and buffer

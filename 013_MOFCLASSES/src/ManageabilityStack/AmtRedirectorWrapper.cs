@@ -3,7 +3,7 @@ using System.Text;
 using System.Runtime.InteropServices;
 using System.Security.Cryptography.X509Certificates;
 
-namespace IxsaTor
+namespace ManageabilityStack
 {
     /// <summary>
     /// A Serial-over-LAN session with a device through the redirection library (IMRSDK.dll):

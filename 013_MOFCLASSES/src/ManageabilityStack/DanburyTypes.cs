@@ -560,7 +560,7 @@ namespace DanburyTypes
 	public struct DHCI_RESP_GetPlatformError
 	{
 		public DHCI_ResponseHeader Header;
-		public IxsaTor.AmtDanbury.DeviceErrCodes ErrorCode;
+		public ManageabilityStack.AmtDanbury.DeviceErrCodes ErrorCode;
 	}
 
 	[StructLayout(LayoutKind.Sequential, Pack = 1)]

@@ -3,7 +3,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 
-namespace IxsaTor
+namespace ManageabilityStack
 {
     /// <summary>
     /// One record of the device's event log, from SOAP (EventLogRecordType) or WS-Man
@@ -135,7 +135,7 @@ namespace IxsaTor
     }
 }
 
-namespace IxsaTor.AmtTrapListener
+namespace ManageabilityStack.AmtTrapListener
 {
     public delegate void AmtNetworkEventHandler(IPEndPoint endpoint, AmtAlert alert);
     public delegate void AmtNetworkEventDebugHandler(IPEndPoint endpoint, byte[] data);

@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 
-namespace IxsaTor
+namespace ManageabilityStack
 {
     public class AmtStorageBlock
     {

@@ -1,6 +1,6 @@
 using System;
 
-namespace IxsaTor
+namespace ManageabilityStack
 {
 	public class AmtStorage 
 	{

@@ -4,9 +4,9 @@ using System.Windows.Forms;
 using System.Text;
 using System.Net;
 using System.Xml.Serialization;
-using IxsaTor.Properties;
+using ManageabilityStack.Properties;
 
-namespace IxsaTor
+namespace ManageabilityStack
 {
 	public class AmtEventManager
 	{
@@ -304,7 +304,7 @@ namespace IxsaTor
 			// If we are talking to AMT 2.x, translate the alert subscription into older format
 			AlertSubscriptionType subscription2 = new AlertSubscriptionType();
 			subscription2.AlertSubscriptionPolicyID = subscription.PolicyID;
-			if (subscription.Item.GetType() != typeof(global::IxsaTor.AlertSubscriptionSNMPType)) return AmtCallStatus.CALL_SKIPPED;
+			if (subscription.Item.GetType() != typeof(global::ManageabilityStack.AlertSubscriptionSNMPType)) return AmtCallStatus.CALL_SKIPPED;
 			AlertSubscriptionSNMPType n1 = (AlertSubscriptionSNMPType)subscription.Item;
 			if (n1.Address.ItemElementName != EventItemChoiceType.IPv4Address) return AmtCallStatus.CALL_SKIPPED; // The only allowed address in AMT 2.x
 			IPAddress address = IPAddress.Parse(n1.Address.Item);
@@ -457,7 +457,7 @@ namespace IxsaTor
 					AlertSubscriptionGeneralType subscription;
 					service.GetGeneralAlertSubscription(subscriptionHandle, out subscription);
 					// Only SNMP subscriptions are listed; SOAP subscriptions are left out.
-					if (subscription.Item.GetType() == typeof(global::IxsaTor.AlertSubscriptionSNMPType))
+					if (subscription.Item.GetType() == typeof(global::ManageabilityStack.AlertSubscriptionSNMPType))
 					{
 						AlertSubscriptionSNMPType s = (AlertSubscriptionSNMPType)subscription.Item;
 						if (s.Address.ItemElementName == EventItemChoiceType.IPv4Address || s.Address.ItemElementName == EventItemChoiceType.IPv6Address)
@@ -471,7 +471,7 @@ namespace IxsaTor
 							results2.Add(new AmtAlertSubscription(subscriptionHandle, s.Address.Item, subscription.PolicyID));
 						}
 					}
-					else if (subscription.Item.GetType() == typeof(global::IxsaTor.AlertSubscriptionSoapType))
+					else if (subscription.Item.GetType() == typeof(global::ManageabilityStack.AlertSubscriptionSoapType))
 					{
 					}
 				}

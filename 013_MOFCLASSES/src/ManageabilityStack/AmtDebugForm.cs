@@ -5,7 +5,7 @@ using System.Reflection;
 using System.Collections;
 using System.Windows.Forms;
 
-namespace IxsaTor
+namespace ManageabilityStack
 {
     /// <summary>
     /// Debug log of the stack. Every call into the device and every notable event is logged

@@ -1,7 +1,7 @@
 using System;
 using System.Net;
 
-namespace IxsaTor
+namespace ManageabilityStack
 {
 	public class AmtRemoteAccessAdmin
 	{

@@ -5,7 +5,7 @@ using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 
-namespace IxsaTor
+namespace ManageabilityStack
 {
     /// <summary>
     /// Scans an IPv4 address range for Intel AMT devices: each address gets an unauthenticated

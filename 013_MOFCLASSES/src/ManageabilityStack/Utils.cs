@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
-namespace IxsaTor
+namespace ManageabilityStack
 {
     public class Utils
     {

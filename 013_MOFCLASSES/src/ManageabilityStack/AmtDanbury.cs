@@ -8,7 +8,7 @@ using System.Web.Services.Protocols;
 using System.Windows.Forms;
 using DanburyTypes;
 
-namespace IxsaTor
+namespace ManageabilityStack
 {
 	/// <summary>
 	/// Wraps one encryption-engine connection. The transport is fixed by the constructor used: the

@@ -1,4 +1,4 @@
-namespace IxsaTor {
+namespace ManageabilityStack {
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -12,7 +12,7 @@ using System.Net.Sockets;
 using System.Web.Services;
 using System.Security.Cryptography.X509Certificates;
 
-using IxsaTor;
+using ManageabilityStack;
 
 /// <summary>
 /// AmtWatchdogLocal enables to use Intel AMT WatchDog Timer as a tool for notifying software agent states. 

@@ -7,7 +7,7 @@ using System.Reflection;
 
 using MOF_CLASSES;
 
-namespace IxsaTor
+namespace ManageabilityStack
 {
 	/// <summary>
 	/// Defines a class that controls all Intel AMT Web Services for Management (WSMAN) protocol
@@ -146,7 +146,7 @@ namespace IxsaTor
 					if ((computer != null) && (computer.State != AmtSystemObjState.Connected)) break;
 					// Only types whose full name starts with MOF_CLASSES.CIM_ or MOF_CLASSES.AMT_
 					// and ends with Type are enumerated. For example,
-					// MOF_CLASSES.CIM_FilterCollectionType qualifies and IxsaTor.WsManCore does
+					// MOF_CLASSES.CIM_FilterCollectionType qualifies and ManageabilityStack.WsManCore does
 					// not. Failures are swallowed so that one bad type does not stop the rest.
 					if ((t.FullName.StartsWith("MOF_CLASSES.CIM_") || t.FullName.StartsWith("MOF_CLASSES.AMT_")) && (t.FullName.EndsWith("Type"))) Enumerate(t);
 				}

@@ -1,6 +1,6 @@
 using System;
 
-namespace IxsaTor
+namespace ManageabilityStack
 {
     /// <summary>
     /// Result of a call to the device. The values up to 0x7FF are the status codes that the

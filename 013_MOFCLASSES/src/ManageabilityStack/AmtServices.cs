@@ -5,7 +5,7 @@ using common.amt.Network;
 using common.amt.Wireless;
 using common.amt.CircuitBreaker;
 
-namespace IxsaTor
+namespace ManageabilityStack
 {
     /// <summary>
     /// General information of a device (core version, audit log status). The version is fetched

@@ -4,7 +4,7 @@ using System.Text;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
-namespace IxsaTor
+namespace ManageabilityStack
 {
     public class AmtAssetManager
     {
@@ -336,7 +336,7 @@ namespace IxsaTor
 
         public override String ToString()
         {
-            return IxsaTor.Properties.Resources.HW_BIOS_ToString + Vendor;
+            return ManageabilityStack.Properties.Resources.HW_BIOS_ToString + Vendor;
         }
     }
 
@@ -384,11 +384,11 @@ namespace IxsaTor
             // constructors.
             if (Manufacturer.Length == 0)
             {
-                return IxsaTor.Properties.Resources.HW_CS_ToString_0;
+                return ManageabilityStack.Properties.Resources.HW_CS_ToString_0;
             }
             else
             {
-                return IxsaTor.Properties.Resources.HW_CS_ToString_1 + Manufacturer;
+                return ManageabilityStack.Properties.Resources.HW_CS_ToString_1 + Manufacturer;
             }
         }
     }
@@ -430,7 +430,7 @@ namespace IxsaTor
         }
         public override String ToString()
         {
-            return IxsaTor.Properties.Resources.HW_BB_ToString + Manufacturer;
+            return ManageabilityStack.Properties.Resources.HW_BB_ToString + Manufacturer;
         }
     }
 
@@ -568,7 +568,7 @@ namespace IxsaTor
         }
         public override String ToString()
         {
-            return IxsaTor.Properties.Resources.HW_Processor_ToString + Manufacturer;
+            return ManageabilityStack.Properties.Resources.HW_Processor_ToString + Manufacturer;
         }
     }
 }

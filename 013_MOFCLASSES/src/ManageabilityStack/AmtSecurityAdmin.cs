@@ -7,7 +7,7 @@ using System.Net;
 using System.Security.Cryptography.X509Certificates;
 using MOF_CLASSES;
 
-namespace IxsaTor
+namespace ManageabilityStack
 {
     public class AmtSecurityAdmin
     {

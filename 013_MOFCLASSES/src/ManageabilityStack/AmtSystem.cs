@@ -15,7 +15,7 @@ using System.Xml.Serialization;
 using System.Security.Cryptography.X509Certificates;
 using System.Security.Cryptography;
 
-namespace IxsaTor
+namespace ManageabilityStack
 {
     /// <summary>
     /// This is a wrapper to the general information available in Intel(r) AMT
@@ -101,11 +101,11 @@ namespace IxsaTor
 
         public static int HttpTimeout
         {
-            get { return IxsaTor.Properties.Settings.Default.HttpTimeout; }
+            get { return ManageabilityStack.Properties.Settings.Default.HttpTimeout; }
             set
             {
-                IxsaTor.Properties.Settings.Default.HttpTimeout = value;
-                IxsaTor.Properties.Settings.Default.Save();
+                ManageabilityStack.Properties.Settings.Default.HttpTimeout = value;
+                ManageabilityStack.Properties.Settings.Default.Save();
             }
         }
 
@@ -411,7 +411,7 @@ namespace IxsaTor
                 }
             }
             // HttpTimeout is stored in seconds. A setting of 30 gives a 30000 ms timeout.
-            service.Timeout = (IxsaTor.Properties.Settings.Default.HttpTimeout) * 1000;
+            service.Timeout = (ManageabilityStack.Properties.Settings.Default.HttpTimeout) * 1000;
             service.Proxy = HttpProxy;
             // ConnectionGroupName keeps this device's pooled connections separate, so credentials
             // and client certificates are not shared with another device.
@@ -1258,7 +1258,7 @@ namespace IxsaTor
                 try
                 {
                     myHttpWebRequest1 = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(url);
-                    myHttpWebRequest1.Timeout = (IxsaTor.Properties.Settings.Default.HttpTimeout) * 1000;
+                    myHttpWebRequest1.Timeout = (ManageabilityStack.Properties.Settings.Default.HttpTimeout) * 1000;
                     myHttpWebRequest1.Proxy = HttpProxy;
                     myHttpWebRequest1.PreAuthenticate = true;
                     myHttpWebRequest1.ConnectionGroupName = HostName;

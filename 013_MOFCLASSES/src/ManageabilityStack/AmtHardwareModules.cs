@@ -1,7 +1,7 @@
 using System;
 using System.Text;
 
-namespace IxsaTor
+namespace ManageabilityStack
 {
     // The hardware asset records that AmtAssetManager reads beside AmtHardwareBios and the
     // others: each from the SOAP asset bytes (fixed layout, little-endian) or from its WS-Man class.

@@ -1,7 +1,7 @@
 using System;
 using System.Threading;
 
-namespace IxsaTor
+namespace ManageabilityStack
 {
     /// <summary>
     /// This class implements the RemoteControlService client API that is exposed by a Intel(r) AMT system, 
@@ -179,7 +179,7 @@ namespace IxsaTor
             execThread.Start(paramList);
 
             // Wait for the SendRemoteControlEx thread to execute, timeout if the thread hangs
-            int timeout = IxsaTor.Properties.Settings.Default.HttpTimeout; // Timeout in seconds
+            int timeout = ManageabilityStack.Properties.Settings.Default.HttpTimeout; // Timeout in seconds
             while ((timeout--) != 0)
             {
                 if (execThreadReturn != AmtCallStatus.NOP) break;
