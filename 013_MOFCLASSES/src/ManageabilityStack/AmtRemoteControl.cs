@@ -337,10 +337,8 @@ namespace ManageabilityStack
         /// </summary>
         private void Put_BootSettingData(int specialCommand, int oemParameter, int specialCommandParameters, int bootOptions)
         {
-            MOF_CLASSES.AMT_BootCapabilitiesType bootCapabilities = new MOF_CLASSES.AMT_BootCapabilitiesType();
-            bootCapabilities = (MOF_CLASSES.AMT_BootCapabilitiesType)system.WsMan.Get(typeof(MOF_CLASSES.AMT_BootCapabilitiesType));
-            MOF_CLASSES.AMT_BootSettingDataType bootSettingData = new MOF_CLASSES.AMT_BootSettingDataType();
-            bootSettingData = (MOF_CLASSES.AMT_BootSettingDataType)system.WsMan.Get(typeof(MOF_CLASSES.AMT_BootSettingDataType));
+            MOF_CLASSES.AMT_BootCapabilitiesType bootCapabilities = (MOF_CLASSES.AMT_BootCapabilitiesType)system.WsMan.Get(typeof(MOF_CLASSES.AMT_BootCapabilitiesType));
+            MOF_CLASSES.AMT_BootSettingDataType bootSettingData = (MOF_CLASSES.AMT_BootSettingDataType)system.WsMan.Get(typeof(MOF_CLASSES.AMT_BootSettingDataType));
             // Enter default values when boot order is used. Otherwise parameter will override existing values.
             bootSettingData.UseIDER = false;
             bootSettingData.IDERBootDevice = (byte)0;
@@ -371,7 +369,7 @@ namespace ManageabilityStack
             // Exactly 1 (UseIderFloppy) selects IDER device 0, and exactly 0x101 (UseIderCD)
             // selects device 1. These are whole-value comparisons, so a value combined with other
             // bits matches neither.
-            if (specialCommandParameters == 1)
+            if (specialCommandParameters == UseIderFloppy)
             {
                 if (!bootCapabilities.IDER) throw new Exception("\nIDER not supported");
                 bootSettingData.UseIDER = true;
@@ -386,7 +384,7 @@ namespace ManageabilityStack
 
             // 4 is ReflashBios; the single bit is tested, so it can be combined with other
             // parameter bits.
-            if ((specialCommandParameters & 4) == 4)
+            if ((specialCommandParameters & ReflashBios) == ReflashBios)
             {
                 if (!bootCapabilities.BIOSReflash) throw new Exception("\nBIOSReflash not supported");
                 bootSettingData.ReflashBIOS = true;
@@ -407,7 +405,7 @@ namespace ManageabilityStack
             }
 
             // 8 is BiosSetup, tested as a single bit like the others.
-            if ((specialCommandParameters & 8) == 8)
+            if ((specialCommandParameters & BiosSetup) == BiosSetup)
             {
                 if (!bootCapabilities.BIOSSetup) throw new Exception("\nBIOSSetup not supported");
                 bootSettingData.BIOSSetup = true;
@@ -560,7 +558,7 @@ namespace ManageabilityStack
             setBootConfigRoleInput.BootConfigSetting = BootConfigSettingEPR;
             setBootConfigRoleInput.BootConfigSettingSpecified = true;
             // Role 1 makes this the configuration used for the next boot.
-            setBootConfigRoleInput.Role = (int)1;
+            setBootConfigRoleInput.Role = 1;
             setBootConfigRoleInput.RoleSpecified = true;
             return (MOF_CLASSES.CIM_BootServiceType.SetBootConfigRole_OUTPUT)system.WsMan.Invoke(setBootConfigRoleInput);
         }

@@ -964,7 +964,7 @@ namespace ManageabilityStack
 				AmtDebugForm.LogEvent(this, AmtDebugForm.EventType.Event, "Failed to connect to 3PDS: " + status.ToString());
 				return null;
 			}
-			WrapperTable.Add((object) app.Handle, wrapper);
+			WrapperTable.Add(app.Handle, wrapper);
 			return wrapper;
 		}
 		private AmtStorageWrapper.AmtStorageStatus GetStorageWrapper(string enterprise, string vendor, string application, Guid UUID, out AmtStorageWrapper wrapper) {

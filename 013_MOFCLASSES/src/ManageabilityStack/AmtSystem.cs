@@ -8,10 +8,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Threading;
-using System.Net;
 using System.IO;
 using System.Text;
-using System.Xml.Serialization;
 using System.Security.Cryptography.X509Certificates;
 using System.Security.Cryptography;
 

@@ -71,13 +71,13 @@ namespace KVMControlApplication
         {
             textBoxHostHttp.Text = System.String.Empty;
             // Default HTTP proxy port.
-            textBoxPortHttp.Text = 8080.ToString();
+            textBoxPortHttp.Text = Intel.Manageability.KVM.Configuration.ProxySettings.DEFAULT_PROXY_HTTP_PORT.ToString();
             textBoxUsernameHttp.Text = System.String.Empty;
             textBoxPasswordHttp.Text = System.String.Empty;
 
             textBoxHostSocks.Text = System.String.Empty;
             // Default SOCKS proxy port.
-            textBoxPortSocks.Text = 8090.ToString();
+            textBoxPortSocks.Text = Intel.Manageability.KVM.Configuration.ProxySettings.DEFAULT_PROXY_SOCKS_PORT.ToString();
             textBoxUsernameSocks.Text = System.String.Empty;
             textBoxPasswordSocks.Text = System.String.Empty;
         }
