@@ -44,15 +44,15 @@ namespace nordaRex
                 file = fileTmp;
 
                 filename = Path.GetFileName(file);
-                // File names are expected as "IP-<ip>_ID_<id>.ini". Both parts are cut out by
-                // their surrounding markers.
-                ip = Helper.ParseMessage(filename, "IP-", "_ID_");
-                id = Helper.ParseMessage(filename, "_ID_", ".ini");
+                // File names are expected as "IP-<id>_ID_<ip>.ini": the task's id, then the
+                // agent's address. Both parts are cut out by their surrounding markers.
+                id = Helper.ParseMessage(filename, "IP-", "_ID_");
+                ip = Helper.ParseMessage(filename, "_ID_", ".ini");
                 // Any name containing "IP-AllCLIENT_ID" is an automatic distribution file. Every
                 // other name is treated as a manual job for a single agent.
                 if (filename.IndexOf("IP-AllCLIENT_ID") < 0)
                 {//指定人工下载
-                    OnSpecifiedAgent(ip, id, file);
+                    OnSpecifiedAgent(id, ip, file);
                 }
                 else 
                 {//自动下发或电子档案设置，撤销时下发
