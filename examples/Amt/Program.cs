@@ -14,7 +14,7 @@ namespace AmtExample
     /// Calls the AMT stack (013 ManageabilityStack) the way a management console does, for the jobs that the
     /// programs 010, 015 and 016 don't reach: A4 events, A5 security administration, A7 remote
     /// access, A8 network access control, A9 local agent heartbeats, A10 wake-on-event, A11 disk
-    /// encryption and A13 wireless configuration (JOBS.md).
+    /// encryption and A13 wireless configuration.
     /// Usage: AmtExample.exe [host] [port] [user] [password]; the device (or its stand-in) answers
     /// on that port and the disk-encryption emulator port 10000.
     /// </summary>

@@ -11,7 +11,7 @@ using Infragistics.Win.UltraWinTree;
 namespace ConsoleExample
 {
     /// <summary>
-    /// Calls 008 common the way the product's console does, job by job (C1-C8 in JOBS.md).
+    /// Calls 008 common the way the product's console does, job by job (C1-C8).
     /// Usage: ConsoleExample.exe [server-ip] [agent-ip]; the server runs nordaRex (15996) and the
     /// relay (15999), the agent listens on 15994. Run under Xvfb (list views and forms).
     /// </summary>
