@@ -33,28 +33,27 @@ namespace Depth.Web.Component
 		/// <param name="dCompoent"></param>
 		public static void AutoGetValueFromPage(Page page,DataComponent dCompoent)
 		{
-			// Only public instance properties whose name matches a control ID are filled.
-			// Properties of types other than string, int and long are skipped.
+			// Only public instance properties whose name matches the ID of a text box are filled.
+			// Properties of types other than string, int and long are skipped, and an empty box
+			// leaves an int or long property as it is.
 			PropertyInfo[] properInfo=dCompoent.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance);
 			for(int i=0;i<properInfo.Length;i++)
 			{
-                if (page.FindControl(properInfo[i].Name) != null)
+                string text = GetControlValue(page.FindControl(properInfo[i].Name)) as string;
+                if (text != null)
                 {
                     if (properInfo[i].PropertyType == typeof(System.String))
                     {
-                        // For a control that is neither TextBox nor SafeTextBox, a bare object is
-                        // passed here and SetValue throws.
-                        properInfo[i].SetValue(dCompoent, GetControlValue(page.FindControl(properInfo[i].Name)), null);
+                        properInfo[i].SetValue(dCompoent, text, null);
                     }
-                    else if (properInfo[i].PropertyType == typeof(System.Int32))
+                    else if (properInfo[i].PropertyType == typeof(System.Int32) && text != "")
                     {
-                        // Empty text makes Convert throw FormatException. A bare object from an
-                        // unsupported control makes it throw InvalidCastException.
-                        properInfo[i].SetValue(dCompoent, Convert.ToInt32(GetControlValue(page.FindControl(properInfo[i].Name))), null);
+                        // Text that is not a number makes Convert throw FormatException.
+                        properInfo[i].SetValue(dCompoent, Convert.ToInt32(text), null);
                     }
-                    else if (properInfo[i].PropertyType == typeof(System.Int64))
+                    else if (properInfo[i].PropertyType == typeof(System.Int64) && text != "")
                     {
-                        properInfo[i].SetValue(dCompoent, Convert.ToInt64(GetControlValue(page.FindControl(properInfo[i].Name))), null);
+                        properInfo[i].SetValue(dCompoent, Convert.ToInt64(text), null);
                     }
                 }
 			}

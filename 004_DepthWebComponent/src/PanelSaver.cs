@@ -120,12 +120,13 @@ namespace Depth.Web.Component
 			else if(control.GetType()==typeof(RadioButton))
 			{
 				RadioButton rb=(RadioButton)control;
-				// An unchecked box stores an empty string. Restore compares the stored value with
-				// Text, so the checked state comes back only if Text is unchanged.
+				// An unchecked box stores a single space, so that it differs from an empty Text.
+				// Restore compares the stored value with Text, so the checked state comes back
+				// only if Text is unchanged.
 				if(rb.Checked==true)
 					table.Add(rb.ID,rb.Text);
 				else
-					table.Add(rb.ID,"");
+					table.Add(rb.ID," ");
 			}
 			else if(control.GetType()==typeof(CheckBox))
 			{
@@ -133,7 +134,7 @@ namespace Depth.Web.Component
 				if(cb.Checked==true)
 					table.Add(cb.ID,cb.Text);
 				else
-					table.Add(cb.ID,"");
+					table.Add(cb.ID," ");
 			}
 			else if(control.GetType()==typeof(RadioButtonList))
 			{

@@ -1260,22 +1260,18 @@ namespace common
                         progressbar.Value = i + 1;
                     }
                     #endregion
-                    // When the stop flag is seen, the loop returns at once. The stop message and
-                    // the form notification are given only if it is seen on the last host.
+                    // When the stop flag is seen, the form is told and the loop returns at once.
                     if (stopgetsoftGen == true)//停止获取
                     {
-                        if (i == _hostName.Length - 1)
+                        #region 进度条
+                        if (frmsoftware != null)
                         {
-                            #region 进度条
-                            if (frmsoftware != null)
-                            {
-                                callfunction.SendMessage(frmsoftware.Handle.ToInt32(), 1130, 100, 200);
-                            }
-                            #endregion
-
-                            string sDeviceMsg = ResourceLib.GetString("CControlOrder.stopGet",typeof(CommonFrm));
-                            statusbar.Panels[2].Text = sDeviceMsg;
+                            callfunction.SendMessage(frmsoftware.Handle.ToInt32(), 1130, 100, 200);
                         }
+                        #endregion
+
+                        string sDeviceMsg = ResourceLib.GetString("CControlOrder.stopGet",typeof(CommonFrm));
+                        statusbar.Panels[2].Text = sDeviceMsg;
                         return;
                     }
 
@@ -1616,18 +1612,15 @@ namespace common
 
                     if (stopgetsoftGen == true)//停止获取
                     {
-                        if (i == _hostName.Length - 1)
+                        #region 进度条
+                        if (frmsoftware != null)
                         {
-                            #region 进度条
-                            if (frmsoftware != null)
-                            {
-                                callfunction.SendMessage(frmsoftware.Handle.ToInt32(), 1130, 100, 200);
-                            }
-                            #endregion
-
-                            string sStopGet = ResourceLib.GetString("CControlOrder.stopGet",typeof(CommonFrm));
-                            statusbar.Panels[2].Text = sStopGet;
+                            callfunction.SendMessage(frmsoftware.Handle.ToInt32(), 1130, 100, 200);
                         }
+                        #endregion
+
+                        string sStopGet = ResourceLib.GetString("CControlOrder.stopGet",typeof(CommonFrm));
+                        statusbar.Panels[2].Text = sStopGet;
                         return;
                     }
                     string sggwork = _hostName[i];
@@ -1912,17 +1905,14 @@ namespace common
                     #endregion
                     if (stopgetsoftGen == true)//停止获取
                     {
-                        if (i == _hostName.Length - 1)
+                        #region 进度条
+                        if (frmsoftware != null)
                         {
-                            #region 进度条
-                            if (frmsoftware != null)
-                            {
-                                callfunction.SendMessage(frmsoftware.Handle.ToInt32(), 1130, 100, 200);
-                            }
-                            #endregion
-                            string sStopGet = ResourceLib.GetString("CControlOrder.stopGet",typeof(CommonFrm));
-                            statusbar.Panels[2].Text = sStopGet;
+                            callfunction.SendMessage(frmsoftware.Handle.ToInt32(), 1130, 100, 200);
                         }
+                        #endregion
+                        string sStopGet = ResourceLib.GetString("CControlOrder.stopGet",typeof(CommonFrm));
+                        statusbar.Panels[2].Text = sStopGet;
                         return;
                     }
                     string sggwork = _hostName[i];
@@ -2211,18 +2201,15 @@ namespace common
                     #endregion
                     if (stopgetsoftGen == true)//停止获取
                     {
-                        if (i == _hostName.Length - 1)
+                        #region 进度条
+                        if (frmsoftware != null)
                         {
-                            #region 进度条
-                            if (frmsoftware != null)
-                            {
-                                callfunction.SendMessage(frmsoftware.Handle.ToInt32(), 1130, 100, 200);
-                            }
-                            #endregion
-
-                            string sStopGet = ResourceLib.GetString("CControlOrder.stopGet",typeof(CommonFrm));
-                            statusbar.Panels[2].Text = sStopGet;
+                            callfunction.SendMessage(frmsoftware.Handle.ToInt32(), 1130, 100, 200);
                         }
+                        #endregion
+
+                        string sStopGet = ResourceLib.GetString("CControlOrder.stopGet",typeof(CommonFrm));
+                        statusbar.Panels[2].Text = sStopGet;
                         return;
                     }
 

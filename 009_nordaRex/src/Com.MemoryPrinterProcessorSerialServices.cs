@@ -138,9 +138,6 @@ namespace nordaRex
 
                             GetPrivateProfileString(section, "tag", "", sbTag, 255, filename);
                             GetPrivateProfileString(section, "capacity", "", sbCapacity, 255, filename);
-                            double dMemory = Convert.ToDouble(sbCapacity.ToString()) / (1024 * 1024);
-                            string sMemory = dMemory.ToString();
-                            if (sMemory.IndexOf('.') > 0) sMemory = sMemory.Substring(0, sMemory.IndexOf('.'));
 
                             GetPrivateProfileString(section, "datawidth", "", sbDataWidth, 255, filename);
                             GetPrivateProfileString(section, "devicelocator", "", sbDeviceLocator, 255, filename);
@@ -159,6 +156,10 @@ namespace nordaRex
                                   + sbSpeed + " speed; " + sbTotalWidth + " totalwidth; " + sbComment + " comment; ";
                             try
                             {
+                                // A capacity that is not a number fails this row alone.
+                                double dMemory = Convert.ToDouble(sbCapacity.ToString()) / (1024 * 1024);
+                                string sMemory = dMemory.ToString();
+                                if (sMemory.IndexOf('.') > 0) sMemory = sMemory.Substring(0, sMemory.IndexOf('.'));
                                 strSql = @"insert into 
                                     DMO_physicalmemoryinfo(computerid,tag,capacity,datawidth,devicelocator,
                                                             formfactor,memorytype,speed,totalwidth,comment,updatedate) 

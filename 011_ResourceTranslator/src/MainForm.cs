@@ -1551,7 +1551,7 @@ namespace ResourceTranslator
                         if (h[""] != null)
                         {
                             String orgstr = (String)h[""];
-                            if (this.strdic[orgstr] != null)
+                            if (this.strdic != null && this.strdic[orgstr] != null)
                             {
                                 Hashtable h2 = (Hashtable)this.strdic[orgstr];
                                 foreach (String la in h.Keys)

@@ -391,7 +391,7 @@ namespace IntelAmtControls
             {
                 if (osInfo.Version.Major == 6)
                 {
-                    fontname = "MSYH";
+                    fontname = "Microsoft YaHei";
                 }
                 else if (osInfo.Version.Major == 5)
                 {

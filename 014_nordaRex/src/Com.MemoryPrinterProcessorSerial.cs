@@ -147,10 +147,6 @@ namespace nordaRex
 							StringBuilder stb_comment=new StringBuilder(255);
 							GetPrivateProfileString(sectone,"tag","",stb_tag,255,filename);
 							GetPrivateProfileString(sectone,"capacity","",stb_capacity,255,filename);
-							// This conversion sits outside the per-row try. A bad capacity here
-							// stops the remaining inserts, and the modules already inserted stay
-							// in the snapshot.
-							double capac = Convert.ToDouble(stb_capacity.ToString()) / 1024 / 1024;//MB存到数据库中不够长
 							GetPrivateProfileString(sectone,"datawidth","",stb_datawidth,255,filename);
 							GetPrivateProfileString(sectone,"devicelocator","",stb_devicelocator,255,filename);
 							GetPrivateProfileString(sectone,"formfactor","",stb_formfactor,255,filename);
@@ -173,6 +169,8 @@ namespace nordaRex
 								stb_comment+" comment; ";
 							try
 							{
+								// A capacity that is not a number fails this row alone.
+								double capac = Convert.ToDouble(stb_capacity.ToString()) / 1024 / 1024;//MB存到数据库中不够长
 								sql="insert into \r\n"+
 									"DMO_physicalmemoryinfo(computerid,tag,capacity,datawidth,devicelocator,\r\n"+
 									"formfactor,memorytype,speed,totalwidth,comment,updatedate) \r\n"+

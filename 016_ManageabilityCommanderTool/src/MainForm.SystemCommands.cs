@@ -116,9 +116,10 @@ namespace ManageabilityCommanderTool
                 form = new IntelAmtControls.AddSystemForm(true);
                 if (form.ShowDialog(this) == DialogResult.OK)
                 {
-                    // A system under an MPS server is created with port 16992 whatever TLS choice
-                    // the form returns.
-                    amtSystem = new ManageabilityStack.AmtSystem(form.Hostname, 16992, form.Username, form.Password, form.RememberPassword, false);
+                    // A system under an MPS server gets port 16993 when TLS is chosen and 16992
+                    // otherwise.
+                    amtSystem = new ManageabilityStack.AmtSystem(form.Hostname, form.UseTls ? 16993 : 16992, form.Username, form.Password, form.RememberPassword, false);
+                    amtSystem.UseTls = form.UseTls;
                     // The system is registered with the server before its tree node is added under
                     // the selected server node.
                     mpsServer.AddComputer(amtSystem);

@@ -86,6 +86,9 @@ namespace Tests.AmtDevice
             AmtSecurityAdmin.AmtUserAcl user = new AmtSecurityAdmin.AmtUserAcl("tester", "T3ster!x", common.amt.Security.AccessPermissionType.AnyAccessPermission,
                 new[] { AmtSecurityAdmin.AmtUserAclRealm.RemoteControlRealm });
             Assert.Equal(AmtCallStatus.SUCCESS, system.SecurityAdmin.AddUserAclEntry(user));
+            AmtSecurityAdmin.AmtUserAcl kerberos = new AmtSecurityAdmin.AmtUserAcl(new byte[] { 1, 5, 0, 0, 0, 0, 0, 5, 21, 0, 0, 0 },
+                common.amt.Security.AccessPermissionType.AnyAccessPermission, new[] { AmtSecurityAdmin.AmtUserAclRealm.RemoteControlRealm });
+            Assert.Equal(AmtCallStatus.SUCCESS, system.SecurityAdmin.AddUserAclEntry(kerberos));
             system.Disconnect();
             Assert.Equal(AmtSystemObjState.Connected, Connect("tester", "T3ster!x", false).State);
         }

@@ -113,6 +113,28 @@ namespace Tests.AmtJobs
             Assert.Equal(AmtCallStatus.SUCCESS, system.SecurityAdmin.GetKerberosOptions(out kerberos));
             Assert.Equal("EXAMPLE.LOCAL", kerberos.KerberosRealmName);
             Assert.Equal("HTTP/pc-17:16992", Assert.Single(kerberos.KerberosSpn).SpnString);
+            system.SecurityAdmin.ClearCache();
+            Assert.Equal(AmtCallStatus.SUCCESS, system.SecurityAdmin.GetKerberosOptions(out kerberos));
+            Assert.Equal("EXAMPLE.LOCAL", kerberos.KerberosRealmName);
+            system.Disconnect();
+        }
+
+        [Fact]
+        public void A5_InterfacesZeroTouchAndPowerPackageReadBackAfterAChange()
+        {
+            AmtSystem system = Connect(false);
+            AmtSecurityAdmin admin = system.SecurityAdmin;
+            AmtSecurityAdmin.EnabledInterfaces wanted = new AmtSecurityAdmin.EnabledInterfaces();
+            wanted.IdeRedirection = wanted.WebUI = true;
+            Assert.Equal(AmtCallStatus.SUCCESS, admin.SetEnabledInterfaces(wanted));
+            AmtSecurityAdmin.EnabledInterfaces got = admin.GetEnabledInterfaces();
+            Assert.Equal(new[] { true, false, true }, new[] { got.IdeRedirection, got.SerialOverLAN, got.WebUI });
+            Assert.True(admin.GetZeroTouchConfigurationMode());
+            Assert.Equal(AmtCallStatus.SUCCESS, admin.SetZeroTouchConfigurationMode(false));
+            Assert.False(admin.GetZeroTouchConfigurationMode());
+            // Power packages, none of them marked current.
+            global::AmtDevice.Store.Set(device.Store.First("CIM_ElementSettingData"), "IsCurrent", 2);
+            Assert.Equal("", admin.GetPowerSavingOptionsStr());
             system.Disconnect();
         }
 

@@ -286,9 +286,18 @@ namespace Tests.Commander
         {
             Start();
             Ui(() => Call(form, "AddMps", new AmtMpsServer("mps.example", 3128, 1080, "", "")));
-            Select(Ui(() => form.rootNode.Nodes.Cast<TreeNode>().First(n => n.Tag is AmtMpsServer)));
+            TreeNode mps = Ui(() => form.rootNode.Nodes.Cast<TreeNode>().First(n => n.Tag is AmtMpsServer));
+            Select(mps);
             MpsPanel panel = (MpsPanel)Panel();
             Assert.Equal("1080", Ui(() => ((Label)Field(panel, "socksPortLabel")).Text));
+            // Computers added under the server with TLS ticked, from the menu and from the panel.
+            Action<Form> tls = f => { ((AddSystemForm)f).Hostname = "pc" + mps.Nodes.Count + ".example"; ((AddSystemForm)f).UseTls = true; };
+            using (new Answer(DialogResult.OK, tls)) Click(form, "addAMTSystemToolStripMenuItem1_Click");
+            Select(mps);
+            using (new Answer(DialogResult.OK, tls)) Click(panel, "addComputerButton_Click");
+            AmtSystem[] added = Ui(() => mps.Nodes.Cast<TreeNode>().Select(n => (AmtSystem)n.Tag).ToArray());
+            Assert.Equal(2, added.Length);
+            Assert.All(added, s => Assert.True(s.UseTls && s.Port == 16993));
         }
 
         [Fact]

@@ -81,6 +81,9 @@ namespace Tests.Common
             Assert.Equal("logon", list.Items[0].SubItems[2].Text);
             new CControlOrder("6456", ConsoleNetworkFixture.Agent, status, list, hack, null, "127.0.0.1").GetSiteFile();
             Assert.Equal("<html>sites</html>", File.ReadAllText(Path.Combine(Application.StartupPath, "Record/SiteFile/" + ConsoleNetworkFixture.Agent + ".html")));
+            // A group fetch stopped before its last host says so.
+            new CControlOrder("6413", new System.Collections.ArrayList { ConsoleNetworkFixture.Agent, "127.0.0.5" }, status, list, hack, null) { stopgetsoftGen = true }.GroupSoft();
+            Assert.Equal(PublicResource.ResourceLib.GetString("CControlOrder.stopGet", typeof(PublicResource.CommonFrm)), status.Panels[2].Text);
         }
 
         [Fact]

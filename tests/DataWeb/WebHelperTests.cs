@@ -33,7 +33,7 @@ namespace DataWeb.Tests
             ListBox lb = Add(pnl, new ListBox(), "lb");
             DropDownList ddl = Add(pnl, new DropDownList(), "ddl");
             RadioButton rb = Add(pnl, new RadioButton { Text = "r", Checked = true }, "rb");
-            CheckBox cb = Add(pnl, new CheckBox { Text = "c" }, "cb");
+            CheckBox cb = Add(pnl, new CheckBox { Text = "c" }, "cb"), blank = Add(pnl, new CheckBox(), "blank");
             RadioButtonList rbl = Add(pnl, new RadioButtonList(), "rbl");
             CheckBoxList cbl = Add(pnl, new CheckBoxList(), "cbl");
             Label l = Add(pnl, new Label { Text = "lab" }, "l");
@@ -43,10 +43,10 @@ namespace DataWeb.Tests
             lb.SelectedIndex = 1; ddl.SelectedIndex = 2; rbl.SelectedIndex = 1; cbl.Items[0].Selected = cbl.Items[2].Selected = true;
 
             string text = new PanelSaver { ThePanel = pnl }.GetAsText();
-            tb.Text = l.Text = ""; lb.SelectedIndex = ddl.SelectedIndex = rbl.SelectedIndex = 0; rb.Checked = false; cb.Checked = true; cbl.ClearSelection();
+            tb.Text = l.Text = ""; lb.SelectedIndex = ddl.SelectedIndex = rbl.SelectedIndex = 0; rb.Checked = false; cb.Checked = blank.Checked = true; cbl.ClearSelection();
             new PanelSaver { ThePanel = pnl }.LoadDataFromText(text);
 
-            Assert.Equal(new object[] { "a b", 1, 2, true, false, "y", "lab" }, new object[] { tb.Text, lb.SelectedIndex, ddl.SelectedIndex, rb.Checked, cb.Checked, rbl.SelectedValue, l.Text });
+            Assert.Equal(new object[] { "a b", 1, 2, true, false, false, "y", "lab" }, new object[] { tb.Text, lb.SelectedIndex, ddl.SelectedIndex, rb.Checked, cb.Checked, blank.Checked, rbl.SelectedValue, l.Text });
             Assert.Equal(new[] { true, false, true }, new[] { cbl.Items[0].Selected, cbl.Items[1].Selected, cbl.Items[2].Selected });
         }
 
@@ -97,8 +97,12 @@ namespace DataWeb.Tests
             DataComponent.AutoGetValueFromPage(page, record);
             Assert.Equal("&lt;b&gt;PC&lt;/b&gt;", record.OBJECTNAME);
             Assert.Equal(3, record.OBJTYPE);
+            // An empty box leaves a number as it is; a control that is not a text box is passed by.
+            record.INVDATA = 7;
             Add(page, new TextBox(), "INVDATA");
-            Assert.ThrowsAny<Exception>(() => DataComponent.AutoGetValueFromPage(page, record));
+            Add(page, new DropDownList(), "DEF");
+            DataComponent.AutoGetValueFromPage(page, record);
+            Assert.Equal(7, record.INVDATA);
         }
 
         [Fact]

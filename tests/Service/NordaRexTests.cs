@@ -164,6 +164,19 @@ namespace Tests.Service
             Assert.Equal(2, Convert.ToInt32(Scalar("select count(*) from DMO_biosinfo where computerid=@p0", id)));
         }
 
+        [Fact]
+        public void S3_MemoryModuleWithoutCapacityIsLeftOutAndTheOthersStored()
+        {
+            string id = NewComputer("127.0.0.2"), path = Path.Combine(Path.GetTempPath(), "PC_" + id + ".ini");
+            File.WriteAllText(path, "[win32_physicalmemory]\r\nSUM=3\r\n" +
+                "[win32_physicalmemory0]\r\ncomputerid=1\r\ntag=DIMM0\r\ncapacity=536870912\r\n" +
+                "[win32_physicalmemory1]\r\ncomputerid=1\r\ntag=DIMM1\r\ncapacity=\r\n" +
+                "[win32_physicalmemory2]\r\ncomputerid=1\r\ntag=DIMM2\r\ncapacity=1073741824\r\n[win32_computersystem0]\r\nName=PC-MEM\r\n");
+            Com.ReadFileIntoDatabase(path);
+            Assert.Equal("DIMM2", Scalar("select tag from DMO_physicalmemoryinfo where computerid=@p0 and capacity='1024'", id));
+            Assert.Equal(2, Convert.ToInt32(Scalar("select count(*) from DMO_physicalmemoryinfo where computerid=@p0", id)));
+        }
+
         // ---- S4 IP/MAC binding ----
 
         [Fact]

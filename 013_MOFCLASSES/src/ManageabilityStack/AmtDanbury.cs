@@ -411,8 +411,10 @@ namespace ManageabilityStack
 			return resp.Header.Status;
 		}
 
-		public DHCI_CommandStatus GetPlatformError(DeviceErrCodes errorCode)
+		public DHCI_CommandStatus GetPlatformError(out DeviceErrCodes errorCode)
 		{
+			errorCode = DeviceErrCodes.DHCI_ERR_NO_ERROR;
+
 			Type REQ = typeof(DanburyTypes.DHCI_REQ_GetPlatformError);
 			Type RESP = typeof(DanburyTypes.DHCI_RESP_GetPlatformError);
 
@@ -441,8 +443,6 @@ namespace ManageabilityStack
 			DanburyTypes.DHCI_RESP_GetPlatformError resp = (DanburyTypes.DHCI_RESP_GetPlatformError)Marshal.PtrToStructure(ptr, RESP);
 			Marshal.FreeHGlobal(ptr);
 			AmtDebugForm.LogEventWithIntrospection(this, AmtDebugForm.EventType.Information, string.Format(RESP.Name + " / " + resp.Header.Status.ToString(), buf.Length), resp);
-			// The decoded code is stored in the local parameter only, and the method returns just
-			// the header status.
 			errorCode = (DeviceErrCodes)resp.ErrorCode;
 			return resp.Header.Status;
 		}

@@ -32,8 +32,7 @@ namespace ManageabilityStack
         /// <summary>
         /// Every cached value is reset to its "not fetched" marker: null, false, Unknown or
         /// UInt32.MaxValue, matching the test each getter uses. Some caches are missing from this
-        /// list: PKI capabilities, power packages, digest realm, Kerberos set flag and zero-touch
-        /// value. Those survive a ClearCache.
+        /// list: PKI capabilities, power packages and digest realm. Those survive a ClearCache.
         /// </summary>
         public void ClearCache()
         {
@@ -49,6 +48,7 @@ namespace ManageabilityStack
             TrustedRootCertificatesCache = null;
             GetTlsOptionsCache = false;
             GetKerberosOptionsCache = null;
+            GetKerberosOptionsCacheSet = false;
             GetAdminAclEntryCache = null;
             GetUserAclEntriesCache = null;
             GetCertificateHashEntriesCache = null;
@@ -317,8 +317,8 @@ namespace ManageabilityStack
                 ret = (AmtCallStatus)output.ReturnValue;
                 if (ret != AmtCallStatus.SUCCESS) return ret;
                 // After the redirection state change succeeds, the service object is written back
-                // with EnabledState 2.
-                red.EnabledState = 2;
+                // with the state asked for.
+                red.EnabledState = input.RequestedState;
                 system.WsMan.Put(red);
                 return ret;
             }
@@ -447,10 +447,10 @@ namespace ManageabilityStack
             else
             {
                 AmtPowerPackage[] packages = GetPowerPackages();
-                // An empty string means no packages. GetActivePowerPackage can still return null
-                // here, and ap.name would then throw.
+                // An empty string means no packages, or no active package that could be read.
                 if (packages == null || packages.Length == 0) return "";
                 AmtPowerPackage ap = GetActivePowerPackage();
+                if (ap == null) return "";
                 string name = ap.name;
                 // The "Mobile: " or "Desktop: " prefix is removed for display. It is removed only
                 // when text follows it, so a name equal to just the prefix is kept as is.
@@ -1658,9 +1658,9 @@ namespace ManageabilityStack
             if (system.CoreVersion == 0) return AmtCallStatus.NOT_PERMITTED;
             foreach (AmtUserAcl acl in userAcls)
             {
-                // Entries whose name starts with "$$" are skipped and never sent. A null Username
-                // throws here, including for Kerberos entries built without a name.
-                if (acl.Username.StartsWith("$$")) continue;  // This is a specical injected user, we can't add this. Injected users have priority anyway.
+                // Entries whose name starts with "$$" are skipped and never sent. Kerberos entries
+                // have no name.
+                if (acl.Username != null && acl.Username.StartsWith("$$")) continue;  // This is a specical injected user, we can't add this. Injected users have priority anyway.
                 AmtCallStatus ret = AddUserAclEntry(acl);
                 if (ret != AmtCallStatus.SUCCESS) return ret;
             }
@@ -1670,7 +1670,7 @@ namespace ManageabilityStack
         
         public AmtCallStatus AddUserAclEntry(AmtUserAcl userAcl)
         {
-            if (userAcl.Username.StartsWith("$$")) return AmtCallStatus.CALL_SKIPPED; // This is a specical injected user, we can't add this. Injected users have priority anyway.
+            if (userAcl.Username != null && userAcl.Username.StartsWith("$$")) return AmtCallStatus.CALL_SKIPPED; // This is a specical injected user, we can't add this. Injected users have priority anyway.
             if (system.CoreVersion == 0) return AmtCallStatus.NOT_PERMITTED;
             uint handle;
             AmtCallStatus ret;
@@ -1762,7 +1762,7 @@ namespace ManageabilityStack
 
         public AmtCallStatus UpdateUserAclEntry(AmtUserAcl userAcl)
         {
-            if (userAcl.Username.StartsWith("$$")) return AmtCallStatus.CALL_SKIPPED; // This is a specical injected user, we can't add this. Injected users have priority anyway.
+            if (userAcl.Username != null && userAcl.Username.StartsWith("$$")) return AmtCallStatus.CALL_SKIPPED; // This is a specical injected user, we can't add this. Injected users have priority anyway.
             if (system.CoreVersion == 0) return AmtCallStatus.NOT_PERMITTED;
             AmtCallStatus ret;
             try
@@ -1943,8 +1943,7 @@ namespace ManageabilityStack
             if (system.WsMan != null)
             {
                 AMT_SetupAndConfigurationServiceType setupAndConfigurationService = (AMT_SetupAndConfigurationServiceType)system.WsMan.Get(typeof(AMT_SetupAndConfigurationServiceType));
-                // The value is cached even on WS-Man, and the WS-Man setter below does not clear
-                // it, so a later read returns the value from before the change.
+                // The value is cached on WS-Man too; the setter below clears it.
                 GetZeroTouchConfigurationModeCache = (bool)setupAndConfigurationService.ZeroTouchConfigurationEnabled;
                 GetZeroTouchConfigurationModeSet = true;
             }
@@ -1964,6 +1963,7 @@ namespace ManageabilityStack
                 setupAndConfigurationService.ZeroTouchConfigurationEnabled = enabled;
                 setupAndConfigurationService.ZeroTouchConfigurationEnabledSpecified = true;
                 system.WsMan.Put(setupAndConfigurationService);
+                GetZeroTouchConfigurationModeSet = false;
                 return AmtCallStatus.SUCCESS;
             }
             else
@@ -2203,7 +2203,7 @@ namespace ManageabilityStack
                 foreach (uint key in keys) service.CertStoreRemoveKey(key);
             }
             r = (AmtCallStatus)service.CertStoreEnumerateKeys(cert.Handle, true, out keys);
-            if (((int)r == 0) && (keys.Length > 0))
+            if (((int)r == 0) && (keys != null))
             {
                 foreach (uint key in keys) service.CertStoreRemoveKey(key);
             }
@@ -2266,7 +2266,7 @@ namespace ManageabilityStack
                 uint[] keys;
                 // Handle 0 with the filter off enumerates every key in the store.
                 AmtCallStatus r = (AmtCallStatus)service.CertStoreEnumerateKeys(0, false, out keys);
-                if (((int)r == 0) && (keys.Length > 0))
+                if (((int)r == 0) && (keys != null))
                 {
                     foreach (uint key in keys) service.CertStoreRemoveKey(key);
                 }

@@ -107,10 +107,9 @@ namespace ManageabilityStack
 		/// </summary>
 		/// <param name="capability"></param>
 		/// <returns></returns>
-		public WoxCallStatus GetCapability(CapabilityType capability)
+		public WoxCallStatus GetCapability(out CapabilityType capability)
 		{
-			// The capability parameter is passed by value, so the caller never sees either
-			// assignment. The only lasting effect is filling CapabilityCache.
+			// The first answer is kept in CapabilityCache and returned from then on.
 			if (CapabilityCache != null)
 			{
 				capability = CapabilityCache;

@@ -115,7 +115,8 @@ namespace ManageabilityCommanderTool.Panels
                 IntelAmtControls.AddSystemForm systemForm = new IntelAmtControls.AddSystemForm(true);
                 if (systemForm.ShowDialog(this) == DialogResult.OK)
                 {
-                    ManageabilityStack.AmtSystem sys = new ManageabilityStack.AmtSystem(systemForm.Hostname, 16992, systemForm.Username, systemForm.Password, systemForm.RememberPassword, false);
+                    ManageabilityStack.AmtSystem sys = new ManageabilityStack.AmtSystem(systemForm.Hostname, systemForm.UseTls ? 16993 : 16992, systemForm.Username, systemForm.Password, systemForm.RememberPassword, false);
+                    sys.UseTls = systemForm.UseTls;
                     // The computer is registered with the relay server first, then added to the
                     // tree under the selected node, then saved.
                     mpsServer.AddComputer(sys);
