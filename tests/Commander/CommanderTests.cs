@@ -92,6 +92,10 @@ namespace Tests.Commander
             ui.SetApartmentState(ApartmentState.STA);
             ui.Start();
             WaitFor(() => (form = Application.OpenForms.OfType<MainForm>().FirstOrDefault(f => f.IsHandleCreated && !f.IsDisposed)) != null && Field(form, "discoverypanel") != null);
+            // Load sets the panel first and the one-host computer last; then the window is given a moment
+            // on the X server (clipboard reads made at once waited 84 s and came back empty).
+            WaitFor(() => Ui(() => form.rootNode != null || form.computerRootNode != null));
+            Thread.Sleep(1000);
         }
 
         TreeNode Node(TreeNode from, params string[] path)
